@@ -16,6 +16,16 @@ namespace Selbevio {
 		public class Animation {
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f04000a
+			/// </summary>
+			public const int abc_slide_in_bottom = 2130968586;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f04000b
+			/// </summary>
+			public const int abc_slide_out_bottom = 2130968587;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f040000
 			/// </summary>
 			public const int activity_slide_down = 2130968576;
@@ -29,6 +39,16 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f040002
 			/// </summary>
 			public const int noop = 2130968578;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f04000c
+			/// </summary>
+			public const int progress_rotate = 2130968588;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f04000d
+			/// </summary>
+			public const int push_down_out = 2130968589;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f040003
@@ -116,6 +136,11 @@ namespace Selbevio {
 			public const int focused = 2131099648;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f060018
+			/// </summary>
+			public const int focused_text = 2131099672;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f060012
 			/// </summary>
 			public const int grey_button_text_disabled = 2131099666;
@@ -144,6 +169,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f06000f
 			/// </summary>
 			public const int intro_text_light = 2131099663;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f060019
+			/// </summary>
+			public const int list_background = 2131099673;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f06000a
@@ -191,6 +221,11 @@ namespace Selbevio {
 			public const int tertiary_list_enable_color = 2131099671;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f06001a
+			/// </summary>
+			public const int text = 2131099674;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f060002
 			/// </summary>
 			public const int transparent = 2131099650;
@@ -214,6 +249,11 @@ namespace Selbevio {
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 		public class Dimension {
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f07000b
+			/// </summary>
+			public const int abc_action_bar_default_padding = 2131165195;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f070002
@@ -256,6 +296,11 @@ namespace Selbevio {
 			public const int player_widget_album_art = 2131165185;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f07000c
+			/// </summary>
+			public const int player_widget_artwork_size = 2131165196;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f070000
 			/// </summary>
 			public const int player_widget_margin = 2131165184;
@@ -281,6 +326,11 @@ namespace Selbevio {
 		public class Drawable {
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200a2
+			/// </summary>
+			public const int action_bar_background = 2130837666;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f020000
 			/// </summary>
 			public const int action_button_check = 2130837504;
@@ -301,9 +351,19 @@ namespace Selbevio {
 			public const int action_button_syncing = 2130837507;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200a3
+			/// </summary>
+			public const int actionbar_background = 2130837667;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f020004
 			/// </summary>
 			public const int album_shadow = 2130837508;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200a4
+			/// </summary>
+			public const int astromech = 2130837668;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f020005
@@ -319,6 +379,26 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f020007
 			/// </summary>
 			public const int borderless_nav_bar_button = 2130837511;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200a5
+			/// </summary>
+			public const int btn_action_added_selector = 2130837669;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200a6
+			/// </summary>
+			public const int btn_action_subscribed_selector = 2130837670;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200a7
+			/// </summary>
+			public const int btn_action_unadded_selector = 2130837671;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200a8
+			/// </summary>
+			public const int btn_action_unavailable_selector = 2130837672;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f020008
@@ -381,6 +461,31 @@ namespace Selbevio {
 			public const int capsule_button_orange_pressed = 2130837523;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200a9
+			/// </summary>
+			public const int collection_off = 2130837673;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200aa
+			/// </summary>
+			public const int collection_on = 2130837674;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200ab
+			/// </summary>
+			public const int downloaded = 2130837675;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200ac
+			/// </summary>
+			public const int friends_activity_off = 2130837676;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200ad
+			/// </summary>
+			public const int friends_activity_on = 2130837677;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f020014
 			/// </summary>
 			public const int grey_button = 2130837524;
@@ -389,6 +494,51 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f020015
 			/// </summary>
 			public const int grey_button_text = 2130837525;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200ae
+			/// </summary>
+			public const int header_button_blue = 2130837678;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200af
+			/// </summary>
+			public const int header_button_gray = 2130837679;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b0
+			/// </summary>
+			public const int header_button_security = 2130837680;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b1
+			/// </summary>
+			public const int header_button_white = 2130837681;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b2
+			/// </summary>
+			public const int header_radio_button = 2130837682;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b3
+			/// </summary>
+			public const int heavy_off = 2130837683;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b4
+			/// </summary>
+			public const int heavy_on = 2130837684;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b5
+			/// </summary>
+			public const int history_off = 2130837685;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b6
+			/// </summary>
+			public const int history_on = 2130837686;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f020016
@@ -491,6 +641,46 @@ namespace Selbevio {
 			public const int home_top_charts_online = 2130837545;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200b7
+			/// </summary>
+			public const int ic_media_pause = 2130837687;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b8
+			/// </summary>
+			public const int ic_media_play = 2130837688;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200b9
+			/// </summary>
+			public const int ic_repeat_all_light = 2130837689;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200ba
+			/// </summary>
+			public const int ic_repeat_off_light = 2130837690;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200bb
+			/// </summary>
+			public const int ic_repeat_track_light = 2130837691;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200bc
+			/// </summary>
+			public const int ic_shuffle_off_light = 2130837692;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200bd
+			/// </summary>
+			public const int ic_shuffle_on_light = 2130837693;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200be
+			/// </summary>
+			public const int icon_refresh = 2130837694;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f02002a
 			/// </summary>
 			public const int intro_icon_1 = 2130837546;
@@ -526,6 +716,11 @@ namespace Selbevio {
 			public const int intro_table = 2130837552;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200bf
+			/// </summary>
+			public const int list_item_background = 2130837695;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f020031
 			/// </summary>
 			public const int list_selector = 2130837553;
@@ -539,6 +734,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f020033
 			/// </summary>
 			public const int list_selector_background_pressed = 2130837555;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200c0
+			/// </summary>
+			public const int logo = 2130837696;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f020034
@@ -569,6 +769,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f020039
 			/// </summary>
 			public const int menu_sync = 2130837561;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200c1
+			/// </summary>
+			public const int missing_album = 2130837697;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f02003a
@@ -636,6 +841,26 @@ namespace Selbevio {
 			public const int nav_bar_station_button = 2130837574;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200c2
+			/// </summary>
+			public const int new_off = 2130837698;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200c3
+			/// </summary>
+			public const int new_on = 2130837699;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200c4
+			/// </summary>
+			public const int notification_intro_artwork_image = 2130837700;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200c5
+			/// </summary>
+			public const int notification_sync_icon = 2130837701;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f020047
 			/// </summary>
 			public const int now_playing_icon = 2130837575;
@@ -684,6 +909,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f020050
 			/// </summary>
 			public const int player_expand_button = 2130837584;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200c6
+			/// </summary>
+			public const int player_list_item_background = 2130837702;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f020051
@@ -851,9 +1081,49 @@ namespace Selbevio {
 			public const int player_tracklist_button = 2130837617;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200c7
+			/// </summary>
+			public const int player_widget_button_pause = 2130837703;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200c8
+			/// </summary>
+			public const int player_widget_button_play = 2130837704;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200c9
+			/// </summary>
+			public const int playlists_off = 2130837705;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200ca
+			/// </summary>
+			public const int playlists_on = 2130837706;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f020072
 			/// </summary>
 			public const int progress_medium_white = 2130837618;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200cb
+			/// </summary>
+			public const int queue_off = 2130837707;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200cc
+			/// </summary>
+			public const int queue_on = 2130837708;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200cd
+			/// </summary>
+			public const int recommended_off = 2130837709;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200ce
+			/// </summary>
+			public const int recommended_on = 2130837710;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f020073
@@ -916,6 +1186,16 @@ namespace Selbevio {
 			public const int seekbar_progress_secondary_bg = 2130837630;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200cf
+			/// </summary>
+			public const int seekbar_thumb = 2130837711;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200d0
+			/// </summary>
+			public const int server_setup_bg = 2130837712;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f02007f
 			/// </summary>
 			public const int signup_envelope = 2130837631;
@@ -936,6 +1216,11 @@ namespace Selbevio {
 			public const int springboard_button = 2130837634;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0200d1
+			/// </summary>
+			public const int stat_notify_player = 2130837713;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f020083
 			/// </summary>
 			public const int status_paused = 2130837635;
@@ -949,6 +1234,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f020085
 			/// </summary>
 			public const int status_sync = 2130837637;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200d2
+			/// </summary>
+			public const int sync_complete = 2130837714;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f020086
@@ -979,6 +1269,21 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f02008b
 			/// </summary>
 			public const int text_input = 2130837643;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200d3
+			/// </summary>
+			public const int theme_oi_header_background = 2130837715;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200d4
+			/// </summary>
+			public const int theme_oi_header_logo = 2130837716;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200d5
+			/// </summary>
+			public const int theme_oi_intro_logo = 2130837717;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f02008c
@@ -1069,6 +1374,16 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f02009d
 			/// </summary>
 			public const int theme_selbevio_splash = 2130837661;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200d6
+			/// </summary>
+			public const int top_charts_off = 2130837718;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0200d7
+			/// </summary>
+			public const int top_charts_on = 2130837719;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f02009e
@@ -1381,9 +1696,49 @@ namespace Selbevio {
 			public const int activity_item = 2131493004;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00c0
+			/// </summary>
+			public const int activity_stream = 2131493056;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00c1
+			/// </summary>
+			public const int album_art = 2131493057;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00c2
+			/// </summary>
+			public const int album_name_songinfo_text = 2131493058;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00c3
+			/// </summary>
+			public const int allow_button = 2131493059;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00c4
+			/// </summary>
+			public const int artist_name_songinfo = 2131493060;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00c5
+			/// </summary>
+			public const int artist_name_text = 2131493061;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00c6
+			/// </summary>
+			public const int artwork = 2131493062;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0065
 			/// </summary>
 			public const int auto_sync_item_title = 2131492965;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00c7
+			/// </summary>
+			public const int auto_sync_option = 2131493063;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c00ad
@@ -1411,14 +1766,44 @@ namespace Selbevio {
 			public const int auto_sync_status = 2131492966;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00c8
+			/// </summary>
+			public const int birthdate_button = 2131493064;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0092
 			/// </summary>
 			public const int bottom_layout = 2131493010;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00c9
+			/// </summary>
+			public const int button = 2131493065;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00ca
+			/// </summary>
+			public const int button_flipper = 2131493066;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00cb
+			/// </summary>
+			public const int button_next = 2131493067;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00cc
+			/// </summary>
+			public const int button_play_pause = 2131493068;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0050
 			/// </summary>
 			public const int collapse_player = 2131492944;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00cd
+			/// </summary>
+			public const int collection = 2131493069;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0088
@@ -1431,6 +1816,11 @@ namespace Selbevio {
 			public const int company_address = 2131492974;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00ce
+			/// </summary>
+			public const int confirm = 2131493070;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c005f
 			/// </summary>
 			public const int connection_item_title = 2131492959;
@@ -1439,6 +1829,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0c0060
 			/// </summary>
 			public const int connection_status = 2131492960;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00cf
+			/// </summary>
+			public const int content = 2131493071;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c003d
@@ -1451,9 +1846,19 @@ namespace Selbevio {
 			public const int copyright_info = 2131492973;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00d0
+			/// </summary>
+			public const int current_time_text = 2131493072;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0095
 			/// </summary>
 			public const int currently_syncing = 2131493013;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00d1
+			/// </summary>
+			public const int deny_button = 2131493073;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c003c
@@ -1464,6 +1869,21 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0c0012
 			/// </summary>
 			public const int dev_server_options = 2131492882;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00d2
+			/// </summary>
+			public const int done_button = 2131493074;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00d3
+			/// </summary>
+			public const int dont_sync_automatically = 2131493075;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00d4
+			/// </summary>
+			public const int edit_button = 2131493076;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c00b2
@@ -1506,6 +1926,16 @@ namespace Selbevio {
 			public const int elite_tools_play_billy_madison = 2131493044;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00d5
+			/// </summary>
+			public const int email = 2131493077;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00d6
+			/// </summary>
+			public const int email_descr = 2131493078;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c001e
 			/// </summary>
 			public const int empty_primary = 2131492894;
@@ -1529,6 +1959,16 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0c0025
 			/// </summary>
 			public const int explicitmarker = 2131492901;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00d7
+			/// </summary>
+			public const int fine_print_webview = 2131493079;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00d8
+			/// </summary>
+			public const int first_name = 2131493080;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c00a1
@@ -1566,6 +2006,11 @@ namespace Selbevio {
 			public const int footer = 2131492865;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00d9
+			/// </summary>
+			public const int gender_button = 2131493081;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c005d
 			/// </summary>
 			public const int gift_card_button = 2131492957;
@@ -1581,6 +2026,16 @@ namespace Selbevio {
 			public const int header = 2131492864;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00da
+			/// </summary>
+			public const int headerArrow = 2131493082;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00db
+			/// </summary>
+			public const int header_button = 2131493083;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0004
 			/// </summary>
 			public const int header_button_middle = 2131492868;
@@ -1591,14 +2046,44 @@ namespace Selbevio {
 			public const int header_button_right = 2131492869;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00dc
+			/// </summary>
+			public const int header_primary = 2131493084;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00dd
+			/// </summary>
+			public const int header_secondary = 2131493085;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00de
+			/// </summary>
+			public const int header_view = 2131493086;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00df
+			/// </summary>
+			public const int heavyRotation = 2131493087;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c008b
 			/// </summary>
 			public const int heavy_rotation_item = 2131493003;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00e0
+			/// </summary>
+			public const int help_center = 2131493088;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0068
 			/// </summary>
 			public const int help_item_container = 2131492968;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00e1
+			/// </summary>
+			public const int high_quality_option = 2131493089;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c00bd
@@ -1616,9 +2101,19 @@ namespace Selbevio {
 			public const int high_quality_stream_option_wifi_only = 2131493054;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00e2
+			/// </summary>
+			public const int history = 2131493090;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c008d
 			/// </summary>
 			public const int history_item = 2131493005;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00e3
+			/// </summary>
+			public const int ib_action = 2131493091;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0094
@@ -1651,9 +2146,39 @@ namespace Selbevio {
 			public const int item_view = 2131493024;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00e4
+			/// </summary>
+			public const int iv_image = 2131493092;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00e5
+			/// </summary>
+			public const int label_artist = 2131493093;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00e6
+			/// </summary>
+			public const int label_title = 2131493094;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00e7
+			/// </summary>
+			public const int last_name = 2131493095;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00e8
+			/// </summary>
+			public const int layout = 2131493096;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0006
 			/// </summary>
 			public const int layout_flipper = 2131492870;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00e9
+			/// </summary>
+			public const int licensing_message = 2131493097;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0008
@@ -1676,9 +2201,19 @@ namespace Selbevio {
 			public const int list_progress = 2131492871;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00ea
+			/// </summary>
+			public const int list_view = 2131493098;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c001d
 			/// </summary>
 			public const int list_wrapper = 2131492893;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00eb
+			/// </summary>
+			public const int ll_primary_container = 2131493099;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c002a
@@ -1686,9 +2221,34 @@ namespace Selbevio {
 			public const int loading = 2131492906;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00ec
+			/// </summary>
+			public const int loading_indicator = 2131493100;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00ed
+			/// </summary>
+			public const int location = 2131493101;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0002
 			/// </summary>
 			public const int logo = 2131492866;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00ee
+			/// </summary>
+			public const int loop_button = 2131493102;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00ef
+			/// </summary>
+			public const int main_view_flipper = 2131493103;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00f0
+			/// </summary>
+			public const int menu_search = 2131493104;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c00b8
@@ -1731,9 +2291,24 @@ namespace Selbevio {
 			public const int more_by_artist_button = 2131492904;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00f1
+			/// </summary>
+			public const int newReleases = 2131493105;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c008e
 			/// </summary>
 			public const int new_releases_item = 2131493006;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00f2
+			/// </summary>
+			public const int next_button = 2131493106;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00f3
+			/// </summary>
+			public const int no_content_message = 2131493107;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c002d
@@ -1786,6 +2361,36 @@ namespace Selbevio {
 			public const int now_playing_secondary_text = 2131492912;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00f4
+			/// </summary>
+			public const int off = 2131493108;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00f5
+			/// </summary>
+			public const int on_wifi_and_cellular = 2131493109;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00f6
+			/// </summary>
+			public const int on_wifi_only = 2131493110;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00f7
+			/// </summary>
+			public const int password = 2131493111;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00f8
+			/// </summary>
+			public const int pb_progress = 2131493112;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00f9
+			/// </summary>
+			public const int play_button = 2131493113;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0044
 			/// </summary>
 			public const int player_controls_container = 2131492932;
@@ -1799,6 +2404,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0c0040
 			/// </summary>
 			public const int player_footer = 2131492928;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00fa
+			/// </summary>
+			public const int playlists = 2131493114;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0089
@@ -1816,6 +2426,11 @@ namespace Selbevio {
 			public const int playlists_text = 2131493030;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00fb
+			/// </summary>
+			public const int previous_button = 2131493115;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c000a
 			/// </summary>
 			public const int primary = 2131492874;
@@ -1824,6 +2439,16 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0c0024
 			/// </summary>
 			public const int primary_container = 2131492900;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00fc
+			/// </summary>
+			public const int primary_text = 2131493116;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00fd
+			/// </summary>
+			public const int privacy_policy = 2131493117;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c006a
@@ -1841,14 +2466,49 @@ namespace Selbevio {
 			public const int progress_bar = 2131492902;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c00fe
+			/// </summary>
+			public const int progress_image = 2131493118;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c00ff
+			/// </summary>
+			public const int progress_progress = 2131493119;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0100
+			/// </summary>
+			public const int progress_text = 2131493120;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0101
+			/// </summary>
+			public const int queue = 2131493121;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c008a
 			/// </summary>
 			public const int queue_item = 2131493002;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c0102
+			/// </summary>
+			public const int radio_group = 2131493122;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0103
+			/// </summary>
+			public const int recommended = 2131493123;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0090
 			/// </summary>
 			public const int recommended_item = 2131493008;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0104
+			/// </summary>
+			public const int remaining_time_text = 2131493124;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0045
@@ -1861,9 +2521,24 @@ namespace Selbevio {
 			public const int review_text = 2131493022;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c0105
+			/// </summary>
+			public const int save_button = 2131493125;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0106
+			/// </summary>
+			public const int scope_button = 2131493126;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c000b
 			/// </summary>
 			public const int secondary = 2131492875;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0107
+			/// </summary>
+			public const int secondary_text = 2131493127;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c004c
@@ -1881,6 +2556,11 @@ namespace Selbevio {
 			public const int shuffle = 2131492936;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c0108
+			/// </summary>
+			public const int shuffle_button = 2131493128;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0029
 			/// </summary>
 			public const int shuffle_image = 2131492905;
@@ -1889,6 +2569,36 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0c000d
 			/// </summary>
 			public const int sign_in_button = 2131492877;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0109
+			/// </summary>
+			public const int signin_button = 2131493129;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c010a
+			/// </summary>
+			public const int signin_email = 2131493130;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c010b
+			/// </summary>
+			public const int signin_password = 2131493131;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c010c
+			/// </summary>
+			public const int signin_progress = 2131493132;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c010d
+			/// </summary>
+			public const int signup_email = 2131493133;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c010e
+			/// </summary>
+			public const int signup_progress = 2131493134;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0041
@@ -1916,6 +2626,11 @@ namespace Selbevio {
 			public const int songs_text = 2131493028;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c010f
+			/// </summary>
+			public const int source_actions_click_target = 2131493135;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c003f
 			/// </summary>
 			public const int source_list_container = 2131492927;
@@ -1929,6 +2644,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0c009a
 			/// </summary>
 			public const int sources_container = 2131493018;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0110
+			/// </summary>
+			public const int speed_dial_button = 2131493136;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0062
@@ -1966,9 +2686,19 @@ namespace Selbevio {
 			public const int subscribe_progress_indicator = 2131492955;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c0111
+			/// </summary>
+			public const int subscription_extra_info = 2131493137;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c005c
 			/// </summary>
 			public const int subscription_fine_print = 2131492956;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0112
+			/// </summary>
+			public const int sync_automatically = 2131493138;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0093
@@ -1981,9 +2711,34 @@ namespace Selbevio {
 			public const int sync_manager_layout = 2131493009;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c0113
+			/// </summary>
+			public const int sync_only_on_wifi = 2131493139;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0096
 			/// </summary>
 			public const int sync_progress_bar = 2131493014;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0114
+			/// </summary>
+			public const int syrafen_gift_card_option = 2131493140;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0115
+			/// </summary>
+			public const int syrafen_radio_group = 2131493141;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0116
+			/// </summary>
+			public const int syrafen_subscribe_option = 2131493142;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0117
+			/// </summary>
+			public const int terms_of_service = 2131493143;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0069
@@ -1996,6 +2751,31 @@ namespace Selbevio {
 			public const int tertiary = 2131492903;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c0118
+			/// </summary>
+			public const int text_container = 2131493144;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0119
+			/// </summary>
+			public const int text_four = 2131493145;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c011a
+			/// </summary>
+			public const int text_one = 2131493146;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c011b
+			/// </summary>
+			public const int text_three = 2131493147;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c011c
+			/// </summary>
+			public const int text_two = 2131493148;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0003
 			/// </summary>
 			public const int title = 2131492867;
@@ -2004,6 +2784,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0c004f
 			/// </summary>
 			public const int toggle_artwork = 2131492943;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c011d
+			/// </summary>
+			public const int toggle_connection = 2131493149;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0061
@@ -2021,9 +2806,54 @@ namespace Selbevio {
 			public const int toggle_detail_container = 2131492941;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c011e
+			/// </summary>
+			public const int toggle_view = 2131493150;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c011f
+			/// </summary>
+			public const int top_charts = 2131493151;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c008f
 			/// </summary>
 			public const int top_charts_item = 2131493007;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0120
+			/// </summary>
+			public const int track_name_songinfo_text = 2131493152;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0121
+			/// </summary>
+			public const int track_name_text = 2131493153;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0122
+			/// </summary>
+			public const int try_selbevio_button = 2131493154;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0123
+			/// </summary>
+			public const int tv_explicit = 2131493155;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0124
+			/// </summary>
+			public const int tv_primary = 2131493156;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0125
+			/// </summary>
+			public const int tv_secondary = 2131493157;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0126
+			/// </summary>
+			public const int tv_tertiary = 2131493158;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c009c
@@ -2031,9 +2861,19 @@ namespace Selbevio {
 			public const int update_text = 2131493020;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c0127
+			/// </summary>
+			public const int use_dev_server = 2131493159;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c0014
 			/// </summary>
 			public const int use_dev_server_button = 2131492884;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c0128
+			/// </summary>
+			public const int use_prod_server = 2131493160;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c0013
@@ -2051,9 +2891,29 @@ namespace Selbevio {
 			public const int user_icon_container = 2131493016;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0c0129
+			/// </summary>
+			public const int user_item = 2131493161;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0c009f
 			/// </summary>
 			public const int user_layout = 2131493023;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c012a
+			/// </summary>
+			public const int username = 2131493162;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c012b
+			/// </summary>
+			public const int verify_button = 2131493163;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0c012c
+			/// </summary>
+			public const int view_flipper = 2131493164;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0c009d
@@ -2071,6 +2931,11 @@ namespace Selbevio {
 		public class Integer {
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f080001
+			/// </summary>
+			public const int grid_columns = 2131230721;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f080000
 			/// </summary>
 			public const int heavy_rotation_columns = 2131230720;
@@ -2086,9 +2951,39 @@ namespace Selbevio {
 		public class Layout {
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f03002c
+			/// </summary>
+			public const int SimpleDropdownItem = 2130903084;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f030000
 			/// </summary>
 			public const int action_bar_scope = 2130903040;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f03002d
+			/// </summary>
+			public const int activitystream_update_review = 2130903085;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f03002e
+			/// </summary>
+			public const int activitystream_update_text = 2130903086;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f03002f
+			/// </summary>
+			public const int activitystream_update_trackpals = 2130903087;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f030030
+			/// </summary>
+			public const int all_shuffle = 2130903088;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f030031
+			/// </summary>
+			public const int browse_header = 2130903089;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f030001
@@ -2101,6 +2996,11 @@ namespace Selbevio {
 			public const int header = 2130903042;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f030032
+			/// </summary>
+			public const int header_view = 2130903090;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f030003
 			/// </summary>
 			public const int heavy_rotation = 2130903043;
@@ -2109,6 +3009,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f030004
 			/// </summary>
 			public const int heavy_rotation_list_item = 2130903044;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f030033
+			/// </summary>
+			public const int intro = 2130903091;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f030005
@@ -2141,14 +3046,29 @@ namespace Selbevio {
 			public const int list_item = 2130903050;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f030034
+			/// </summary>
+			public const int list_item_header = 2130903092;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f03000b
 			/// </summary>
 			public const int list_item_more_by_artist = 2130903051;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f030035
+			/// </summary>
+			public const int list_item_more_view = 2130903093;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f03000c
 			/// </summary>
 			public const int list_item_shuffle = 2130903052;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f030036
+			/// </summary>
+			public const int list_item_view = 2130903094;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f03000d
@@ -2166,9 +3086,29 @@ namespace Selbevio {
 			public const int list_section_header = 2130903055;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f030037
+			/// </summary>
+			public const int listview_footer_plain = 2130903095;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f030038
+			/// </summary>
+			public const int listview_grid = 2130903096;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f030010
 			/// </summary>
 			public const int loading = 2130903056;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f030039
+			/// </summary>
+			public const int new_playlist_item = 2130903097;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f03003a
+			/// </summary>
+			public const int notification_sync_progress = 2130903098;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f030011
@@ -2184,6 +3124,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f030013
 			/// </summary>
 			public const int player = 2130903059;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f03003b
+			/// </summary>
+			public const int player_activity = 2130903099;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f030014
@@ -2204,6 +3149,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f030017
 			/// </summary>
 			public const int player_list_item = 2130903063;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f03003c
+			/// </summary>
+			public const int player_listitem_header = 2130903100;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f030018
@@ -2241,6 +3191,21 @@ namespace Selbevio {
 			public const int sign_up_registration = 2130903070;
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f03003d
+			/// </summary>
+			public const int sign_up_registration_fragment = 2130903101;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f03003e
+			/// </summary>
+			public const int signin = 2130903102;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f03003f
+			/// </summary>
+			public const int signup = 2130903103;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f03001f
 			/// </summary>
 			public const int simple_list_item = 2130903071;
@@ -2254,6 +3219,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f030021
 			/// </summary>
 			public const int springboard = 2130903073;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f030040
+			/// </summary>
+			public const int sync_list = 2130903104;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f030022
@@ -2316,6 +3286,11 @@ namespace Selbevio {
 		public class Menu {
 			
 			/// <summary>
+			///  AAPT resource value: 0x7f0b0004
+			/// </summary>
+			public const int auto_sync_menu = 2131427332;
+			
+			/// <summary>
 			///  AAPT resource value: 0x7f0b0000
 			/// </summary>
 			public const int auto_sync_options = 2131427328;
@@ -2324,6 +3299,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0b0001
 			/// </summary>
 			public const int elite_tools_menu = 2131427329;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0b0005
+			/// </summary>
+			public const int high_quality_menu = 2131427333;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0b0002
@@ -5099,6 +6079,11 @@ namespace Selbevio {
 			///  AAPT resource value: 0x7f0a0001
 			/// </summary>
 			public const int Theme_BaseTheme_Oi = 2131361793;
+			
+			/// <summary>
+			///  AAPT resource value: 0x7f0a0050
+			/// </summary>
+			public const int Theme_ContentSearch_Oi = 2131361872;
 			
 			/// <summary>
 			///  AAPT resource value: 0x7f0a000e

@@ -14,5 +14,36 @@ namespace Android.Content.Res
         {
             return ResourceTable.Value ("string", id);
         }
+
+        public Android.Graphics.Drawables.Drawable GetDrawable (int id)
+        {
+            return Android.Graphics.Drawables.Drawable.FromResource (id);
+        }
+
+        // "#rrggbb" or "#aarrggbb"
+        public Android.Graphics.Color GetColor (int id)
+        {
+            var hex = ResourceTable.Value ("color", id).TrimStart ('#');
+            return new Android.Graphics.Color (unchecked ((int) (System.Convert.ToUInt32 (hex, 16) | (hex.Length == 6 ? 0xff000000 : 0))));
+        }
+
+        public int GetInteger (int id)
+        {
+            return System.Int32.Parse (ResourceTable.Value ("integer", id));
+        }
+
+        // "12dp", "12px", "12sp" at the device's density
+        public int GetDimensionPixelSize (int id)
+        {
+            var value = ResourceTable.Value ("dimen", id);
+            var number = System.Single.Parse (value.Substring (0, value.Length - 2), System.Globalization.CultureInfo.InvariantCulture);
+            return (int) System.Math.Round (value.EndsWith ("px") ? number : number * DisplayMetrics.Density);
+        }
+
+        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics ();
+    }
+
+    public class Configuration : Java.Lang.Object
+    {
     }
 }

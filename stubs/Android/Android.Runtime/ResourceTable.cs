@@ -46,6 +46,37 @@ namespace Android.Runtime
             return field == null ? 0 : (int) field.GetValue (null);
         }
 
+        static readonly Dictionary<string, string> r_types = new Dictionary<string, string> {
+            { "id", "Id" }, { "string", "String" }, { "drawable", "Drawable" }, { "layout", "Layout" },
+            { "color", "Color" }, { "dimen", "Dimension" }, { "style", "Style" }, { "anim", "Animation" },
+            { "menu", "Menu" }, { "integer", "Integer" }
+        };
+
+        // "@+id/name", "@string/name", "@android:id/name", ...: the id the reference names.
+        public static int Reference (string value)
+        {
+            var parts = value.TrimStart ('@', '+').Split ('/');
+            var kind = parts [0];
+            if (kind.StartsWith ("android:")) {
+                var field = typeof (Android.Resource).GetNestedType (r_types [kind.Substring (8)])?.GetField (ToPascal (parts [1]));
+                return field == null ? 0 : (int) field.GetValue (null);
+            }
+            return IdOf (r_types [kind], parts [1]);
+        }
+
+        static string ToPascal (string name)
+        {
+            return String.Concat (name.Split ('_').Select (p => p.Length == 0 ? p : Char.ToUpperInvariant (p [0]) + p.Substring (1)));
+        }
+
+        // An attribute's text: a string resource it names, or the text itself.
+        public static string Text (string value)
+        {
+            if (value == null || !value.StartsWith ("@string/"))
+                return value;
+            return Value ("string", Reference (value));
+        }
+
         // kind is the XML element of values/ ("string", "color", "dimen", "integer").
         public static string Value (string kind, int id)
         {

@@ -1,0 +1,15 @@
+// Stand-in for Xamarin's JNI glue: there is no Java here, the handles are only carried along.
+namespace Android.Runtime
+{
+    public enum JniHandleOwnership
+    {
+        DoNotTransfer = 0,
+        TransferLocalRef = 1,
+        TransferGlobalRef = 2
+    }
+
+    public interface IJavaObject
+    {
+        System.IntPtr Handle { get; }
+    }
+}

@@ -1,0 +1,75 @@
+// Stand-in for android.view.Window: an activity's content view and features.
+using System;
+using Android.App;
+
+namespace Android.Views
+{
+    public enum WindowFeatures
+    {
+        OptionsPanel = 0,
+        NoTitle = 1,
+        Progress = 2,
+        IndeterminateProgress = 5,
+        ActionBar = 8
+    }
+
+    [Flags]
+    public enum SoftInput
+    {
+        StateUnspecified = 0,
+        StateAlwaysHidden = 3,
+        AdjustResize = 16,
+        AdjustPan = 32,
+        AdjustNothing = 48
+    }
+
+    [Flags]
+    public enum WindowManagerFlags
+    {
+        KeepScreenOn = 128
+    }
+
+    public class Window : Java.Lang.Object
+    {
+        readonly Activity activity;
+
+        internal Window (Activity activity)
+        {
+            this.activity = activity;
+            HasActionBar = true;
+        }
+
+        internal bool HasActionBar { get; private set; }
+
+        // The activity's content, as the device shows it.
+        internal View ContentView { get; private set; }
+
+        internal void RequestFeature (WindowFeatures feature)
+        {
+            if (feature == WindowFeatures.NoTitle)
+                HasActionBar = false;
+        }
+
+        internal void SetContentView (View view)
+        {
+            ContentView = view;
+        }
+
+        public View FindViewById (int id)
+        {
+            return ContentView == null ? null : ContentView.FindViewById (id);
+        }
+
+        public void SetSoftInputMode (SoftInput mode)
+        {
+        }
+
+        public void AddFlags (WindowManagerFlags flags)
+        {
+        }
+
+        public void ClearFlags (WindowManagerFlags flags)
+        {
+        }
+    }
+}

@@ -1,0 +1,279 @@
+// Stand-in for android.widget's text views, buttons and compound buttons.
+using System;
+using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Runtime;
+using Android.Text;
+using Android.Util;
+using Android.Views;
+using Android.Views.InputMethods;
+
+namespace Android.Widget
+{
+    public class TextView : View
+    {
+        public enum BufferType
+        {
+            Normal = 0,
+            Spannable = 1,
+            Editable = 2
+        }
+
+        public class EditorActionEventArgs : EventArgs
+        {
+            public EditorActionEventArgs (bool handled, ImeAction actionId, KeyEvent e)
+            {
+                Handled = handled;
+                ActionId = actionId;
+                Event = e;
+            }
+
+            public bool Handled { get; set; }
+            public ImeAction ActionId { get; private set; }
+            public KeyEvent Event { get; private set; }
+        }
+
+        string text = "";
+
+        public TextView (Context context) : base (context) { }
+
+        public TextView (Context context, IAttributeSet attrs) : base (context, attrs)
+        {
+            text = ResourceTable.Text (Attribute (attrs, "text")) ?? "";
+            Hint = ResourceTable.Text (Attribute (attrs, "hint"));
+        }
+
+        public TextView (Context context, IAttributeSet attrs, int defStyle) : this (context, attrs) { }
+        public TextView (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+
+        public event EventHandler<TextChangedEventArgs> TextChanged;
+        public event EventHandler<EditorActionEventArgs> EditorAction;
+
+        public virtual string Text {
+            get { return text; }
+            set {
+                var old = text;
+                text = value ?? "";
+                var handler = TextChanged;
+                if (handler != null && old != text)
+                    handler (this, new TextChangedEventArgs (text, 0, old.Length, text.Length));
+            }
+        }
+
+        public Java.Lang.ICharSequence TextFormatted {
+            get { return new Java.Lang.String (text); }
+            set { Text = value == null ? null : value.ToString (); }
+        }
+
+        public string Hint { get; set; }
+        public Color TextColor { get; private set; }
+        public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
+        public Paint Paint { get; } = new Paint ();
+        public GravityFlags Gravity { get; set; }
+        public Typeface Typeface { get; set; }
+
+        public void SetText (string value)
+        {
+            Text = value;
+        }
+
+        public void SetText (int resid)
+        {
+            Text = Context.GetString (resid);
+        }
+
+        public void SetText (Java.Lang.ICharSequence value, BufferType type)
+        {
+            TextFormatted = value;
+        }
+
+        public void Append (string value)
+        {
+            Text = text + value;
+        }
+
+        public int Length ()
+        {
+            return text.Length;
+        }
+
+        public void SetTextColor (Color color)
+        {
+            TextColor = color;
+        }
+
+        public void SetTextAppearance (Context context, int resid)
+        {
+        }
+
+        public void SetTypeface (Typeface tf, TypefaceStyle style)
+        {
+            Typeface = tf;
+        }
+
+        public void SetCompoundDrawablesWithIntrinsicBounds (int left, int top, int right, int bottom)
+        {
+        }
+
+        public void SetMinWidth (int minpixels)
+        {
+        }
+
+        public void SetHeight (int pixels)
+        {
+        }
+
+        public void SetSingleLine (bool singleLine)
+        {
+        }
+
+        // The device's "done" on the keyboard.
+        internal bool PerformEditorAction (ImeAction action)
+        {
+            var handler = EditorAction;
+            if (handler == null)
+                return false;
+            var args = new EditorActionEventArgs (true, action, null);
+            handler (this, args);
+            return args.Handled;
+        }
+    }
+
+    public class EditText : TextView
+    {
+        public EditText (Context context) : base (context) { }
+        public EditText (Context context, IAttributeSet attrs) : base (context, attrs) { }
+    }
+
+    public class Button : TextView
+    {
+        public Button (Context context) : base (context) { }
+        public Button (Context context, IAttributeSet attrs) : base (context, attrs) { }
+    }
+
+    public class CompoundButton : Button
+    {
+        public class CheckedChangeEventArgs : EventArgs
+        {
+            public CheckedChangeEventArgs (bool isChecked)
+            {
+                IsChecked = isChecked;
+            }
+
+            public bool IsChecked { get; private set; }
+        }
+
+        bool is_checked;
+
+        public CompoundButton (Context context) : base (context) { }
+
+        public CompoundButton (Context context, IAttributeSet attrs) : base (context, attrs)
+        {
+            is_checked = Attribute (attrs, "checked") == "true";
+        }
+
+        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+
+        public bool Checked {
+            get { return is_checked; }
+            set {
+                if (is_checked == value)
+                    return;
+                is_checked = value;
+                var handler = CheckedChange;
+                if (handler != null)
+                    handler (this, new CheckedChangeEventArgs (value));
+            }
+        }
+
+        public override bool PerformClick ()
+        {
+            if (Enabled)
+                Toggle ();
+            return base.PerformClick ();
+        }
+
+        public virtual void Toggle ()
+        {
+            Checked = !Checked;
+        }
+    }
+
+    public class CheckBox : CompoundButton
+    {
+        public CheckBox (Context context) : base (context) { }
+        public CheckBox (Context context, IAttributeSet attrs) : base (context, attrs) { }
+    }
+
+    public class ToggleButton : CompoundButton
+    {
+        public ToggleButton (Context context) : base (context) { }
+        public ToggleButton (Context context, IAttributeSet attrs) : base (context, attrs) { }
+    }
+
+    public class RadioButton : CompoundButton
+    {
+        public RadioButton (Context context) : base (context) { }
+        public RadioButton (Context context, IAttributeSet attrs) : base (context, attrs) { }
+
+        // A radio button is checked by a tap, never unchecked by one.
+        public override void Toggle ()
+        {
+            if (!Checked)
+                Checked = true;
+        }
+    }
+}
+
+namespace Android.Graphics
+{
+    public enum TypefaceStyle
+    {
+        Normal = 0,
+        Bold = 1
+    }
+
+    public class Typeface : Java.Lang.Object
+    {
+        public static Typeface Default { get; } = new Typeface ();
+    }
+}
+
+namespace Android.Views
+{
+    [Flags]
+    public enum GravityFlags
+    {
+        NoGravity = 0,
+        Left = 3,
+        CenterHorizontal = 1,
+        Center = 17
+    }
+}
+
+namespace Android.Widget
+{
+    public class RadioGroup : LinearLayout
+    {
+        public RadioGroup (Context context) : base (context) { }
+        public RadioGroup (Context context, IAttributeSet attrs) : base (context, attrs) { }
+
+        // Checking one of its buttons unchecks the others.
+        public override void AddView (View child, int index)
+        {
+            base.AddView (child, index);
+            var button = child as RadioButton;
+            if (button != null)
+                button.CheckedChange += (sender, e) => {
+                    if (!e.IsChecked)
+                        return;
+                    for (int i = 0; i < ChildCount; i++) {
+                        var other = GetChildAt (i) as RadioButton;
+                        if (other != null && other != button)
+                            other.Checked = false;
+                    }
+                };
+        }
+    }
+}
