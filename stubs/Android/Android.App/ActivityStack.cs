@@ -227,13 +227,8 @@ namespace Android.App
             OpenMenu = null;
         }
 
-        // The device's back key: it closes an open menu, dialog or search box first.
         public static void Back ()
         {
-            if (OpenMenu != null) {
-                OpenMenu = null;
-                return;
-            }
             var top = Top;
             if (top != null)
                 top.OnBackPressed ();

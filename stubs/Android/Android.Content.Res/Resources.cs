@@ -35,9 +35,7 @@ namespace Android.Content.Res
         // "12dp", "12px", "12sp" at the device's density
         public int GetDimensionPixelSize (int id)
         {
-            var value = ResourceTable.Value ("dimen", id);
-            var number = System.Single.Parse (value.Substring (0, value.Length - 2), System.Globalization.CultureInfo.InvariantCulture);
-            return (int) System.Math.Round (value.EndsWith ("px") ? number : number * DisplayMetrics.Density);
+            return Android.Views.View.Dimension (ResourceTable.Value ("dimen", id));
         }
 
         public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics ();

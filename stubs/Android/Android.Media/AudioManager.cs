@@ -43,12 +43,12 @@ namespace Android.Media
 
         public void RegisterMediaButtonEventReceiver (ComponentName eventReceiver)
         {
-            AndroidProcess.MediaButtonReceiver = eventReceiver.ClassName;
+            Kernel.SetDeviceData ("media-button", eventReceiver.ClassName);
         }
 
         public void UnregisterMediaButtonEventReceiver (ComponentName eventReceiver)
         {
-            AndroidProcess.MediaButtonReceiver = null;
+            Kernel.SetDeviceData ("media-button", null);
         }
 
         public void RegisterRemoteControlClient (RemoteControlClient rcClient)

@@ -130,7 +130,7 @@ namespace Android.OS
                 try {
                     next.Target.DispatchMessage (next);
                 } catch (System.Exception e) {
-                    Console.Error.WriteLine ("Uncaught exception on the main thread: {0}", e);
+                    Android.Runtime.Kernel.Enqueue ("crash", e.ToString ());
                 } finally {
                     lock (queue) {
                         running = false;

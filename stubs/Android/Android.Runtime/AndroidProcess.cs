@@ -62,9 +62,6 @@ namespace Android.Runtime
             });
         }
 
-        // The media button receiver the app registered with the audio manager.
-        public static string MediaButtonReceiver { get; set; }
-
         static readonly List<Dialog> dialogs = new List<Dialog> ();
 
         public static IList<Dialog> Dialogs { get { return dialogs; } }
@@ -87,7 +84,7 @@ namespace Android.Runtime
 
         public static void ShowToast (string text)
         {
-            Kernel.AddToast (text);
+            Kernel.Enqueue ("toast", text);
         }
 
         // A notification crosses to the device as its icon, ticker, views and content intent.
@@ -133,6 +130,13 @@ namespace Android.Runtime
             if (label == null)
                 label = Components<ApplicationAttribute> ().Select (c => c.Item2.Label).FirstOrDefault ();
             return ResourceTable.Text (label);
+        }
+
+        // The activity the application's "android.app.default_searchable" names.
+        public static Type Searchable ()
+        {
+            var name = Components<MetaDataAttribute> ().Where (c => c.Item2.Name == "android.app.default_searchable").Select (c => c.Item2.Value).First ();
+            return Components<ActivityAttribute> ().Select (c => c.Item1).First (t => String.Equals (JavaName (t), name, StringComparison.OrdinalIgnoreCase));
         }
 
         // The Java name Xamarin gives a class: its namespace in lower case.
@@ -272,6 +276,17 @@ namespace Android.Runtime
         {
             if (what == "idle")
                 return Looper.MainLooper.IsIdle ((long) args [0]);
+            if (what == "command" || what == "screen") {
+                string answer = null;
+                RunOnMain (() => {
+                    try {
+                        answer = what == "command" ? DeviceShell.Execute ((string) args [0]) : DeviceShell.Screen ((bool) args [0]);
+                    } catch (Exception e) {
+                        answer = "error: " + (e is System.Reflection.TargetInvocationException ? e.InnerException : e);
+                    }
+                });
+                return answer;
+            }
             MainHandler.Post (() => {
                 switch (what) {
                 case "start-service": {

@@ -65,9 +65,10 @@ namespace Android.Runtime
                 .Select (p => new KeyValuePair<string, object> (p.Key.Substring (prefix.Length + 1), p.Value.Item2)).ToList ();
         }
 
-        public static void AddToast (string text)
+        // Toasts and crashes wait in queues until the device prints them.
+        public static void Enqueue (string key, string text)
         {
-            ((ConcurrentQueue<string>) registry.GetOrAdd (":toasts", _ => Tuple.Create (0, (object) new ConcurrentQueue<string> ())).Item2).Enqueue (text);
+            ((ConcurrentQueue<string>) registry.GetOrAdd (":" + key, _ => Tuple.Create (0, (object) new ConcurrentQueue<string> ())).Item2).Enqueue (text);
         }
 
         public static object Send (string processName, string what, params object [] args)

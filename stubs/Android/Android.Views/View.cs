@@ -94,6 +94,20 @@ namespace Android.Views
                 Enabled = false;
             if (Attribute (attrs, "clickable") == "true")
                 Clickable = true;
+            LayoutParameters = new ViewGroup.LayoutParams (Dimension (Attribute (attrs, "layout_width")), Dimension (Attribute (attrs, "layout_height")));
+        }
+
+        // "fill_parent", "match_parent", "wrap_content", "48dp", "@dimen/x": in pixels
+        internal static int Dimension (string value)
+        {
+            if (value == null || value == "wrap_content")
+                return ViewGroup.LayoutParams.WrapContent;
+            if (value == "fill_parent" || value == "match_parent")
+                return ViewGroup.LayoutParams.MatchParent;
+            if (value.StartsWith ("@dimen/"))
+                return AndroidProcess.Resources.GetDimensionPixelSize (ResourceTable.Reference (value));
+            var number = Single.Parse (value.Substring (0, value.Length - 2), System.Globalization.CultureInfo.InvariantCulture);
+            return (int) Math.Round (value.EndsWith ("px") ? number : number * AndroidProcess.Resources.DisplayMetrics.Density);
         }
 
         public View (Context context, IAttributeSet attrs, int defStyle) : this (context, attrs)
