@@ -61,9 +61,12 @@ namespace Selbevio.Net
             }
         }
 
-        // The service has withdrawn the session's token.
+        // The service has withdrawn the session's token. The player process reports such errors
+        // to the front end instead, which ends the session.
         static void OnError (string code)
         {
+            if (Session.Implementation == null || Session.IsInBackgroundProcess)
+                return;
             if (code == "invalid_token")
                 ThreadAssist.ProxyToMain (() => Session.Deauthenticate (Secret.DeauthenticationReason.BadToken, true));
             else if (code == "playing_elsewhere")
