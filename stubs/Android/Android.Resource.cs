@@ -6,6 +6,7 @@ namespace Android
         public sealed class Id
         {
             public const int Empty = 16908292;
+            public const int Home = 16908332;
             public const int List = 16908298;
             public const int Text1 = 16908308;
             public const int Text2 = 16908309;

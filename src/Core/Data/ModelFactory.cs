@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Hyena.Json;
+using Selbevio.Data;
 
-namespace Selbevio.Data
+namespace Selbevio.Data.Models
 {
     // One model instance per key, so every screen sees the same object.
     public static class ModelFactory

@@ -110,6 +110,7 @@ namespace Selbevio.Data
         public string ArtistName { get; private set; }
         public ObjectKey ArtistKey { get; private set; }
         public string AlbumName { get; private set; }
+        public string AlbumArtistName { get; private set; }
         public ObjectKey AlbumKey { get; private set; }
         public TimeSpan Duration { get; private set; }
 
@@ -121,6 +122,7 @@ namespace Selbevio.Data
             ArtistName = json.Get<string> ("artist");
             ArtistKey = json.GetKey ("artistKey");
             AlbumName = json.Get<string> ("album");
+            AlbumArtistName = json.Get ("albumArtist", ArtistName);
             AlbumKey = json.GetKey ("albumKey");
             Duration = TimeSpan.FromSeconds (json.Get<double> ("duration"));
         }

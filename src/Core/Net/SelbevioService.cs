@@ -68,9 +68,9 @@ namespace Selbevio.Net
             if (Session.Implementation == null || Session.IsInBackgroundProcess)
                 return;
             if (code == "invalid_token")
-                ThreadAssist.ProxyToMain (() => Session.Deauthenticate (Secret.DeauthenticationReason.BadToken, true));
+                ThreadAssist.ProxyToMain (() => Session.Deauthenticate (DeauthenticationReason.BadToken, true));
             else if (code == "playing_elsewhere")
-                ThreadAssist.ProxyToMain (() => Session.Deauthenticate (Secret.DeauthenticationReason.PlayingElsewhere, false));
+                ThreadAssist.ProxyToMain (() => Session.Deauthenticate (DeauthenticationReason.PlayingElsewhere, false));
         }
 
         public void Call<T> (string method, JsonObject args, Func<object, T> convert, SelbevioResultCallback<T> callback)

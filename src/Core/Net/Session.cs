@@ -97,6 +97,14 @@ namespace Selbevio
         }
     }
 
+    public enum DeauthenticationReason
+    {
+        UserRequested,
+        BadToken,
+        BadApplication,
+        PlayingElsewhere
+    }
+
     // When tracks stream in high quality. The older names are kept for settings that used them.
     public enum HighQualityStreamSetting
     {

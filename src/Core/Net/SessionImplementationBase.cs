@@ -3,6 +3,7 @@ using Hyena;
 using Hyena.Json;
 using Selbevio.Authentication;
 using Selbevio.Data;
+using Selbevio.Data.Models;
 using Selbevio.Data.Images;
 using Selbevio.Local;
 using Selbevio.Net.Secret;

@@ -4,6 +4,7 @@ using System.Linq;
 using Hyena;
 using Hyena.Json;
 using Selbevio.Data;
+using Selbevio.Data.Models;
 using Selbevio.Ipc;
 using Selbevio.Net;
 using Selbevio.Player.Ipc;

@@ -6,12 +6,10 @@ using Android.Graphics;
 using Android.Views;
 using Android.Content.PM;
 using Selbevio.Data;
-using Selbevio.Android.Extensions;
 using Selbevio.UI;
 using Selbevio.UI.Views;
 using Selbevio.UI.Presenters;
 using Selbevio.UI.Android;
-using Selbevio.UI.Android.Adapters.Items;
 
 namespace Selbevio.Activities
 {

@@ -316,7 +316,7 @@ namespace Selbevio.Player
                 return;
             }
 
-            float volume = RemoteControls.Focus == AudioFocus.Full ? 1.0f : 0.1f;
+            float volume = RemoteControls.Focus == AudioFocus.Focused ? 1.0f : 0.1f;
             mp_manager.ActiveMediaPlayer.SetVolume (volume, volume);
 
             // check if we're supposed to be playing, but not actually

@@ -8,7 +8,6 @@ using System;
 using System.Text;
 using Hyena;
 using Hyena.Json;
-using Hyena.Net;
 using Selbevio;
 using Selbevio.Data;
 using Selbevio.Local;

@@ -33,6 +33,10 @@ namespace Android.App
         public bool IsFinishing { get; internal set; }
         public Window Window { get; private set; }
 
+        public IWindowManager WindowManager {
+            get { return (IWindowManager) GetSystemService (WindowService); }
+        }
+
         public Activity ()
         {
             Window = new Window (this);

@@ -148,6 +148,11 @@ namespace Android.App
                 return this;
             }
 
+            public Builder SetSingleChoiceItems (string [] items, int checkedItem, EventHandler<DialogClickEventArgs> handler)
+            {
+                return SetItems (items, handler);
+            }
+
             public AlertDialog Create ()
             {
                 return dialog;
@@ -180,6 +185,33 @@ namespace Android.App
         public void SetMessage (string message)
         {
             Message = message;
+        }
+    }
+}
+
+namespace Android.App
+{
+    // A date picker: the device sets its date with "dialog YYYY-MM-DD".
+    public class DatePickerDialog : AlertDialog
+    {
+        public class DateSetEventArgs : EventArgs
+        {
+            public DateSetEventArgs (DateTime date)
+            {
+                Date = date;
+            }
+
+            public DateTime Date { get; private set; }
+        }
+
+        internal readonly EventHandler<DateSetEventArgs> DateSet;
+        internal DateTime Date;
+
+        public DatePickerDialog (Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : base (context)
+        {
+            DateSet = callBack;
+            Date = new DateTime (year, monthOfYear + 1, dayOfMonth);
+            TitleText = Date.ToString ("yyyy-MM-dd");
         }
     }
 }

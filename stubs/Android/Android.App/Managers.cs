@@ -11,12 +11,15 @@ namespace Android.App
         public class MemoryInfo : Java.Lang.Object
         {
             public long AvailMem { get; internal set; }
+            public bool LowMemory { get { return false; } }
+            public long Threshold { get { return 16 * 1024 * 1024; } }
         }
 
         public class RunningAppProcessInfo : Java.Lang.Object
         {
             public int Pid { get; internal set; }
             public string ProcessName { get; internal set; }
+            public int Importance { get { return 100; } }
         }
 
         public int MemoryClass { get { return 64; } }

@@ -36,6 +36,7 @@ namespace Android.Content
         public const string SearchService = "search";
         public const string TelephonyService = "phone";
         public const string WifiService = "wifi";
+        public const string WindowService = "window";
 
         public virtual string PackageName { get { return AndroidProcess.PackageName; } }
         public virtual Resources Resources { get { return AndroidProcess.Resources; } }

@@ -130,6 +130,11 @@ namespace Android.Content
             return this;
         }
 
+        public Intent AddCategory (string category)
+        {
+            return this;
+        }
+
         public Intent AddFlags (ActivityFlags flags)
         {
             Flags |= flags;
@@ -204,6 +209,10 @@ namespace Android.Content
         public void AddAction (string action)
         {
             actions.Add (action);
+        }
+
+        public void AddDataScheme (string scheme)
+        {
         }
 
         public bool HasAction (string action)

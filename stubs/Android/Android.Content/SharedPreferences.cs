@@ -14,6 +14,7 @@ namespace Android.Content
         ISharedPreferencesEditor Edit ();
         string GetString (string key, string defValue);
         int GetInt (string key, int defValue);
+        bool Contains (string key);
     }
 
     public interface ISharedPreferencesEditor
@@ -68,6 +69,11 @@ namespace Android.Content
         {
             object value;
             return All.TryGetValue (key, out value) && value is string ? (string) value : defValue;
+        }
+
+        public bool Contains (string key)
+        {
+            return All.ContainsKey (key);
         }
 
         public int GetInt (string key, int defValue)

@@ -12,6 +12,11 @@ namespace Android.Graphics
 
         public int Argb { get; private set; }
 
+        public static implicit operator Color (int argb)
+        {
+            return new Color (argb);
+        }
+
         public static Color Transparent { get { return new Color (0); } }
         public static Color White { get { return new Color (unchecked ((int) 0xffffffff)); } }
         public static Color Black { get { return new Color (unchecked ((int) 0xff000000)); } }
@@ -33,6 +38,10 @@ namespace Android.Graphics
 
     public class Canvas : Java.Lang.Object
     {
+        public bool ClipPath (Path path)
+        {
+            return true;
+        }
     }
 
     public class Paint : Java.Lang.Object

@@ -60,6 +60,15 @@ namespace Android.Media
         }
     }
 
+    public static class MediaMetadataRetriever
+    {
+        public const int MetadataKeyAlbum = 1;
+        public const int MetadataKeyArtist = 2;
+        public const int MetadataKeyDuration = 9;
+        public const int MetadataKeyAlbumartist = 13;
+        public const int MetadataKeyTitle = 7;
+    }
+
     public class RemoteControlClient : Java.Lang.Object
     {
         public const int FlagKeyMediaPrevious = 1;
@@ -87,7 +96,9 @@ namespace Android.Media
         {
         }
 
-        public int TransportControlFlags { get; set; }
+        public void SetTransportControlFlags (int transportControlFlags)
+        {
+        }
 
         public MetadataEditor EditMetadata (bool startEmpty)
         {
@@ -109,6 +120,12 @@ namespace Android.Webkit
 
         public WebView (Context context) : base (context) { }
         public WebView (Context context, Android.Util.IAttributeSet attrs) : base (context, attrs) { }
+        public WebView (Context context, Android.Util.IAttributeSet attrs, int defStyle) : base (context, attrs) { }
+
+        public void LoadData (string data, string mimeType, string encoding)
+        {
+            Url = "data:" + mimeType;
+        }
 
         public string Url { get; private set; }
 

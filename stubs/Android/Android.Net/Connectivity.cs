@@ -25,14 +25,9 @@ namespace Android.Net
 
 namespace Android.Net.Wifi
 {
-    public enum WifiMode
-    {
-        Full = 1
-    }
-
     public class WifiInfo : Java.Lang.Object
     {
-        public string SSID { get { return "stand-in"; } }
+        public string SupplicantState { get { return "COMPLETED"; } }
     }
 
     public class WifiManager : Java.Lang.Object
@@ -42,13 +37,19 @@ namespace Android.Net.Wifi
             public bool IsHeld { get; private set; }
             public void Acquire () { IsHeld = true; }
             public void Release () { IsHeld = false; }
+            public void SetReferenceCounted (bool value) { }
         }
 
         public WifiInfo ConnectionInfo { get { return new WifiInfo (); } }
 
-        public WifiLock CreateWifiLock (WifiMode lockType, string tag)
+        public WifiLock CreateWifiLock (string tag)
         {
             return new WifiLock ();
+        }
+
+        public bool SetWifiEnabled (bool enabled)
+        {
+            return true;
         }
     }
 }
@@ -67,6 +68,11 @@ namespace Android.Telephony
     {
         public PhoneType PhoneType { get { return PhoneType.None; } }
         public string DeviceId { get { return null; } }
+        public string Line1Number { get { return null; } }
+        public string SimOperator { get { return ""; } }
+        public string NetworkOperator { get { return ""; } }
+        public string SubscriberId { get { return null; } }
+        public string DataState { get { return "Disconnected"; } }
         public string NetworkOperatorName { get { return ""; } }
         public string SimOperatorName { get { return ""; } }
     }
@@ -74,6 +80,11 @@ namespace Android.Telephony
 
 namespace Android.Provider
 {
+    public static class MediaStore
+    {
+        public const string IntentActionMediaPlayFromSearch = "android.media.action.MEDIA_PLAY_FROM_SEARCH";
+    }
+
     public static class Settings
     {
         public static class Secure

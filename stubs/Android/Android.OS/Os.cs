@@ -69,6 +69,7 @@ namespace Android.OS
             public bool IsHeld { get; private set; }
             public void Acquire () { IsHeld = true; }
             public void Release () { IsHeld = false; }
+            public void SetReferenceCounted (bool value) { }
         }
 
         public WakeLock NewWakeLock (WakeLockFlags levelAndFlags, string tag)

@@ -180,6 +180,8 @@ namespace Android.Runtime
 
         public static Java.Lang.Object GetSystemService (Context context, string name)
         {
+            if (name == Context.LayoutInflaterService)
+                return Android.Views.LayoutInflater.From (context);
             lock (system_services) {
                 Java.Lang.Object service;
                 if (!system_services.TryGetValue (name, out service))

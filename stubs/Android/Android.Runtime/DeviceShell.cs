@@ -196,6 +196,13 @@ namespace Android.Runtime
             var dialog = TopDialog as AlertDialog;
             if (dialog == null)
                 throw new InvalidOperationException ("no dialog");
+            var picker = dialog as DatePickerDialog;
+            DateTime date;
+            if (picker != null && DateTime.TryParse (button, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date)) {
+                picker.DateSet (picker, new DatePickerDialog.DateSetEventArgs (date));
+                picker.Dismiss ();
+                return;
+            }
             int which;
             switch (button.ToLowerInvariant ()) {
             case "positive": which = DialogInterface.ButtonPositive; break;
@@ -418,7 +425,7 @@ namespace Android.Runtime
         {
             var parts = new List<string> ();
             Collect (view, parts);
-            return String.Join (" | ", parts);
+            return String.Join (" | ", parts) + (view.Selected ? " (selected)" : "") + (view.Enabled ? "" : " (disabled)");
         }
 
         static void Collect (View view, List<string> parts)

@@ -19,6 +19,7 @@ namespace Android.Runtime
             case Context.SearchService: return new SearchManager ();
             case Context.TelephonyService: return new Android.Telephony.TelephonyManager ();
             case Context.WifiService: return new Android.Net.Wifi.WifiManager ();
+            case Context.WindowService: return new Android.Views.WindowManager ();
             default: return null;
             }
         }

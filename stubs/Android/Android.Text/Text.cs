@@ -56,6 +56,18 @@ namespace Android.Text
             return this;
         }
 
+        public SpannableStringBuilder Append (Java.Lang.ICharSequence value)
+        {
+            text.Append (value == null ? null : value.ToString ());
+            return this;
+        }
+
+        public SpannableStringBuilder Replace (int start, int end, Java.Lang.ICharSequence with)
+        {
+            text.Remove (start, end - start).Insert (start, with == null ? "" : with.ToString ());
+            return this;
+        }
+
         public void SetSpan (Java.Lang.Object what, int start, int end, SpanTypes flags)
         {
         }
@@ -63,6 +75,16 @@ namespace Android.Text
         public override string ToString ()
         {
             return text.ToString ();
+        }
+    }
+
+    public class SpannableFactory : Java.Lang.Object
+    {
+        public static SpannableFactory Instance { get; } = new SpannableFactory ();
+
+        public ISpannable NewSpannable (string source)
+        {
+            return new SpannableStringBuilder (source);
         }
     }
 
@@ -104,6 +126,11 @@ namespace Android.Text.Method
 
 namespace Android.Text.Style
 {
+    public class TextAppearanceSpan : Java.Lang.Object
+    {
+        public TextAppearanceSpan (Android.Content.Context context, int appearance) { }
+    }
+
     public abstract class ClickableSpan : Java.Lang.Object
     {
         public abstract void OnClick (Android.Views.View widget);

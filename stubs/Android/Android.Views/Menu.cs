@@ -164,9 +164,17 @@ namespace Android.Views
             var path = Path.Combine (ResourceTable.Folder, "menu", ResourceTable.NameOf (menuRes) + ".xml");
             foreach (var element in XDocument.Load (path).Root.Descendants ().Where (e => e.Name.LocalName == "item")) {
                 Func<string, string> attr = name => (string) element.Attribute (XName.Get (name, View.AndroidNamespace));
-                var item = menu.Add (0, ResourceTable.Reference (attr ("id")), 0, ResourceTable.Text (attr ("title")));
+                var item = (MenuItem) menu.Add (0, ResourceTable.Reference (attr ("id")), 0, ResourceTable.Text (attr ("title")));
                 if (attr ("checked") == "true")
                     item.SetChecked (true);
+                var show = attr ("showAsAction");
+                if (show != null)
+                    item.SetShowAsAction ((show.Contains ("always") ? ShowAsAction.Always : 0) | (show.Contains ("ifRoom") ? ShowAsAction.IfRoom : 0)
+                        | (show.Contains ("collapseActionView") ? ShowAsAction.CollapseActionView : 0));
+                var view_class = attr ("actionViewClass");
+                if (view_class != null)
+                    item.ActionView = (View) Activator.CreateInstance (typeof (View).Assembly.GetTypes ().First (t =>
+                        String.Equals (t.FullName, view_class, StringComparison.OrdinalIgnoreCase)), context);
             }
         }
     }

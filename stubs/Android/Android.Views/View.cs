@@ -137,6 +137,8 @@ namespace Android.Views
         public int Width { get { return 0; } }
         public int Height { get { return 0; } }
         public bool IsFocused { get { return focused; } }
+        public Android.OS.IBinder WindowToken { get { return null; } }
+        public Android.Views.Animations.Animation Animation { get; private set; }
 
         ViewStates visibility;
         public virtual ViewStates Visibility {
@@ -296,11 +298,13 @@ namespace Android.Views
 
         public void StartAnimation (Android.Views.Animations.Animation animation)
         {
+            Animation = animation;
             animation.Run ();
         }
 
         public void ClearAnimation ()
         {
+            Animation = null;
         }
 
         protected virtual void OnDraw (Canvas canvas)

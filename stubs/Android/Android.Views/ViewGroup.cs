@@ -7,7 +7,13 @@ using Android.Util;
 
 namespace Android.Views
 {
-    public class ViewGroup : View, IViewParent
+    public interface IViewManager : IJavaObject
+    {
+        void AddView (View view, ViewGroup.LayoutParams @params);
+        void RemoveView (View view);
+    }
+
+    public class ViewGroup : View, IViewParent, IViewManager
     {
         public class LayoutParams : Java.Lang.Object
         {

@@ -73,3 +73,24 @@ namespace Android.Views
         }
     }
 }
+
+namespace Android.Views
+{
+    // The window manager and its one display: the device's screen.
+    public interface IWindowManager : Android.Runtime.IJavaObject
+    {
+        Display DefaultDisplay { get; }
+    }
+
+    public sealed class Display : Java.Lang.Object
+    {
+        public void GetMetrics (Android.Util.DisplayMetrics outMetrics)
+        {
+        }
+    }
+
+    sealed class WindowManager : Java.Lang.Object, IWindowManager
+    {
+        public Display DefaultDisplay { get; } = new Display ();
+    }
+}

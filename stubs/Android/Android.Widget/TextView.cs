@@ -116,6 +116,10 @@ namespace Android.Widget
         {
         }
 
+        public void SetCompoundDrawablesWithIntrinsicBounds (Drawable left, Drawable top, Drawable right, Drawable bottom)
+        {
+        }
+
         public void SetMinWidth (int minpixels)
         {
         }
@@ -258,6 +262,13 @@ namespace Android.Widget
     {
         public RadioGroup (Context context) : base (context) { }
         public RadioGroup (Context context, IAttributeSet attrs) : base (context, attrs) { }
+
+        public void Check (int id)
+        {
+            var button = FindViewById<RadioButton> (id);
+            if (button != null)
+                button.Checked = true;
+        }
 
         // Checking one of its buttons unchecks the others.
         public override void AddView (View child, int index)

@@ -21,6 +21,7 @@ namespace Android.Widget
                 Drawable = new Drawable { Name = src.Substring (10) };
         }
 
+        public ImageView (Context context, IAttributeSet attrs, int defStyle) : this (context, attrs) { }
         public ImageView (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 
         public Drawable Drawable { get; private set; }
@@ -33,6 +34,12 @@ namespace Android.Widget
         public virtual void SetImageDrawable (Drawable drawable)
         {
             Drawable = drawable;
+        }
+
+        public void SetImageLevel (int level)
+        {
+            if (Drawable != null)
+                Drawable.SetLevel (level);
         }
 
         public virtual void SetImageBitmap (Bitmap bm)
@@ -115,10 +122,27 @@ namespace Android.Widget
         public LinearLayout (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
     }
 
+    public enum LayoutRules
+    {
+        LeftOf = 0,
+        RightOf = 1,
+        CenterVertical = 15
+    }
+
     public class RelativeLayout : ViewGroup
     {
+        // Where a child goes relative to its siblings; nothing is laid out here.
+        public new class LayoutParams : ViewGroup.LayoutParams
+        {
+            public LayoutParams (ViewGroup.LayoutParams source) : base (source.Width, source.Height) { }
+
+            public void AddRule (LayoutRules verb) { }
+            public void AddRule (LayoutRules verb, int anchor) { }
+        }
+
         public RelativeLayout (Context context) : base (context) { }
         public RelativeLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
+        public RelativeLayout (Context context, IAttributeSet attrs, int defStyle) : base (context, attrs) { }
         public RelativeLayout (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
     }
 

@@ -11,6 +11,8 @@ namespace Java.Lang
 
         public IntPtr Handle { get { return IntPtr.Zero; } }
 
+        public Class Class { get { return Class.FromType (GetType ()); } }
+
         public void Dispose ()
         {
             Dispose (true);
@@ -79,5 +81,47 @@ namespace Java.Lang.Reflect
     // Only named by an alias in the app; nothing of it is called.
     public static class Array
     {
+    }
+}
+
+namespace Java.Lang
+{
+    // The runtime of the process: its memory, and the commands it can run (only logcat here,
+    // which reads the device's log).
+    public sealed class Runtime : Object
+    {
+        public static Runtime GetRuntime ()
+        {
+            return new Runtime ();
+        }
+
+        public long TotalMemory () { return System.GC.GetTotalMemory (false); }
+        public long MaxMemory () { return System.GC.GetGCMemoryInfo ().TotalAvailableMemoryBytes; }
+
+        public Process Exec (string [] progArray)
+        {
+            if (progArray.Length == 0 || progArray [0] != "logcat")
+                throw new Java.IO.IOException ("Cannot run program \"" + (progArray.Length == 0 ? "" : progArray [0]) + "\"");
+            var log = System.IO.Path.Combine (Android.Runtime.AndroidProcess.DataRoot, "logcat.txt");
+            return new Process (System.IO.File.Exists (log) ? System.IO.File.ReadAllBytes (log) : new byte [0]);
+        }
+    }
+
+    public sealed class Process : Object
+    {
+        internal Process (byte [] output)
+        {
+            InputStream = new System.IO.MemoryStream (output);
+        }
+
+        public System.IO.Stream InputStream { get; private set; }
+    }
+}
+
+namespace Java.IO
+{
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException (string message) : base (message) { }
     }
 }

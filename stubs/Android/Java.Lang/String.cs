@@ -59,3 +59,15 @@ namespace Java.Lang
         ulong System.IConvertible.ToUInt64 (System.IFormatProvider p) { return (ulong) value; }
     }
 }
+
+namespace Java.Util
+{
+    // The device's locale.
+    public sealed class Locale : Java.Lang.Object
+    {
+        public static Locale Default { get; } = new Locale ();
+
+        public string Language { get { return System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName; } }
+        public string Variant { get { return ""; } }
+    }
+}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Selbevio.Data.Models;
 using Selbevio.Player;
 using Selbevio.UI;
 using Selbevio.UI.Views;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Hyena.Json;
+using Selbevio.Data.Models;
 
 namespace Selbevio.Data.Updates
 {

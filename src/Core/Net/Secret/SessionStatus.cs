@@ -31,14 +31,6 @@ namespace Selbevio.Net.Secret
         WarningServiceInaccessible = 4
     }
 
-    public enum DeauthenticationReason
-    {
-        UserRequested,
-        BadToken,
-        BadApplication,
-        PlayingElsewhere
-    }
-
     public enum SelbevioDeviceType
     {
         AndroidPhone,

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Hyena.Json;
 using Selbevio.Data;
+using Selbevio.Data.Models;
 using Selbevio.Localization;
 using Selbevio.MobileCarrier;
 using Selbevio.MobileCarrier.Subscription;

@@ -36,7 +36,7 @@ namespace Selbevio.Player
     
     public override void OnUpdate (Context context, AppWidgetManager appWidgetManager, int[] widgetIds)
     {
-      UpdatePlayerWidget (context, null, widgetIds);
+      UpdatePlayerWidget (context, (SelbevioPlayerBackend) null, widgetIds);
       SelbevioPlayerFrontend.MessageBus.Send (new PlayerWidgetRefreshMessage ());
     }
 

@@ -4,7 +4,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Java.Net;
 using Java.IO;
 using Java.Nio;
 

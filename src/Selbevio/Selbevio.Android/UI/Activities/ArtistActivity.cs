@@ -7,7 +7,6 @@ using Selbevio.Data;
 using Selbevio.Data.Models;
 using Selbevio.UI.Android.Adapters;
 using Selbevio.UI.Android;
-using Selbevio.Data.Stations;
 using Selbevio.UI.Presenters;
 using Selbevio.UI.Views;
 

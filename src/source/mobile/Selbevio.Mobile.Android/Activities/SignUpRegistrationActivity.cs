@@ -17,7 +17,6 @@ using Selbevio.Local;
 using Selbevio.MobileCarrier;
 using Selbevio.MobileCarrier.Subscription;
 using Selbevio.Net;
-using Selbevio.Search;
 using Selbevio.UI;
 using Selbevio.UI.Android;
 using Selbevio.UI.Views;
