@@ -94,10 +94,14 @@ namespace Android.Content
             AndroidProcess.UnbindService (conn);
         }
 
+        // Returns the sticky broadcast the filter matches: the battery's state.
         public virtual Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter)
         {
-            AndroidProcess.RegisterReceiver (this, receiver, filter);
-            return null;
+            if (receiver != null)
+                AndroidProcess.RegisterReceiver (this, receiver, filter);
+            if (!filter.HasAction (Intent.ActionBatteryChanged))
+                return null;
+            return new Intent (Intent.ActionBatteryChanged).PutExtra ("status", 2).PutExtra ("level", 100).PutExtra ("scale", 100);
         }
 
         public virtual void UnregisterReceiver (BroadcastReceiver receiver)

@@ -1,0 +1,19 @@
+// The Selbevio web service stand-in as a program: dotnet run --project stubs/SelbevioServer -- PORT
+using System;
+using System.Threading;
+
+namespace SelbevioServer
+{
+    static class Program
+    {
+        static void Main (string [] args)
+        {
+            int port = args.Length > 0 ? Int32.Parse (args [0]) : 5050;
+            using (var server = new Server (port)) {
+                server.Start ();
+                Console.WriteLine ("Selbevio service stand-in at {0}", server.BaseUrl);
+                Thread.Sleep (Timeout.Infinite);
+            }
+        }
+    }
+}
