@@ -1,0 +1,79 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Android.Runtime;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+namespace Selbevio.Tests
+{
+    // A device running the app against its own service stand-in, each with fresh data.
+    public sealed class Phone : IDisposable
+    {
+        public readonly SelbevioServer.Server Server;
+        public readonly string DataRoot;
+        Device device;
+
+        public Phone (bool boot = true)
+        {
+            Server = new SelbevioServer.Server (FreePort ());
+            Server.Start ();
+            Environment.SetEnvironmentVariable ("SELBEVIO_SERVICE_URL", Server.BaseUrl);
+            DataRoot = Path.Combine (Path.GetTempPath (), "selbevio-tests", Guid.NewGuid ().ToString ("N"));
+            Directory.CreateDirectory (DataRoot);
+            if (boot)
+                Boot ();
+        }
+
+        public string Screen { get; private set; }
+
+        public void Boot ()
+        {
+            device = Device.Boot (Path.Combine (AppContext.BaseDirectory, "Selbevio.dll"), DataRoot);
+            Run ("screen");
+        }
+
+        static int FreePort ()
+        {
+            var listener = new TcpListener (IPAddress.Loopback, 0);
+            listener.Start ();
+            int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+            listener.Stop ();
+            return port;
+        }
+
+        public string Run (params string [] commands)
+        {
+            foreach (var command in commands)
+                Screen = device.Run (command);
+            return Screen;
+        }
+
+        // Looks at the screen again until it shows the text (the service answers in its own time).
+        public string WaitFor (string text, int seconds = 10)
+        {
+            var clock = Stopwatch.StartNew ();
+            while (!Run ("screen").Contains (text) && clock.Elapsed.TotalSeconds < seconds)
+                Thread.Sleep (100);
+            Assert.Contains (text, Screen);
+            return Screen;
+        }
+
+        public void SignIn (string email = "ana@example.com", string password = "secret1")
+        {
+            Run ("tap sign_in_button", "type signin_email " + email, "type signin_password " + password, "tap signin_button");
+            WaitFor ("dialog: Terms of Service");
+            Run ("dialog Accept");
+            WaitFor ("activity SpringboardActivity");
+        }
+
+        public void Dispose ()
+        {
+            Server.Dispose ();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Xunit;
+
+namespace Selbevio.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void SignedOutStartShowsTheIntro ()
+        {
+            using (var phone = new Phone ()) {
+                Assert.Contains ("activity IntroActivity", phone.Screen);
+                Assert.Contains ("sign_in_button (Button) \"Sign In\"", phone.Screen);
+                Assert.Contains ("try_selbevio_button (Button) \"Try Selbevio for Free\"", phone.Screen);
+            }
+        }
+
+        [Fact]
+        public void SignedInStartShowsTheSpringboardAgain ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Boot ();
+                Assert.Contains ("activity SpringboardActivity", phone.Screen);
+            }
+        }
+    }
+}
