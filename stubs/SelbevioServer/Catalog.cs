@@ -123,7 +123,8 @@ namespace SelbevioServer
                 var album = Items [item.Get ("albumKey")];
                 var artist = Items [album.Get ("artistKey")];
                 json ["icon"] = baseUrl + "image/" + album.Key;
-                json ["artist"] = json ["albumArtist"] = artist.Name;
+                json ["artist"] = artist.Name;
+                json ["albumArtist"] = artist.Name;
                 json ["artistKey"] = artist.Key;
                 json ["album"] = album.Name;
                 json ["albumKey"] = album.Key;

@@ -47,13 +47,15 @@ namespace Selbevio.Activities
             RegisterReceiver (finish_receiver, filter);
         }
 
-        // The content, with the now-playing footer under it.
+        // The content, with the now-playing footer under it (but in the player itself).
         public override void SetContentView (int layoutResID)
         {
             var root = new LinearLayout (this);
             root.AddView (LayoutInflater.Inflate (layoutResID, null));
-            footer = new NowPlayingFooterView (this);
-            root.AddView (footer);
+            if (!(this is IPlayerView)) {
+                footer = new NowPlayingFooterView (this);
+                root.AddView (footer);
+            }
             base.SetContentView (root);
         }
 
@@ -110,8 +112,15 @@ namespace Selbevio.Activities
 
         public override bool OnOptionsItemSelected (IMenuItem item)
         {
-            if (item.ItemId == Android.Resource.Id.Home) {
+            switch (item.ItemId) {
+            case Android.Resource.Id.Home:
                 NavigationManager.Navigate (typeof (ISpringboardView), new Dictionary<string, string> { { "clear_top", "true" } });
+                return true;
+            case Resource.Id.menuitem_sync:
+                NavigationManager.Navigate (typeof (ISyncManagerView));
+                return true;
+            case Resource.Id.menuitem_settings:
+                NavigationManager.Navigate (typeof (ISettingsView));
                 return true;
             }
             return base.OnOptionsItemSelected (item);

@@ -76,15 +76,28 @@ namespace Android.Runtime
             get { return AndroidProcess.Dialogs.LastOrDefault (d => d.IsShowing); }
         }
 
-        // A view by its id's name: in the dialog in front, else in the activity.
+        // A view by its id's name, or a number N for the Nth text field: in the dialog in front, else in the activity.
         static View Find (string name)
         {
             int id = ResourceTable.IdOf ("Id", name);
             var dialog = TopDialog;
-            var view = dialog != null ? dialog.FindViewById (id) : ActivityStack.Top == null ? null : ActivityStack.Top.FindViewById (id);
+            var root = dialog != null ? dialog.ContentView : ActivityStack.Top == null ? null : ActivityStack.Top.Window.ContentView;
+            int index;
+            var view = root == null ? null : Int32.TryParse (name, out index) ? TextFields (root).ElementAtOrDefault (index) : root.FindViewById (id);
             if (view == null)
                 throw new InvalidOperationException ("no view " + name + " on the screen");
             return view;
+        }
+
+        static IEnumerable<View> TextFields (View view)
+        {
+            if (view is EditText)
+                yield return view;
+            var group = view as ViewGroup;
+            if (group != null)
+                for (int i = 0; i < group.ChildCount; i++)
+                    foreach (var field in TextFields (group.GetChildAt (i)))
+                        yield return field;
         }
 
         static void Tap (string name)
@@ -316,7 +329,7 @@ namespace Android.Runtime
                 if (bar != null) {
                     text.Append ("action bar: ").Append (bar.NavigationMode == ActionBarNavigationMode.List && bar.NavigationAdapter != null
                         ? String.Join (" | ", Enumerable.Range (0, bar.NavigationAdapter.Count).Select (i =>
-                            (i == bar.SelectedNavigationIndex ? "*" : "") + bar.NavigationAdapter.GetItem (i)))
+                            (i == bar.SelectedNavigationIndex ? "*" : "") + Flatten (bar.NavigationAdapter.GetView (i, null, null))))
                         : bar.Title);
                     if (activity.OptionsMenu != null)
                         foreach (var item in activity.OptionsMenu.Items.Where (i => i.IsVisible))
