@@ -23,6 +23,7 @@ using Selbevio.Util;
 namespace Selbevio.Activities
 {
 	[Activity (MainLauncher = true, Label = "Partner Selbevio", Theme = "@style/Theme.SelbevioSplash.Oi", Icon = "@drawable/theme_oi_launcher_icon", ConfigurationChanges = ConfigChanges.Keyboard | ConfigChanges.KeyboardHidden | ConfigChanges.Orientation | ConfigChanges.ScreenSize | ConfigChanges.SmallestScreenSize, WindowSoftInputMode = SoftInput.AdjustPan)]
+	[IntentFilter (new [] { Intent.ActionView }, Categories = new [] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = "http", DataHost = "selbevio.example")]
 	public class MainActivity : BaseActivity
 	{
 		private const string TAG = "MainActivity";

@@ -64,6 +64,8 @@ namespace Android.Content
         public const string ActionMediaNofs = "android.intent.action.MEDIA_NOFS";
         public const string ActionBatteryChanged = "android.intent.action.BATTERY_CHANGED";
         public const string CategoryHome = "android.intent.category.HOME";
+        public const string CategoryDefault = "android.intent.category.DEFAULT";
+        public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraKeyEvent = "android.intent.extra.KEY_EVENT";
 

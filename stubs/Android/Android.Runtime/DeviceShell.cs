@@ -281,8 +281,11 @@ namespace Android.Runtime
                 intent.PutExtra (kv [0], kv.Length > 1 ? kv [1] : "");
             }
             var context = Application.Context;
+            var component = new Intent (intent) { Component = new ComponentName (AndroidProcess.PackageName, action), Action = null };
             if (ActivityStack.Resolve (intent) != null)
                 Start (intent);
+            else if (ActivityStack.Resolve (component) != null)
+                Start (component);
             else if (context.StartService (intent) == null)
                 context.SendBroadcast (intent);
         }

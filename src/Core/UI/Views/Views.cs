@@ -8,15 +8,16 @@ using Selbevio.Player;
 
 namespace Selbevio.UI.Views
 {
+    // The header's button; Load and Radio are other names of Reload and PlayArtistRadio.
     public enum HeaderButton
     {
         None,
         Back,
         Reload,
-        Load,
+        Load = Reload,
         Search,
         PlayArtistRadio,
-        Radio,
+        Radio = PlayArtistRadio,
         Cancel,
         Done,
         Close,
