@@ -129,8 +129,7 @@ namespace SelbevioServer
                 context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write (body, 0, body.Length);
                 context.Response.Close ();
-            } catch (HttpListenerException) {
-            } catch (IOException) {
+            } catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException) {
             }
         }
 

@@ -57,9 +57,9 @@ namespace Selbevio.Tests
         public string WaitFor (string text, int seconds = 10)
         {
             var clock = Stopwatch.StartNew ();
-            while (!Run ("screen").Contains (text) && clock.Elapsed.TotalSeconds < seconds)
+            while (!Screen.Contains (text) && !Run ("screen").Contains (text) && clock.Elapsed.TotalSeconds < seconds)
                 Thread.Sleep (100);
-            Assert.Contains (text, Screen);
+            Assert.True (Screen.Contains (text), "Not on the screen: " + text + "\n" + Screen);
             return Screen;
         }
 

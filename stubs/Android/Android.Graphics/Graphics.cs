@@ -36,6 +36,15 @@ namespace Android.Graphics
     {
     }
 
+    // Every image decodes to a blank bitmap here.
+    public static class BitmapFactory
+    {
+        public static Bitmap DecodeByteArray (byte [] data, int offset, int length)
+        {
+            return data == null || length <= 0 ? null : new Bitmap ();
+        }
+    }
+
     public class Canvas : Java.Lang.Object
     {
         public bool ClipPath (Path path)

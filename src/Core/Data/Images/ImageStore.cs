@@ -6,12 +6,12 @@ using Hyena;
 
 namespace Selbevio.Data.Images
 {
-    // Fetches images by their URI, once each, and hands their bytes to the callback on the main
-    // thread (null when a fetch fails); a view that cannot show them keeps its placeholder.
+    // Fetches images by their URI, once each, and hands them, as the platform's bitmaps, to the
+    // callback on the main thread (null when a fetch fails).
     public class ImageStore
     {
         static readonly HttpClient http = new HttpClient ();
-        readonly Dictionary<Uri, byte []> cache = new Dictionary<Uri, byte []> ();
+        readonly Dictionary<Uri, object> cache = new Dictionary<Uri, object> ();
 
         public void Get (Uri uri, int width, int height, Action<Uri, object> callback)
         {
@@ -20,19 +20,20 @@ namespace Selbevio.Data.Images
                 return;
             }
             Task.Run (() => {
-                byte [] data;
+                object image;
                 lock (cache)
-                    cache.TryGetValue (uri, out data);
-                if (data == null) {
+                    cache.TryGetValue (uri, out image);
+                if (image == null) {
                     try {
-                        data = http.GetByteArrayAsync (uri).GetAwaiter ().GetResult ();
+                        var data = http.GetByteArrayAsync (uri).GetAwaiter ().GetResult ();
+                        image = global::Android.Graphics.BitmapFactory.DecodeByteArray (data, 0, data.Length);
                         lock (cache)
-                            cache [uri] = data;
+                            cache [uri] = image;
                     } catch (Exception e) {
                         Log.Debug ("ImageStore", "Could not fetch {0}: {1}", uri, e.Message);
                     }
                 }
-                ThreadAssist.ProxyToMain (() => callback (uri, data));
+                ThreadAssist.ProxyToMain (() => callback (uri, image));
             });
         }
     }

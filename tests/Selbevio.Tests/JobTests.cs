@@ -1,0 +1,228 @@
+using System.IO;
+using Xunit;
+
+namespace Selbevio.Tests
+{
+    // One short test a job, through the app as the device runs it.
+    public class JobTests
+    {
+        [Fact]
+        public void LaunchUrlOpensWhatItNames ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
+                phone.WaitFor ("First Light | Night Signals");
+                Assert.Contains ("activity SourceActivity", phone.Screen);
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordShowsAnErrorAndTheFieldsComeBack ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Run ("tap sign_in_button", "type signin_email ana@example.com");
+                Assert.Contains ("signin_button (Button) \"Sign In\" disabled", phone.Screen);
+                phone.Run ("type signin_password nope", "tap signin_button");
+                phone.WaitFor ("The email or password you entered is incorrect.");
+                phone.Run ("dialog OK");
+                Assert.Contains ("signin_email (EditText) \"ana@example.com\"\n", phone.Screen);
+                Assert.Contains ("signin_button (Button) \"Sign In\"\n", phone.Screen);
+            }
+        }
+
+        [Fact]
+        public void SpringboardOpensItsDestinations ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                Assert.Contains ("dialog: Get Selbevio Unlimited Subscription", phone.Screen);
+                Assert.Contains ("queue (LinearLayout) disabled", phone.Screen);
+                phone.Run ("dialog Dismiss", "tap newReleases");
+                phone.WaitFor ("[0] Paper Skies | Explicit | Mira Solace");
+            }
+        }
+
+        [Fact]
+        public void CollectionShowsArtistsAlbumsAndSongs ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "tap collection");
+                phone.WaitFor ("[1] The Lanterns | 2 albums");
+                phone.Run ("item list 1");
+                phone.WaitFor ("[1] More from The Lanterns");
+                phone.Run ("item list 0");
+                phone.WaitFor ("[3] Long Way Home | Night Signals");
+                phone.Run ("ctxmenu list 2 Remove from Collection");
+                phone.Run ("ctxmenu list 2");
+                phone.WaitFor ("[Add to Collection]");
+            }
+        }
+
+        [Fact]
+        public void ArtistShowsAlbumsSongsAndRadio ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.SignIn ();
+                phone.Run ("open http://selbevio.example/artist/Mira_Solace/");
+                phone.WaitFor ("[1] Paper Skies | Explicit | Mira Solace");
+                Assert.Contains ("Glass Birds", phone.Screen);
+                phone.Run ("menu Play Artist Radio");
+                phone.WaitFor ("activity PlayerActivity");
+            }
+        }
+
+        [Fact]
+        public void PlaylistsAndAddingToOne ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "tap playlists");
+                phone.WaitFor ("[3] Quiet Hours | Ben Okafor | 2 songs");
+                phone.Run ("open http://selbevio.example/artist/Copper_Vale/album/Slow_River/");
+                phone.WaitFor ("Copper Dust");
+                phone.Run ("ctxmenu list 2 Add to Playlist");
+                phone.WaitFor ("New Playlist...");
+                phone.Run ("item list 3");
+                phone.WaitFor ("activity SourceActivity");
+                phone.Run ("back", "tap playlists");
+                phone.WaitFor ("[1] Road Trip | Ana Ruiz | 4 songs");
+            }
+        }
+
+        [Fact]
+        public void SearchSuggestsAndSplitsResults ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "tap menu_search");
+                Assert.Contains ("search box", phone.Screen);
+                phone.Run ("search Slow");
+                Assert.Contains ("suggestion: Slow River", phone.Screen);
+                phone.WaitFor ("[1] Slow River | Copper Vale");
+            }
+        }
+
+        [Fact]
+        public void PlaybackPlaysPausesAndSkips ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.SignIn ();
+                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
+                phone.WaitFor ("Long Way Home");
+                phone.Run ("item list 1");
+                phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
+                Assert.Contains ("track_name_text (TextView) \"First Light\"", phone.Screen);
+                phone.Run ("tap play_button");
+                phone.WaitFor ("play_button (ImageButton) image ic_media_play");
+                phone.Run ("tap next_button");
+                phone.WaitFor ("track_name_text (TextView) \"Static Hearts\"");
+                phone.Run ("back");
+                phone.WaitFor ("primary_text (TextView) \"Static Hearts\"");
+            }
+        }
+
+        [Fact]
+        public void UnpaidAccountMayNotStream ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
+                phone.WaitFor ("Long Way Home");
+                phone.Run ("item list 1");
+                phone.WaitFor ("toast: Not allowed to play First Light");
+            }
+        }
+
+        [Fact]
+        public void PeopleActivityAndUserPage ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "tap activity_stream");
+                phone.WaitFor ("Ben Okafor reviewed an album. | A slow burner.");
+                phone.Run ("back", "open http://selbevio.example/people/chen/");
+                phone.WaitFor ("Chen Wei | Taipei");
+                phone.Run ("tap follow_button");
+                phone.WaitFor ("Unfollow");
+                phone.Run ("tap followers_layout");
+                phone.WaitFor ("Ana Ruiz | Lisbon");
+            }
+        }
+
+        [Fact]
+        public void DiscoveryChartsAndRecommendations ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "tap top_charts");
+                phone.WaitFor ("[0] Night Signals | The Lanterns");
+                phone.Run ("nav 2");
+                phone.WaitFor ("[0] First Light | The Lanterns");
+                phone.Run ("back", "tap recommended");
+                phone.WaitFor ("Harbor Lights | The Lanterns | Similar to The Lanterns");
+            }
+        }
+
+        [Fact]
+        public void SignUpFromTheEmailedLink ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Run ("tap try_selbevio_button", "type signup_email dee@example.com", "tap verify_button");
+                phone.WaitFor ("We just sent a message to dee@example.com");
+                var code = phone.Server.ConfirmationCode ("dee@example.com");
+                phone.Run ("open http://selbevio.example/register/" + code + "/");
+                phone.WaitFor ("activity SignUpRegistrationActivity");
+                phone.Run ("type first_name Dee", "type last_name Lee", "type username dee", "type password abcdef", "type confirm abcdef",
+                    "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01", "tap save_button");
+                phone.WaitFor ("dialog: Terms of Service");
+                phone.Run ("dialog Accept");
+                phone.WaitFor ("activity SpringboardActivity");
+            }
+        }
+
+        [Fact]
+        public void ThirdPartyAppIsAuthorized ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "intent com.selbevio.android.ui.AUTHORIZE_THIRD_PARTY_APP extra.appkey=scrobbler extra.appsecret=scrobbler-secret");
+                phone.WaitFor ("would like to access your Selbevio account");
+                phone.Run ("tap allow_button");
+                phone.WaitFor ("activity SpringboardActivity");
+            }
+        }
+
+        [Fact]
+        public void SettingsGoOfflineAndRefuseAGiftCard ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "menu Settings");
+                phone.WaitFor ("account_type (TextView) \"Free Account\"");
+                phone.Run ("tap toggle_connection");
+                Assert.Contains ("toggle_connection (Button) \"Go Online\"", phone.Screen);
+                phone.Run ("tap toggle_connection", "tap gift_card_button", "type 0 GIFT-1234", "dialog Redeem");
+                phone.WaitFor ("This gift card cannot be redeemed.");
+            }
+        }
+
+        [Fact]
+        public void SyncStoresAnAlbumForOfflinePlayback ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.SignIn ();
+                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Harbor_Lights/");
+                phone.WaitFor ("Tidewater");
+                phone.Run ("back", "tap collection");
+                phone.WaitFor ("The Lanterns");
+                phone.Run ("menu Sync");
+                phone.WaitFor ("activity SyncManagerActivity");
+            }
+        }
+    }
+}
