@@ -74,6 +74,10 @@ namespace Selbevio.Tests
         public void Dispose ()
         {
             Server.Dispose ();
+            try {
+                Directory.Delete (DataRoot, true);
+            } catch (IOException) {
+            }
         }
     }
 }
