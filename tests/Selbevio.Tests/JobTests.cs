@@ -216,12 +216,20 @@ namespace Selbevio.Tests
             using (var phone = new Phone ()) {
                 phone.Server.SetPaid ("ana@example.com", true);
                 phone.SignIn ();
-                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Harbor_Lights/");
-                phone.WaitFor ("Tidewater");
-                phone.Run ("back", "tap collection");
-                phone.WaitFor ("The Lanterns");
+                phone.Run ("tap collection");
+                phone.WaitFor ("[1] The Lanterns");
+                phone.Run ("item list 1");
+                phone.WaitFor ("More from The Lanterns");
+                Assert.Contains ("notification 100: Selbevio is syncing your music", phone.Run ("ctxmenu list 0 Sync to Mobile"));
                 phone.Run ("menu Sync");
-                phone.WaitFor ("activity SyncManagerActivity");
+                phone.WaitFor ("header_secondary (TextView) \"Synced 3 songs\"");
+                Assert.DoesNotContain ("notification 100", phone.Screen);
+                phone.Run ("back", "back", "nav 1");
+                phone.WaitFor ("[0] The Lanterns | 2 albums");
+                Assert.DoesNotContain ("Mira Solace", phone.Screen);
+                phone.Run ("item list 0", "item list 0", "item list 1");
+                phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
+                Assert.Contains ("track_name_text (TextView) \"First Light\"", phone.Screen);
             }
         }
     }

@@ -44,7 +44,7 @@ namespace Selbevio.Local
 
         public bool IsSyncing (Source source)
         {
-            return SyncCoordinator.State == OfflineSyncCoordinator.SyncState.Download && SyncCoordinator.CurrentSource == source;
+            return SyncCoordinator.IsActive && SyncCoordinator.CurrentSource == source;
         }
 
         public int SyncProgress (Source source)
@@ -148,29 +148,34 @@ namespace Selbevio.Local
             this.store = store;
             audio_store = audioStore;
             Controller = new SyncController (this);
-            State = SyncState.Idle;
+            step = SyncState.Idle;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
         public event Action<SyncState, SyncState> SyncStateChanged;
 
         public SyncController Controller { get; private set; }
-        public SyncState State { get; private set; }
+        SyncState step;
+
+        // Query, Download and Options are the steps of a sync: its state is Syncing.
+        public SyncState State {
+            get { return IsActive ? SyncState.Syncing : step; }
+        }
         public Source CurrentSource { get; private set; }
         public int Progress { get; private set; }
         public int SourceProgress { get; private set; }
         public int FailedCount { get; private set; }
 
         public bool IsActive {
-            get { return State == SyncState.Query || State == SyncState.Download || State == SyncState.Options; }
+            get { return step == SyncState.Query || step == SyncState.Download || step == SyncState.Options; }
         }
 
         void SetState (SyncState state)
         {
-            var old = State;
+            var old = step;
             if (old == state)
                 return;
-            State = state;
+            step = state;
             var handler = SyncStateChanged;
             if (handler != null)
                 handler (old, state);

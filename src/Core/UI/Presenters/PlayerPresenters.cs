@@ -181,12 +181,8 @@ namespace Selbevio.UI.Presenters
             int songs = store.Sources.Sum (s => s.PlayableKeys == null ? 0 : s.PlayableKeys.Count (k => AudioStore.GetLocalFile (k) != null));
             string primary, secondary = null;
             switch (coordinator.State) {
-            case OfflineSyncCoordinator.SyncState.Query:
-                primary = Catalog.GetString ("Starting sync...");
-                break;
-            case OfflineSyncCoordinator.SyncState.Download:
-            case OfflineSyncCoordinator.SyncState.Options:
-                primary = Catalog.GetString ("Syncing");
+            case OfflineSyncCoordinator.SyncState.Syncing:
+                primary = coordinator.CurrentSource == null ? Catalog.GetString ("Starting sync...") : Catalog.GetString ("Syncing");
                 secondary = coordinator.CurrentSource == null ? null : Catalog.Format (Catalog.GetString ("Syncing {0}"), coordinator.CurrentSource.Name);
                 break;
             case OfflineSyncCoordinator.SyncState.Paused:
