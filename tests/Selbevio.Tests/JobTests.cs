@@ -232,5 +232,54 @@ namespace Selbevio.Tests
                 Assert.Contains ("track_name_text (TextView) \"First Light\"", phone.Screen);
             }
         }
+
+        [Fact]
+        public void OldPreferencesMoveIntoTheSettingsDatabase ()
+        {
+            using (var phone = new Phone (boot: false)) {
+                var prefs = Path.Combine (phone.DataRoot, "data", "com.selbevio.android", "shared_prefs");
+                Directory.CreateDirectory (prefs);
+                File.WriteAllText (Path.Combine (prefs, "com.selbevio.android.settings.xml"),
+                    "<map><string name=\"userName\">ana@example.com</string><string name=\"password\">secret1</string>" +
+                    "<int name=\"backgroundSync\" value=\"0\" /><int name=\"highQualityStream2\" value=\"0\" /></map>");
+                phone.Boot ();
+                phone.Run ("tap sign_in_button");
+                Assert.Contains ("signin_email (EditText) \"ana@example.com\"", phone.Screen);
+                phone.Run ("type signin_password secret1", "tap signin_button");
+                phone.WaitFor ("dialog: Terms of Service");
+                phone.Run ("dialog Accept", "dialog Dismiss", "menu Settings");
+                phone.WaitFor ("auto_sync_status (TextView) \"Never\"");
+                Assert.Contains ("stream_quality_status (TextView) \"Never\"", phone.Screen);
+            }
+        }
+
+        [Fact]
+        public void PlayingElsewhereSignsOut ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.SignIn ();
+                phone.Server.PlayElsewhere ("ana@example.com");
+                phone.Run ("dialog Dismiss", "tap collection");
+                phone.WaitFor ("[1] The Lanterns");
+                phone.Run ("item list 1", "item list 0");
+                phone.WaitFor ("First Light");
+                phone.Run ("item list 1");
+                phone.WaitFor ("activity SignInActivity");
+                Assert.Contains ("You have been logged out because you started playing from another location.", phone.Screen);
+            }
+        }
+
+        [Fact]
+        public void UpdateRequiredAtStart ()
+        {
+            using (var phone = new Phone (boot: false)) {
+                phone.Server.SetLatestVersion ("2.0", "2.0");
+                phone.Boot ();
+                phone.WaitFor ("home screen");
+                phone.Run ("launch");
+                Assert.Contains ("dialog: Required Update Available", phone.Screen);
+            }
+        }
     }
 }
