@@ -144,6 +144,7 @@ namespace SelbevioServer
             case 's': {
                 var user = (User) item;
                 json ["firstName"] = user.Get ("firstName");
+                json ["username"] = user.Get ("username");
                 json ["location"] = user.Get ("location");
                 json ["gender"] = user.Get ("gender");
                 json ["subscription"] = user.Paid ? "Unlimited" : "Free";

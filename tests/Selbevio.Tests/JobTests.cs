@@ -193,6 +193,8 @@ namespace Selbevio.Tests
                 phone.WaitFor ("would like to access your Selbevio account");
                 phone.Run ("tap allow_button");
                 phone.WaitFor ("activity SpringboardActivity");
+                phone.Run ("bind com.selbevio.android.api.services.ISelbevioService scrobbler scrobbler-secret");
+                Assert.Matches ("service: GetPlaybackToken = \\S{8,}\n  service: GetUserSubscriptionType = 0\n  service: GetUsername = ana\n", phone.Screen);
             }
         }
 

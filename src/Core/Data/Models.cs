@@ -160,6 +160,7 @@ namespace Selbevio.Data
         }
 
         public string FirstName { get; private set; }
+        public string Username { get; private set; }
         public string Location { get; private set; }
         public Vernacular.LanguageGender Gender { get; private set; }
         public Collection Collection { get; private set; }
@@ -176,6 +177,7 @@ namespace Selbevio.Data
         protected override void OnLoad (JsonObject json)
         {
             FirstName = json.Get<string> ("firstName");
+            Username = json.Get<string> ("username");
             Location = json.Get<string> ("location");
             var gender = json.Get<string> ("gender");
             Gender = gender == "m" ? Vernacular.LanguageGender.Masculine : gender == "f" ? Vernacular.LanguageGender.Feminine : Vernacular.LanguageGender.Neutral;

@@ -17,6 +17,7 @@ namespace Android.Runtime
     static class DeviceShell
     {
         static readonly List<string> suggestions = new List<string> ();
+        static readonly List<string> answers = new List<string> ();
 
         public static string Execute (string line)
         {
@@ -39,6 +40,7 @@ namespace Android.Runtime
             case "search": Search (all); break;
             case "open": Start (new Intent (Intent.ActionView, Android.Net.Uri.Parse (all))); break;
             case "intent": SendIntent (arg, rest); break;
+            case "bind": Application.Context.BindService (new Intent (arg), new CallingApp ((rest ?? "").Split (' ')), Bind.AutoCreate); break;
             case "key": Key (arg); break;
             case "widget": if (arg != null) Widget ().FindViewById (ResourceTable.IdOf ("Id", arg)).PerformClick (); break;
             case "seek": Find (arg).Let<SeekBar> (v => v.SeekByUser (Int32.Parse (rest))); break;
@@ -290,6 +292,33 @@ namespace Android.Runtime
                 context.SendBroadcast (intent);
         }
 
+        // Another app bound to a service: it calls each method of the service's interface, with the
+        // given words as the arguments in turn, and the screen shows the answers.
+        class CallingApp : Java.Lang.Object, IServiceConnection
+        {
+            readonly string [] words;
+
+            public CallingApp (string [] words)
+            {
+                this.words = words;
+            }
+
+            public void OnServiceConnected (ComponentName name, IBinder service)
+            {
+                int next = 0;
+                foreach (var method in service.GetType ().GetInterfaces ().Where (i => i != typeof (IInterface) && typeof (IInterface).IsAssignableFrom (i))
+                        .SelectMany (i => i.GetMethods ())) {
+                    var args = method.GetParameters ().Select (p => (object) words.ElementAtOrDefault (next++)).ToArray ();
+                    answers.Add (method.Name + " = " + (method.Invoke (service, args) ?? "null"));
+                }
+                Application.Context.UnbindService (this);
+            }
+
+            public void OnServiceDisconnected (ComponentName name)
+            {
+            }
+        }
+
         // A media button: a key down and up to the receiver registered with the audio manager.
         static void Key (string name)
         {
@@ -347,6 +376,12 @@ namespace Android.Runtime
             foreach (var suggestion in suggestions)
                 text.Append ("  suggestion: ").AppendLine (suggestion);
             suggestions.Clear ();
+            foreach (var answer in answers)
+                text.Append ("  service: ").AppendLine (answer);
+            answers.Clear ();
+            foreach (var answer in answers)
+                text.Append ("  service: ").AppendLine (answer);
+            answers.Clear ();
             var menu = ActivityStack.OpenMenu;
             if (menu != null) {
                 text.Append ("context menu: ").AppendLine (menu.HeaderTitle);

@@ -41,7 +41,7 @@ namespace com.selbevio.android.api.services
 
             public string GetUsername ()
             {
-                return Session.CurrentUser == null ? null : Session.CurrentUser.Name;
+                return Session.CurrentUser == null ? null : Session.CurrentUser.Username;
             }
         }
     }
