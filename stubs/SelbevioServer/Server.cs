@@ -49,7 +49,8 @@ namespace SelbevioServer
                     } catch (ObjectDisposedException) {
                         return;
                     }
-                    ThreadPool.QueueUserWorkItem (_ => Handle (context));
+                    // Its own thread, so that a busy thread pool in the same process cannot hold it up.
+                    new Thread (() => Handle (context)) { IsBackground = true }.Start ();
                 }
             }) { IsBackground = true }.Start ();
         }

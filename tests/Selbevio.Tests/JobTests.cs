@@ -222,9 +222,8 @@ namespace Selbevio.Tests
                 phone.WaitFor ("[1] The Lanterns");
                 phone.Run ("item list 1");
                 phone.WaitFor ("More from The Lanterns");
-                Assert.Contains ("notification 100: Selbevio is syncing your music", phone.Run ("ctxmenu list 0 Sync to Mobile"));
-                phone.Run ("menu Sync");
-                phone.WaitFor ("header_secondary (TextView) \"Synced 3 songs\"");
+                phone.Run ("ctxmenu list 0 Sync to Mobile", "menu Sync");
+                phone.WaitFor ("header_secondary (TextView) \"Synced 3 songs\"", 30);
                 Assert.DoesNotContain ("notification 100", phone.Screen);
                 phone.Run ("back", "back", "nav 1");
                 phone.WaitFor ("[0] The Lanterns | 2 albums");

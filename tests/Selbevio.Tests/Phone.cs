@@ -18,6 +18,13 @@ namespace Selbevio.Tests
         public readonly string DataRoot;
         Device device;
 
+        // Each test's device keeps its threads (the app's proxy waits on a pool thread), so the
+        // pool of this one process that hosts them all starts large enough for every one.
+        static Phone ()
+        {
+            ThreadPool.SetMinThreads (256, 256);
+        }
+
         public Phone (bool boot = true)
         {
             Server = new SelbevioServer.Server (FreePort ());
