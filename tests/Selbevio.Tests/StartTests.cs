@@ -23,5 +23,16 @@ namespace Selbevio.Tests
                 Assert.Contains ("activity SpringboardActivity", phone.Screen);
             }
         }
+
+        [Fact]
+        public void SignInWithoutTheServiceSaysSo ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.Dispose ();
+                phone.Run ("tap sign_in_button", "type signin_email ana@example.com", "type signin_password secret1", "tap signin_button");
+                phone.WaitFor ("Selbevio is not accessible at this time");
+                Assert.Contains ("activity SignInActivity", phone.Screen);
+            }
+        }
     }
 }
