@@ -218,7 +218,9 @@ namespace Selbevio.Tests
             using (var phone = new Phone ()) {
                 phone.Server.SetPaid ("ana@example.com", true);
                 phone.SignIn ();
-                phone.Run ("tap collection");
+                phone.Run ("tap collection", "nav 1");
+                phone.WaitFor ("You haven't synced any songs to play offline.");
+                phone.Run ("nav 0");
                 phone.WaitFor ("[1] The Lanterns");
                 phone.Run ("item list 1");
                 phone.WaitFor ("More from The Lanterns");
