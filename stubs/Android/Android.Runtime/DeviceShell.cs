@@ -379,9 +379,6 @@ namespace Android.Runtime
             foreach (var answer in answers)
                 text.Append ("  service: ").AppendLine (answer);
             answers.Clear ();
-            foreach (var answer in answers)
-                text.Append ("  service: ").AppendLine (answer);
-            answers.Clear ();
             var menu = ActivityStack.OpenMenu;
             if (menu != null) {
                 text.Append ("context menu: ").AppendLine (menu.HeaderTitle);

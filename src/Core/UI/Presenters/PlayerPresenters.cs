@@ -182,8 +182,12 @@ namespace Selbevio.UI.Presenters
             string primary, secondary = null;
             switch (coordinator.State) {
             case OfflineSyncCoordinator.SyncState.Syncing:
-                primary = coordinator.CurrentSource == null ? Catalog.GetString ("Starting sync...") : Catalog.GetString ("Syncing");
-                secondary = coordinator.CurrentSource == null ? null : Catalog.Format (Catalog.GetString ("Syncing {0}"), coordinator.CurrentSource.Name);
+                if (coordinator.CurrentSource == null) {
+                    primary = Catalog.GetString ("Starting sync...");
+                } else {
+                    primary = Catalog.GetString ("Syncing");
+                    secondary = Catalog.Format (Catalog.GetString ("Syncing {0}"), coordinator.CurrentSource.Name);
+                }
                 break;
             case OfflineSyncCoordinator.SyncState.Paused:
                 primary = Catalog.GetString ("Sync paused");
