@@ -1,11 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+using Hyena.Json;
 using Selbevio.Data;
 using Selbevio.Data.Models;
 using Selbevio.Ipc;
+using Selbevio.Local;
 using Selbevio.Local.Sqlite;
 using Selbevio.Net;
+using Selbevio.Net.Secret;
+using Selbevio.Player;
 using Selbevio.Player.Ipc;
 using Xunit;
 
@@ -111,6 +119,74 @@ namespace Selbevio.Tests
             Assert.Equal (1, read.StartIndex);
             Assert.True (read.Shuffle);
             Assert.Throws<ArgumentException> (() => new Factory ().Read (new UnknownMessage ()));
+        }
+
+        // A session of this process, as the player process has one, with its settings in a file.
+        class TestSession : SessionImplementationBase
+        {
+            readonly SqliteSettings settings;
+
+            public TestSession (string path)
+            {
+                settings = new SqliteSettings (path, false);
+                settings.Open ();
+            }
+
+            public override ISettings Settings { get { return settings; } }
+            public override string AppId { get { return "com.selbevio.tests"; } }
+            public override string AppVersion { get { return "1.0"; } }
+            public override string SystemModel { get { return "tests"; } }
+            public override string SystemVersion { get { return "1"; } }
+            public override JsonObject SystemExtendedInfo { get { return new JsonObject (); } }
+            public override SelbevioDeviceType DeviceType { get { return SelbevioDeviceType.AndroidPhone; } }
+            public override string DeviceId { get { return "tests"; } }
+            protected override string OAuthClientId { get { return "YOUR_OAUTH_CLIENT_ID"; } }
+            protected override string OAuthClientSecret { get { return "secret"; } }
+        }
+
+        [Fact]
+        public async Task ProxyServesAStreamAndARangeOfIt ()
+        {
+            var root = Path.Combine (Path.GetTempPath (), "selbevio-tests", Guid.NewGuid ().ToString ("N"));
+            Directory.CreateDirectory (root);
+            using (var server = new SelbevioServer.Server (Phone.FreePort ()))
+            using (var http = new HttpClient ()) {
+                server.Start ();
+                server.SetPaid ("ana@example.com", true);
+                Environment.SetEnvironmentVariable ("SELBEVIO_SERVICE_URL", server.BaseUrl);
+                FileStore.SetStorageProvider (root, new FileStorageProvider ());
+                Session.Implementation = new TestSession (Path.Combine (root, "settings.db"));
+                var signed_in = new ManualResetEvent (false);
+                Session.SignIn ("ana@example.com", "secret1", result => signed_in.Set ());
+                Assert.True (signed_in.WaitOne (10000) && Session.IsAuthenticated);
+
+                var proxy = AudioStreamHttpProxy.Instance;
+                proxy.StreamManager = new AudioStreamManager ();
+                proxy.Start ();
+                try {
+                    var stream = proxy.StreamManager.Load (new PlaybackKey (new ObjectKey ("t2"), 0), false, true);
+                    var ready = new ManualResetEvent (stream.IsReady);
+                    stream.Ready += s => ready.Set ();
+                    Assert.True (ready.WaitOne (10000));
+                    var uri = proxy.RegisterStream (stream, false);
+                    var tone = SelbevioServer.Server.Tone (3);
+
+                    Assert.Equal (tone, await http.GetByteArrayAsync (uri));
+
+                    var request = new HttpRequestMessage (HttpMethod.Get, uri);
+                    request.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue (1000, null);
+                    var response = await http.SendAsync (request);
+                    Assert.Equal (HttpStatusCode.PartialContent, response.StatusCode);
+                    Assert.Equal ("bytes 1000-" + (tone.Length - 1) + "/" + tone.Length, response.Content.Headers.ContentRange.ToString ());
+                    Assert.Equal (tone [1000..], await response.Content.ReadAsByteArrayAsync ());
+
+                    Assert.Equal (HttpStatusCode.NotFound, (await http.GetAsync (new Uri (uri, "t9.mp3"))).StatusCode);
+                } finally {
+                    proxy.Stop ();
+                    Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools ();
+                    Directory.Delete (root, true);
+                }
+            }
         }
 
         class UnknownMessage : Message
