@@ -44,7 +44,7 @@ namespace Selbevio.Tests
             Run ("screen");
         }
 
-        internal static int FreePort ()
+        static int FreePort ()
         {
             var listener = new TcpListener (IPAddress.Loopback, 0);
             listener.Start ();

@@ -147,15 +147,11 @@ namespace Selbevio.Tests
         [Fact]
         public async Task ProxyServesAStreamAndARangeOfIt ()
         {
-            var root = Path.Combine (Path.GetTempPath (), "selbevio-tests", Guid.NewGuid ().ToString ("N"));
-            Directory.CreateDirectory (root);
-            using (var server = new SelbevioServer.Server (Phone.FreePort ()))
+            using (var phone = new Phone (boot: false))
             using (var http = new HttpClient ()) {
-                server.Start ();
-                server.SetPaid ("ana@example.com", true);
-                Environment.SetEnvironmentVariable ("SELBEVIO_SERVICE_URL", server.BaseUrl);
-                FileStore.SetStorageProvider (root, new FileStorageProvider ());
-                Session.Implementation = new TestSession (Path.Combine (root, "settings.db"));
+                phone.Server.SetPaid ("ana@example.com", true);
+                FileStore.SetStorageProvider (phone.DataRoot, new FileStorageProvider ());
+                Session.Implementation = new TestSession (Path.Combine (phone.DataRoot, "settings.db"));
                 var signed_in = new ManualResetEvent (false);
                 Session.SignIn ("ana@example.com", "secret1", result => signed_in.Set ());
                 Assert.True (signed_in.WaitOne (10000) && Session.IsAuthenticated);
@@ -165,9 +161,9 @@ namespace Selbevio.Tests
                 proxy.Start ();
                 try {
                     var stream = proxy.StreamManager.Load (new PlaybackKey (new ObjectKey ("t2"), 0), false, true);
-                    var ready = new ManualResetEvent (stream.IsReady);
+                    var ready = new ManualResetEvent (false);
                     stream.Ready += s => ready.Set ();
-                    Assert.True (ready.WaitOne (10000));
+                    Assert.True (stream.IsReady || ready.WaitOne (10000));
                     var uri = proxy.RegisterStream (stream, false);
                     var tone = SelbevioServer.Server.Tone (3);
 
@@ -184,7 +180,6 @@ namespace Selbevio.Tests
                 } finally {
                     proxy.Stop ();
                     Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools ();
-                    Directory.Delete (root, true);
                 }
             }
         }
