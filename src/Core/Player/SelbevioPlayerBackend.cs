@@ -202,10 +202,14 @@ namespace Selbevio.Player
             if (CurrentStream != null && CurrentStream != stream)
                 stream_manager.Unload (CurrentStream);
             CurrentStream = stream;
+            // Each outcome once: the handlers are added before the stream is looked at, so one
+            // that becomes ready meanwhile may be seen twice, and is not missed.
+            bool loaded = false, failed = false;
             Action ready = () => ThreadAssist.ProxyToMain (() => {
-                if (CurrentStream != stream)
+                if (CurrentStream != stream || failed || (loaded && !stream.Failure.HasValue))
                     return;
                 if (stream.Failure.HasValue) {
+                    failed = true;
                     NotifyError (new TrackPlaybackErrorMessage {
                         TrackKey = key, PlaybackInfoError = stream.Failure.Value,
                         StopPlayback = stream.Failure.Value != TrackPlaybackInfoError.NotFound
@@ -216,14 +220,13 @@ namespace Selbevio.Player
                         Stop ();
                     return;
                 }
+                loaded = true;
                 LoadStreamForPlayback ();
             });
-            if (stream.IsReady || stream.Failure.HasValue) {
+            stream.Ready += s => ready ();
+            stream.Error += (s, error, e) => ready ();
+            if (stream.IsReady || stream.Failure.HasValue)
                 ready ();
-            } else {
-                stream.Ready += s => ready ();
-                stream.Error += (s, error, e) => ready ();
-            }
         }
 
         public void SkipNext (bool manual)
