@@ -33,12 +33,8 @@ namespace Selbevio.Player.Ipc
         }
 
         public IList<ObjectKey> TrackKeys {
-            get { return (Get<JsonArray> ("tracks") ?? new JsonArray ()).Select (k => new ObjectKey ((string) k)).ToList (); }
-            set {
-                var keys = new JsonArray ();
-                keys.AddRange (value.Select (k => (object) k.ToString ()));
-                Payload ["tracks"] = keys;
-            }
+            get { return KeyList.Read (Get<JsonArray> ("tracks")); }
+            set { Payload ["tracks"] = KeyList.Write (value); }
         }
 
         public int StartIndex {
@@ -79,12 +75,8 @@ namespace Selbevio.Player.Ipc
         }
 
         public IList<ObjectKey> Sequence {
-            get { return (Get<JsonArray> ("sequence") ?? new JsonArray ()).Select (k => new ObjectKey ((string) k)).ToList (); }
-            set {
-                var keys = new JsonArray ();
-                keys.AddRange (value.Select (k => (object) k.ToString ()));
-                Payload ["sequence"] = keys;
-            }
+            get { return KeyList.Read (Get<JsonArray> ("sequence")); }
+            set { Payload ["sequence"] = KeyList.Write (value); }
         }
 
         public int Index {
@@ -138,5 +130,21 @@ namespace Selbevio.Player.Ipc
     public class PlayerWidgetRefreshMessage : Message
     {
         public override int Type { get { return MessageTypes.PlayerWidgetRefresh; } }
+    }
+
+    // Lists of keys as the messages carry them: a JSON array of their strings.
+    static class KeyList
+    {
+        public static IList<ObjectKey> Read (JsonArray keys)
+        {
+            return (keys ?? new JsonArray ()).Select (k => new ObjectKey ((string) k)).ToList ();
+        }
+
+        public static JsonArray Write (IEnumerable<ObjectKey> keys)
+        {
+            var array = new JsonArray ();
+            array.AddRange (keys.Select (k => (object) k.ToString ()));
+            return array;
+        }
     }
 }
