@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 port="${1:-5050}"
 data="${2:-$PWD/device-data}"
 dotnet build Selbevio.sln -v q -nologo > /dev/null
-dotnet stubs/SelbevioServer/bin/Debug/net10.0/SelbevioServer.dll "$port" > /dev/null &
+dotnet stubs/SelbevioServer/bin/Debug/net10.0/SelbevioServer.dll "$port" "$data/service" > /dev/null &
 server=$!
 trap 'kill $server' EXIT
 sleep 1

@@ -38,12 +38,17 @@ namespace SelbevioServer
 
         JsonObject Json (Item item) { return catalog.Json (item, me, server.BaseUrl); }
 
-        // A page of a list: {"items": [...], "total": N}.
-        JsonObject Page (IEnumerable<Item> items)
+        // A page of a list: {"items": [...], "total": N}; each item's JSON as adjusted.
+        JsonObject Page (IEnumerable<Item> items, Action<Item, JsonObject> adjust = null)
         {
             var all = items.ToList ();
-            var page = all.Skip (Int ("start", 0)).Take (Int ("count", 25));
-            return new JsonObject { ["items"] = new JsonArray (page.Select (i => (JsonNode) Json (i)).ToArray ()), ["total"] = all.Count };
+            var page = all.Skip (Int ("start", 0)).Take (Int ("count", 25)).Select (i => {
+                var json = Json (i);
+                if (adjust != null)
+                    adjust (i, json);
+                return (JsonNode) json;
+            });
+            return new JsonObject { ["items"] = new JsonArray (page.ToArray ()), ["total"] = all.Count };
         }
 
         IEnumerable<Item> Keys (IEnumerable<string> keys)
@@ -51,11 +56,12 @@ namespace SelbevioServer
             return keys.Select (catalog.Find).Where (i => i != null);
         }
 
-        // The tracks that the synced sources hold, when the call narrows a collection to them.
-        HashSet<string> Narrow ()
+        // The user's collection, narrowed to the tracks the synced sources hold when the call names them.
+        List<string> CollectionTracks ()
         {
             var keys = Arg ("keys");
-            return keys == null ? null : new HashSet<string> (Keys (keys.Split (new [] { ',' }, StringSplitOptions.RemoveEmptyEntries)).SelectMany (catalog.TracksOf));
+            var synced = keys == null ? null : new HashSet<string> (Keys (keys.Split (new [] { ',' }, StringSplitOptions.RemoveEmptyEntries)).SelectMany (catalog.TracksOf));
+            return UserArg.Collection.Where (t => synced == null || synced.Contains (t)).ToList ();
         }
 
         public JsonNode currentUser () { return Json (me); }
@@ -84,17 +90,21 @@ namespace SelbevioServer
             return catalog.CollectionKeys (me);
         }
 
+        // The collection's artists, each with the count of its albums that the collection holds.
         public JsonNode getArtistsInCollection ()
         {
-            var tracks = UserArg.Collection.Where (t => Narrow () == null || Narrow ().Contains (t));
-            return Page (Keys (tracks.Select (t => catalog.Items [catalog.Items [t].Get ("albumKey")].Get ("artistKey")).Distinct ()).OrderBy (a => a.Name));
+            var albums = Keys (CollectionTracks ().Select (t => catalog.Items [t].Get ("albumKey")).Distinct ()).ToList ();
+            return Page (Keys (albums.Select (a => a.Get ("artistKey")).Distinct ()).OrderBy (a => a.Name),
+                (artist, json) => json ["albumCount"] = albums.Count (a => a.Get ("artistKey") == artist.Key));
         }
 
+        // An artist's albums in the collection, each with the tracks of it that the collection holds.
         public JsonNode getAlbumsForArtistInCollection ()
         {
             var artist = Item ("artist").Key;
-            var tracks = UserArg.Collection.Where (t => Narrow () == null || Narrow ().Contains (t));
-            return Page (Keys (tracks.Select (t => catalog.Items [t].Get ("albumKey")).Distinct ()).Where (a => a.Get ("artistKey") == artist).OrderBy (a => a.Name));
+            var tracks = CollectionTracks ();
+            return Page (Keys (tracks.Select (t => catalog.Items [t].Get ("albumKey")).Distinct ()).Where (a => a.Get ("artistKey") == artist).OrderBy (a => a.Name),
+                (album, json) => json ["trackKeys"] = Catalog.Array (album.Tracks.Where (tracks.Contains)));
         }
 
         public JsonNode getTracksForSource () { return Page (Keys (catalog.TracksOf (Item ("key")))); }
@@ -288,7 +298,12 @@ namespace SelbevioServer
         public JsonNode setCarrierSubscription () { throw new Server.Failure (402, "not_available", "Carrier billing is not available."); }
         public JsonNode redeemGiftCard () { throw new Server.Failure (402, "invalid_code", "This gift card cannot be redeemed."); }
         public JsonNode startMobileTrial () { throw new Server.Failure (402, "not_eligible", "A mobile trial is not available for this account."); }
-        public JsonNode submitLog () { return true; }
+        public JsonNode submitLog ()
+        {
+            server.Keep ("logs", Arg ("kind"), String.Format ("App: {0}\nKind: {1}\nSubject: {2}\nUser: {3}\n\n{4}",
+                Arg ("app"), Arg ("kind"), Arg ("subject"), me == null ? "" : me.Email, Arg ("log")));
+            return true;
+        }
 
         public JsonNode checkForUpdate ()
         {
@@ -300,14 +315,16 @@ namespace SelbevioServer
             };
         }
 
-        // Sign-up: the link's code is "emailed" (kept for the test that reads it).
+        // Sign-up: the link with its code is mailed to the address.
         public JsonNode verifyEmail ()
         {
             var email = Arg ("email");
             if (catalog.Users.Any (u => u.Email == email))
                 throw new Server.Failure (409, "email_taken", "An account already uses this email address.");
-            var code = Guid.NewGuid ().ToString ("N") + "01234567";
+            var code = Server.NewCode ();
             server.Confirmations [code] = email;
+            server.Keep ("mail", email, "To: " + email + "\nSubject: Finish signing up for Selbevio\n\n" +
+                "Open this link on your phone to finish signing up:\nhttp://selbevio.example/register/" + code + "/\n");
             return true;
         }
 

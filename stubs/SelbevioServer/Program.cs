@@ -1,4 +1,5 @@
-// The Selbevio web service stand-in as a program: dotnet run --project stubs/SelbevioServer -- PORT
+// The Selbevio web service stand-in as a program: dotnet run --project stubs/SelbevioServer -- PORT FOLDER
+// (FOLDER keeps its tokens, the mail it sends and the logs apps submit).
 using System;
 using System.Threading;
 
@@ -9,7 +10,8 @@ namespace SelbevioServer
         static void Main (string [] args)
         {
             int port = args.Length > 0 ? Int32.Parse (args [0]) : 5050;
-            using (var server = new Server (port)) {
+            var folder = args.Length > 1 ? args [1] : "service-data";
+            using (var server = new Server (port, folder)) {
                 server.Start ();
                 Console.WriteLine ("Selbevio service stand-in at {0}", server.BaseUrl);
                 Thread.Sleep (Timeout.Infinite);

@@ -3,11 +3,14 @@
 // catalog, and serves each track's audio (a tone as long as the track) and blank images. Billing
 // answers unpaid: subscribing, carrier billing, gift cards and trials are refused, every account
 // starts unpaid, and an unpaid account may not stream. Only a test's own call sets one paid.
+// What it keeps lives in its folder: the tokens it issued (tokens.txt, so that they outlast a
+// restart), the mail it sends (mail/, a file a mail) and the logs apps submit (logs/, a file a log).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading;
@@ -23,16 +26,26 @@ namespace SelbevioServer
         readonly Catalog catalog;
         readonly object sync = new object ();
         readonly Dictionary<string, User> tokens = new Dictionary<string, User> ();
+        readonly string folder;
         internal readonly Dictionary<string, string> Confirmations = new Dictionary<string, string> ();
 
         internal Catalog CatalogData { get { return catalog; } }
 
-        public Server (int port, string dataPath = null)
+        public Server (int port, string folder)
         {
-            catalog = new Catalog (dataPath ?? Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
+            catalog = new Catalog (Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
+            this.folder = folder;
+            Directory.CreateDirectory (folder);
+            foreach (var line in File.Exists (TokensPath) ? File.ReadAllLines (TokensPath) : new string [0]) {
+                var user = catalog.Find (line.Split (' ') [1]) as User;
+                if (user != null)
+                    tokens [line.Split (' ') [0]] = user;
+            }
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add (BaseUrl);
         }
+
+        string TokensPath { get { return Path.Combine (folder, "tokens.txt"); } }
 
         public string BaseUrl { get; private set; }
 
@@ -60,18 +73,12 @@ namespace SelbevioServer
             listener.Close ();
         }
 
-        // What only a test may do: make an account paid, read the link a sign-up emailed, end a
+        // What only a test may do: make an account paid, end a
         // user's playback here because they started playing on another device.
         public void SetPaid (string email, bool paid)
         {
             lock (sync)
                 catalog.Users.First (u => u.Email == email).Paid = paid;
-        }
-
-        public string ConfirmationCode (string email)
-        {
-            lock (sync)
-                return Confirmations.Where (c => c.Value == email).Select (c => c.Key).LastOrDefault ();
         }
 
         public void PlayElsewhere (string email)
@@ -160,9 +167,23 @@ namespace SelbevioServer
 
         internal string NewToken (User user)
         {
-            var token = Guid.NewGuid ().ToString ("N");
+            var token = NewCode ();
             tokens [token] = user;
+            File.AppendAllText (TokensPath, token + " " + user.Key + "\n");
             return token;
+        }
+
+        internal static string NewCode ()
+        {
+            return Convert.ToHexString (RandomNumberGenerator.GetBytes (20)).ToLowerInvariant ();
+        }
+
+        // Keeps a file in one of its folders (mail/, logs/), named by the time and what it is about.
+        internal void Keep (string kind, string about, string text)
+        {
+            var path = Path.Combine (folder, kind);
+            Directory.CreateDirectory (path);
+            File.WriteAllText (Path.Combine (path, DateTime.UtcNow.ToString ("yyyyMMdd-HHmmss-fff") + "-" + about + ".txt"), text);
         }
 
         void Api (HttpListenerContext context, string method)

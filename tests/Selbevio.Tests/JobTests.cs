@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Selbevio.Tests
@@ -49,8 +51,10 @@ namespace Selbevio.Tests
             using (var phone = new Phone ()) {
                 phone.SignIn ();
                 phone.Run ("dialog Dismiss", "tap collection");
-                phone.WaitFor ("[1] The Lanterns | 2 albums");
-                phone.Run ("item list 1");
+                phone.WaitFor ("[1] The Lanterns | 1 album");
+                phone.Run ("item list 0");
+                phone.WaitFor ("[0] Paper Skies | Explicit | Mira Solace | 1 song");
+                phone.Run ("back", "item list 1");
                 phone.WaitFor ("[1] More from The Lanterns");
                 phone.Run ("item list 0");
                 phone.WaitFor ("[3] Long Way Home | Night Signals");
@@ -173,8 +177,8 @@ namespace Selbevio.Tests
             using (var phone = new Phone ()) {
                 phone.Run ("tap try_selbevio_button", "type signup_email dee@example.com", "tap verify_button");
                 phone.WaitFor ("We just sent a message to dee@example.com");
-                var code = phone.Server.ConfirmationCode ("dee@example.com");
-                phone.Run ("open http://selbevio.example/register/" + code + "/");
+                var mail = File.ReadAllText (Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail"), "*dee@example.com.txt").Single ());
+                phone.Run ("open " + Regex.Match (mail, "http://selbevio.example/register/\\w+/").Value);
                 phone.WaitFor ("activity SignUpRegistrationActivity");
                 phone.Run ("type first_name Dee", "type last_name Lee", "type username dee", "type password abcdef", "type confirm abcdef",
                     "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01", "tap save_button");
@@ -228,7 +232,7 @@ namespace Selbevio.Tests
                 phone.WaitFor ("header_secondary (TextView) \"Synced 3 songs\"", 30);
                 Assert.DoesNotContain ("notification 100", phone.Screen);
                 phone.Run ("back", "back", "nav 1");
-                phone.WaitFor ("[0] The Lanterns | 2 albums");
+                phone.WaitFor ("[0] The Lanterns | 1 album");
                 Assert.DoesNotContain ("Mira Solace", phone.Screen);
                 phone.Run ("item list 0", "item list 0", "item list 1");
                 phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
@@ -282,6 +286,21 @@ namespace Selbevio.Tests
                 phone.WaitFor ("home screen");
                 phone.Run ("launch");
                 Assert.Contains ("dialog: Required Update Available", phone.Screen);
+                phone.Run ("dialog Update");
+                Assert.Contains ("other app: market://details?id=com.selbevio.android", phone.Screen);
+            }
+        }
+
+        [Fact]
+        public void CrashIsReportedToTheService ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Run ("open http://selbevio.example/register/");
+                Assert.Contains ("crash: System.NotSupportedException", phone.Screen);
+                var logs = Path.Combine (phone.ServiceFolder, "logs");
+                for (int i = 0; i < 50 && !Directory.Exists (logs); i++)
+                    System.Threading.Thread.Sleep (100);
+                Assert.Contains ("Kind: crash\nSubject: Result cannot be called on a failed Match.", File.ReadAllText (Directory.GetFiles (logs).Single ()));
             }
         }
     }

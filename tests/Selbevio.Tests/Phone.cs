@@ -14,8 +14,8 @@ namespace Selbevio.Tests
     // A device running the app against its own service stand-in, each with fresh data.
     public sealed class Phone : IDisposable
     {
-        public readonly SelbevioServer.Server Server;
-        public readonly string DataRoot;
+        public SelbevioServer.Server Server { get; private set; }
+        public readonly string DataRoot, ServiceFolder;
         Device device;
 
         // Each test's device keeps its threads (the app's proxy waits on a pool thread), so the
@@ -27,11 +27,11 @@ namespace Selbevio.Tests
 
         public Phone (bool boot = true)
         {
-            Server = new SelbevioServer.Server (FreePort ());
+            DataRoot = Path.Combine (Path.GetTempPath (), "selbevio-tests", Guid.NewGuid ().ToString ("N"));
+            ServiceFolder = Path.Combine (DataRoot, "service");
+            Server = new SelbevioServer.Server (FreePort (), ServiceFolder);
             Server.Start ();
             Environment.SetEnvironmentVariable ("SELBEVIO_SERVICE_URL", Server.BaseUrl);
-            DataRoot = Path.Combine (Path.GetTempPath (), "selbevio-tests", Guid.NewGuid ().ToString ("N"));
-            Directory.CreateDirectory (DataRoot);
             if (boot)
                 Boot ();
         }
@@ -42,6 +42,15 @@ namespace Selbevio.Tests
         {
             device = Device.Boot (Path.Combine (AppContext.BaseDirectory, "Selbevio.dll"), DataRoot);
             Run ("screen");
+        }
+
+        // A second start of the service and the device, with the first one's data.
+        public void Restart ()
+        {
+            Server.Dispose ();
+            Server = new SelbevioServer.Server (new Uri (Server.BaseUrl).Port, ServiceFolder);
+            Server.Start ();
+            Boot ();
         }
 
         static int FreePort ()

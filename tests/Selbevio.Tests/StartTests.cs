@@ -19,7 +19,7 @@ namespace Selbevio.Tests
         {
             using (var phone = new Phone ()) {
                 phone.SignIn ();
-                phone.Boot ();
+                phone.Restart ();
                 Assert.Contains ("activity SpringboardActivity", phone.Screen);
             }
         }

@@ -28,9 +28,11 @@ namespace Android.App
         }
 
         static readonly List<Record> stack = new List<Record> ();
+        static bool at_home;
 
+        // The activity in front; none while the home screen is.
         public static Activity Top {
-            get { return stack.Count == 0 ? null : stack [stack.Count - 1].Activity; }
+            get { return stack.Count == 0 || at_home ? null : stack [stack.Count - 1].Activity; }
         }
 
         public static IEnumerable<Activity> Activities {
@@ -47,7 +49,7 @@ namespace Android.App
             return (ActivityAttribute) type.GetCustomAttributes (typeof (ActivityAttribute), false).FirstOrDefault () ?? new ActivityAttribute ();
         }
 
-        // The activity an intent names: its class, or an activity whose filter takes its action.
+        // The activity an intent names: its class, or an activity whose filter takes it.
         public static Type Resolve (Intent intent)
         {
             if (intent.Component != null) {
@@ -56,16 +58,37 @@ namespace Android.App
                     c.Item1.FullName == name || c.Item2.Name == name || AndroidProcess.JavaName (c.Item1) == name);
                 return named == null ? null : named.Item1;
             }
-            if (intent.Action == Intent.ActionMain)
-                return AndroidProcess.Components<ActivityAttribute> ().Where (c => c.Item2.MainLauncher).Select (c => c.Item1).FirstOrDefault ();
             return AndroidProcess.Components<IntentFilterAttribute> ()
-                .Where (c => typeof (Activity).IsAssignableFrom (c.Item1) && c.Item2.Actions.Contains (intent.Action))
+                .Where (c => typeof (Activity).IsAssignableFrom (c.Item1) && Takes (c.Item2, intent))
                 .Select (c => c.Item1).FirstOrDefault ();
+        }
+
+        // A filter takes an intent as Android matches them: its action, its data's scheme and host
+        // (no data where the filter names no scheme), and each of its categories, DEFAULT among them.
+        static bool Takes (IntentFilterAttribute filter, Intent intent)
+        {
+            System.Uri data = null;
+            if (intent.Data != null && !System.Uri.TryCreate (intent.DataString, UriKind.Absolute, out data))
+                return false;
+            return filter.Actions.Contains (intent.Action)
+                && filter.DataScheme == (data == null ? null : data.Scheme)
+                && (filter.DataHost == null || (data != null && filter.DataHost == data.Host))
+                && intent.Categories.Append (Intent.CategoryDefault).All (c => filter.Categories != null && filter.Categories.Contains (c));
         }
 
         public static void Start (Activity caller, Intent intent, int requestCode)
         {
             var type = Resolve (intent);
+            if (type == null && intent.Categories.Contains (Intent.CategoryHome)) {
+                AndroidProcess.MainHandler.Post (GoHome);
+                return;
+            }
+            // Another app takes what no activity of this one does: the device shows what it was handed.
+            if (type == null && intent.Action == Intent.ActionView && intent.Data != null) {
+                var scheme = intent.Data.ToString ().Split (':') [0];
+                Kernel.Enqueue (scheme == "http" || scheme == "https" ? "browser" : "other app", intent.DataString);
+                return;
+            }
             if (type == null)
                 throw new ActivityNotFoundException ("No Activity found to handle " + intent);
             intent = new Intent (intent);
@@ -91,6 +114,7 @@ namespace Android.App
                 return;
             }
 
+            at_home = false;
             var previous = stack.LastOrDefault ();
             if (previous != null)
                 Pause (previous);
@@ -234,6 +258,21 @@ namespace Android.App
                 top.OnBackPressed ();
         }
 
+        // The home screen comes to the front; the app's activities stop behind it.
+        static void GoHome ()
+        {
+            if (stack.Count > 0)
+                Stop (stack.Last ());
+            at_home = true;
+        }
 
+        // The process killed: its activities and dialogs are gone, with no callbacks, as on Android.
+        public static void Kill ()
+        {
+            stack.Clear ();
+            AndroidProcess.Dialogs.Clear ();
+            OpenMenu = null;
+            at_home = false;
+        }
     }
 }

@@ -70,6 +70,7 @@ namespace Android.Content
         public const string ExtraKeyEvent = "android.intent.extra.KEY_EVENT";
 
         Bundle extras;
+        readonly HashSet<string> categories = new HashSet<string> ();
 
         public Intent () { }
 
@@ -95,6 +96,7 @@ namespace Android.Content
             Data = o.Data;
             Component = o.Component;
             Flags = o.Flags;
+            categories.UnionWith (o.categories);
             extras = o.extras == null ? null : new Bundle (o.extras);
         }
 
@@ -103,6 +105,7 @@ namespace Android.Content
         public ComponentName Component { get; set; }
         public ActivityFlags Flags { get; set; }
         public Bundle Extras { get { return extras; } }
+        public ICollection<string> Categories { get { return categories; } }
 
         public string DataString {
             get { return Data == null ? null : Data.ToString (); }
@@ -134,6 +137,7 @@ namespace Android.Content
 
         public Intent AddCategory (string category)
         {
+            categories.Add (category);
             return this;
         }
 

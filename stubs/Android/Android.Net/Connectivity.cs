@@ -1,4 +1,7 @@
-// Stand-in for android.net's connectivity: the device is on Wi-Fi.
+// Stand-in for android.net's connectivity and android.telephony: the device is on Wi-Fi, and on its
+// mobile network when Wi-Fi is off and it has a SIM (the DEVICE_SIM setting, "MCCMNC NAME", at boot).
+using Android.Runtime;
+
 namespace Android.Net
 {
     public enum ConnectivityType
@@ -9,17 +12,35 @@ namespace Android.Net
 
     public class NetworkInfo : Java.Lang.Object
     {
+        internal NetworkInfo (ConnectivityType type)
+        {
+            Type = type;
+        }
+
         public bool IsAvailable { get { return true; } }
         public bool IsConnected { get { return true; } }
-        public ConnectivityType Type { get { return ConnectivityType.Wifi; } }
-        public string TypeName { get { return "WIFI"; } }
+        public ConnectivityType Type { get; private set; }
+        public string TypeName { get { return Type == ConnectivityType.Wifi ? "WIFI" : "MOBILE"; } }
     }
 
     public class ConnectivityManager : Java.Lang.Object
     {
         public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
 
-        public NetworkInfo ActiveNetworkInfo { get { return new NetworkInfo (); } }
+        public NetworkInfo ActiveNetworkInfo {
+            get {
+                if (Kernel.GetDeviceData ("wifi-off") == null)
+                    return new NetworkInfo (ConnectivityType.Wifi);
+                return Kernel.GetDeviceData ("mobile-up") != null ? new NetworkInfo (ConnectivityType.Mobile) : null;
+            }
+        }
+
+        // The device's networks change: every process hears it, as Android broadcasts it.
+        internal static void Change (string key, bool on)
+        {
+            Kernel.SetDeviceData (key, on ? (object) true : null);
+            Android.App.Application.Context.SendBroadcast (new Android.Content.Intent (ConnectivityAction));
+        }
     }
 }
 
@@ -47,8 +68,17 @@ namespace Android.Net.Wifi
             return new WifiLock ();
         }
 
+        // Wi-Fi off: the connection is lost, and a moment later the phone is on its mobile network if it has a SIM.
         public bool SetWifiEnabled (bool enabled)
         {
+            ConnectivityManager.Change ("wifi-off", !enabled);
+            if (enabled)
+                ConnectivityManager.Change ("mobile-up", false);
+            else if (Android.Telephony.TelephonyManager.Sim != null)
+                AndroidProcess.MainHandler.PostDelayed (() => {
+                    if (Kernel.GetDeviceData ("wifi-off") != null)
+                        ConnectivityManager.Change ("mobile-up", true);
+                }, 1000);
             return true;
         }
     }
@@ -63,18 +93,25 @@ namespace Android.Telephony
         Cdma = 2
     }
 
-    // No SIM: a Wi-Fi-only device.
+    // A GSM phone with the SIM the device setting names (its operator's MCC+MNC and name), else a Wi-Fi-only device.
     public class TelephonyManager : Java.Lang.Object
     {
-        public PhoneType PhoneType { get { return PhoneType.None; } }
+        internal static string [] Sim {
+            get {
+                var sim = Kernel.GetDeviceData ("sim") as string;
+                return sim == null ? null : sim.Split (new [] { ' ' }, 2);
+            }
+        }
+
+        public PhoneType PhoneType { get { return Sim == null ? PhoneType.None : PhoneType.Gsm; } }
         public string DeviceId { get { return null; } }
         public string Line1Number { get { return null; } }
-        public string SimOperator { get { return ""; } }
-        public string NetworkOperator { get { return ""; } }
+        public string SimOperator { get { return Sim == null ? "" : Sim [0]; } }
+        public string NetworkOperator { get { return SimOperator; } }
         public string SubscriberId { get { return null; } }
-        public string DataState { get { return "Disconnected"; } }
-        public string NetworkOperatorName { get { return ""; } }
-        public string SimOperatorName { get { return ""; } }
+        public string DataState { get { return Kernel.GetDeviceData ("mobile-up") != null ? "Connected" : "Disconnected"; } }
+        public string NetworkOperatorName { get { return SimOperatorName; } }
+        public string SimOperatorName { get { return Sim == null || Sim.Length < 2 ? "" : Sim [1]; } }
     }
 }
 

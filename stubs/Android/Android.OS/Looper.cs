@@ -67,7 +67,7 @@ namespace Android.OS
         internal void Remove (Handler handler, Action callback)
         {
             lock (queue)
-                queue.RemoveAll (m => m.Target == handler && (callback == null || m.Callback == callback));
+                queue.RemoveAll (m => (handler == null || m.Target == handler) && (callback == null || m.Callback == callback));
         }
 
         // Runs the action on this looper's thread and waits for it.
@@ -130,7 +130,11 @@ namespace Android.OS
                 try {
                     next.Target.DispatchMessage (next);
                 } catch (System.Exception e) {
+                    // Uncaught: the device shows the crash, and the thread's handler gets it, as on Android.
                     Android.Runtime.Kernel.Enqueue ("crash", e.ToString ());
+                    var handler = Java.Lang.Thread.DefaultUncaughtExceptionHandler;
+                    if (handler != null)
+                        handler.UncaughtException (new Java.Lang.Thread (), e as Java.Lang.Throwable ?? new Java.Lang.JavaProxyThrowable (e));
                 } finally {
                     lock (queue) {
                         running = false;

@@ -57,8 +57,14 @@ namespace Android.OS
             return AndroidProcess.Pid;
         }
 
+        // Only the app's own process may be killed: what it had posted is dropped, its activities go
+        // and the device shows the home screen. Its statics stay, as the device's processes share one OS process.
         public static void KillProcess (int pid)
         {
+            if (pid != AndroidProcess.Pid)
+                return;
+            Looper.MainLooper.Remove (null, null);
+            Android.App.ActivityStack.Kill ();
         }
     }
 

@@ -16,7 +16,7 @@ namespace Android.Runtime
 {
     static class DeviceShell
     {
-        static readonly List<string> suggestions = new List<string> ();
+        static readonly List<string> suggestions = new List<string> (), suggestion_data = new List<string> ();
         static readonly List<string> answers = new List<string> ();
 
         public static string Execute (string line)
@@ -30,14 +30,16 @@ namespace Android.Runtime
             switch (words [0]) {
             case "launch": Launch (); break;
             case "tap": Tap (arg); break;
-            case "longtap": LongTap (arg); break;
+            case "longtap": LongTap (arg, rest); break;
             case "type": Find (arg).Let<TextView> (v => v.Text = rest ?? ""); break;
-            case "item": Item (arg, Int32.Parse (rest)); break;
+            case "item": Item (arg, rest); break;
+            case "link": Link (arg, rest); break;
             case "menu": Menu (all); break;
             case "ctxmenu": ContextMenu (arg, rest); break;
             case "dialog": Dialog (all); break;
             case "back": Back (); break;
-            case "search": Search (all); break;
+            case "search": Search (all, -1); break;
+            case "suggestion": Search (rest, Int32.Parse (arg)); break;
             case "open": Start (new Intent (Intent.ActionView, Android.Net.Uri.Parse (all))); break;
             case "intent": SendIntent (arg, rest); break;
             case "bind": Application.Context.BindService (new Intent (arg), new CallingApp ((rest ?? "").Split (' ')), Bind.AutoCreate); break;
@@ -85,21 +87,21 @@ namespace Android.Runtime
             var dialog = TopDialog;
             var root = dialog != null ? dialog.ContentView : ActivityStack.Top == null ? null : ActivityStack.Top.Window.ContentView;
             int index;
-            var view = root == null ? null : Int32.TryParse (name, out index) ? TextFields (root).ElementAtOrDefault (index) : root.FindViewById (id);
+            var view = root == null ? null : Int32.TryParse (name, out index) ? Views<EditText> (root).ElementAtOrDefault (index) : root.FindViewById (id);
             if (view == null)
                 throw new InvalidOperationException ("no view " + name + " on the screen");
             return view;
         }
 
-        static IEnumerable<View> TextFields (View view)
+        static IEnumerable<T> Views<T> (View view) where T : View
         {
-            if (view is EditText)
-                yield return view;
+            if (view is T)
+                yield return (T) view;
             var group = view as ViewGroup;
             if (group != null)
                 for (int i = 0; i < group.ChildCount; i++)
-                    foreach (var field in TextFields (group.GetChildAt (i)))
-                        yield return field;
+                    foreach (var child in Views<T> (group.GetChildAt (i)))
+                        yield return child;
         }
 
         static void Tap (string name)
@@ -125,8 +127,18 @@ namespace Android.Runtime
             return true;
         }
 
-        static void LongTap (string name)
+        // A long press on a view, or on a list's item N: the item's own handler, the list's, else its context menu.
+        static void LongTap (string name, string item)
         {
+            if (item != null) {
+                var list = List (name);
+                int position = Int32.Parse (item);
+                var target = list.ItemView (position);
+                if (!target.PerformLongClick () && !list.PerformItemLongClick (target, position, list.ItemId (position))
+                        && ActivityStack.Top.ContextMenuViews.Contains (list))
+                    ActivityStack.OpenContextMenu (ActivityStack.Top, list, new AdapterView.AdapterContextMenuInfo (target, position, list.ItemId (position)));
+                return;
+            }
             var view = Find (name);
             if (!view.PerformLongClick () && ActivityStack.Top.ContextMenuViews.Contains (view))
                 ActivityStack.OpenContextMenu (ActivityStack.Top, view, null);
@@ -140,13 +152,40 @@ namespace Android.Runtime
             return list;
         }
 
-        // A tap on a list's item: the item's own click handler, else the list's.
-        static void Item (string name, int position)
+        // A tap on a list's item (the item's own click handler, else the list's; none on a disabled
+        // item), or on the view with the given id inside it (it, else the nearest of its parents that takes clicks).
+        static void Item (string name, string rest)
         {
+            var words = rest.Split (new [] { ' ' }, 2);
+            int position = Int32.Parse (words [0]);
             var list = List (name);
             var view = list.ItemView (position);
-            if (!view.PerformClick ())
+            if (words.Length > 1) {
+                var inner = view.FindViewById (ResourceTable.IdOf ("Id", words [1]));
+                if (inner == null || !Shown (inner))
+                    throw new InvalidOperationException ("no view " + words [1] + " in item " + position);
+                for (var target = inner; target != null && !target.PerformClick () && target != view; target = target.Parent as View) {
+                }
+            } else if (list.ItemEnabled (position) && !view.PerformClick ()) {
                 list.PerformItemClick (view, position, list.ItemId (position));
+            }
+        }
+
+        // A tap on a link in a text: in the view with the given id, or in list item N of it.
+        static void Link (string name, string rest)
+        {
+            var view = Find (name);
+            var words = rest.Split (new [] { ' ' }, 2);
+            int position;
+            if (view is AdapterView && words.Length > 1 && Int32.TryParse (words [0], out position)) {
+                view = List (name).ItemView (position);
+                rest = words [1];
+            }
+            var link = Views<TextView> (view).SelectMany (v => v.Spans.Where (s => s.Item1 is Android.Text.Style.ClickableSpan
+                && v.Text.Substring (s.Item2, s.Item3 - s.Item2) == rest).Select (s => Tuple.Create (v, s.Item1))).FirstOrDefault ();
+            if (link == null)
+                throw new InvalidOperationException ("no link " + rest);
+            ((Android.Text.Style.ClickableSpan) link.Item2).OnClick (link.Item1);
         }
 
         // The context menu of a list's item, and a choice in it.
@@ -252,24 +291,36 @@ namespace Android.Runtime
         }
 
         // Android's search box: suggestions from the app's content provider as the query is typed,
-        // then the query to the searchable activity.
-        static void Search (string query)
+        // then the query, or the chosen suggestion's data, to the searchable activity. No text submits nothing.
+        static void Search (string query, int suggestion)
         {
             var activity = ActivityStack.Top;
             if (AndroidProcess.SearchingActivity == null && activity != null)
                 activity.OnSearchRequested ();
+            if (String.IsNullOrEmpty (query))
+                return;
             var provider = AndroidProcess.Components<ContentProviderAttribute> ().FirstOrDefault ();
             suggestions.Clear ();
+            suggestion_data.Clear ();
             if (provider != null) {
                 var cursor = Application.Context.ContentResolver.Query (Android.Net.Uri.Parse (
                     "content://" + provider.Item2.Authorities [0] + "/search_suggest_query/" + Uri.EscapeDataString (query)), null, null, null, null);
                 if (cursor != null)
-                    for (int i = 0; cursor.MoveToPosition (i); i++)
+                    for (int i = 0; cursor.MoveToPosition (i); i++) {
                         suggestions.Add (cursor.GetString (cursor.GetColumnIndex (SearchManager.SuggestColumnText1)));
+                        suggestion_data.Add (cursor.GetString (cursor.GetColumnIndex (SearchManager.SuggestColumnIntentExtraData)));
+                    }
             }
+            if (suggestion >= suggestions.Count)
+                throw new InvalidOperationException ("no suggestion " + suggestion);
             AndroidProcess.SearchingActivity = null;
             var intent = new Intent (Intent.ActionSearch);
-            intent.PutExtra (SearchManager.Query, query);
+            if (suggestion < 0) {
+                intent.PutExtra (SearchManager.Query, query);
+            } else {
+                intent.PutExtra ("user_query", query);
+                intent.PutExtra (SearchManager.ExtraDataKey, suggestion_data [suggestion]);
+            }
             intent.Component = new ComponentName (AndroidProcess.PackageName, AndroidProcess.Searchable ().FullName);
             Start (intent);
         }
@@ -399,7 +450,7 @@ namespace Android.Runtime
                     text.Append ("  ").AppendLine (String.Join (" ", alert.Buttons.Keys.Select (k =>
                         "[" + alert.Buttons [k].Item1 + (alert.GetButton (k).Enabled ? "" : " disabled") + "]")));
             }
-            foreach (var kind in new [] { "toast", "crash" }) {
+            foreach (var kind in new [] { "toast", "crash", "browser", "other app" }) {
                 var queue = Kernel.GetDeviceData (kind) as ConcurrentQueue<string>;
                 string message;
                 while (queue != null && queue.TryDequeue (out message))
@@ -412,6 +463,8 @@ namespace Android.Runtime
                     text.Append (" | ").Append (Flatten (RemoteViews.Apply (Application.Context, (object []) packed [2])));
                 text.AppendLine ();
             }
+            if (Kernel.GetDeviceData ("wifi-off") != null)
+                text.AppendLine (Kernel.GetDeviceData ("mobile-up") != null ? "status bar: mobile network" : "status bar: no network");
             if (widget) {
                 text.AppendLine ("widget:");
                 Print (text, Widget (), 1);

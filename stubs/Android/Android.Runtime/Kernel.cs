@@ -16,7 +16,7 @@ namespace Android.Runtime
     static class Kernel
     {
         // The device's registry, shared by its processes: name -> (pid, entry); ":app" -> (0, app path and data root); other keys
-        // that start with ":" hold what the device shows: ":widget", ":notification:ID", ":toasts".
+        // that start with ":" hold what the device shows and its state: ":widget", ":notification:ID", ":toast", ":sim", ":wifi-off".
         static ConcurrentDictionary<string, Tuple<int, object>> registry;
 
         // Starts the app's main process in a load context of its own; returns the device's registry.
@@ -24,6 +24,8 @@ namespace Android.Runtime
         {
             var device = new ConcurrentDictionary<string, Tuple<int, object>> ();
             device [":app"] = Tuple.Create (0, (object) new [] { appPath, dataRoot });
+            if (!String.IsNullOrEmpty (System.Environment.GetEnvironmentVariable ("DEVICE_SIM")))
+                device [":sim"] = Tuple.Create (0, (object) System.Environment.GetEnvironmentVariable ("DEVICE_SIM"));
             var manifest = System.Xml.Linq.XDocument.Load (Path.Combine (Path.GetDirectoryName (appPath), "Properties", "AndroidManifest.xml"));
             StartProcess (device, (string) manifest.Root.Attribute ("package"));
             return device;

@@ -1,6 +1,7 @@
-// Stand-in for android.text: text-change events, spans (kept as plain text), HTML as its text.
+// Stand-in for android.text: text-change events, spans (kept with their place in the text), HTML as its text.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace Android.Text
@@ -41,6 +42,9 @@ namespace Android.Text
     {
         readonly System.Text.StringBuilder text = new System.Text.StringBuilder ();
 
+        // Each span: what it is, its start and its end (exclusive at both ends, as the app sets them).
+        internal readonly List<Tuple<Java.Lang.Object, int, int>> Spans = new List<Tuple<Java.Lang.Object, int, int>> ();
+
         public SpannableStringBuilder () { }
 
         public SpannableStringBuilder (string text)
@@ -58,18 +62,28 @@ namespace Android.Text
 
         public SpannableStringBuilder Append (Java.Lang.ICharSequence value)
         {
-            text.Append (value == null ? null : value.ToString ());
-            return this;
+            return Replace (text.Length, text.Length, value);
         }
 
+        // The text between start and end replaced, with the spans of what replaces it; the spans after move.
         public SpannableStringBuilder Replace (int start, int end, Java.Lang.ICharSequence with)
         {
-            text.Remove (start, end - start).Insert (start, with == null ? "" : with.ToString ());
+            var inserted = with == null ? "" : with.ToString ();
+            int shift = inserted.Length - (end - start);
+            Spans.RemoveAll (span => end > start && span.Item2 >= start && span.Item3 <= end);
+            for (int i = 0; i < Spans.Count; i++)
+                Spans [i] = Tuple.Create (Spans [i].Item1, Spans [i].Item2 >= end ? Spans [i].Item2 + shift : Spans [i].Item2,
+                    Spans [i].Item3 > end || (Spans [i].Item3 == end && end > start) ? Spans [i].Item3 + shift : Spans [i].Item3);
+            text.Remove (start, end - start).Insert (start, inserted);
+            var source = with as SpannableStringBuilder;
+            if (source != null)
+                Spans.AddRange (source.Spans.Select (span => Tuple.Create (span.Item1, span.Item2 + start, span.Item3 + start)));
             return this;
         }
 
         public void SetSpan (Java.Lang.Object what, int start, int end, SpanTypes flags)
         {
+            Spans.Add (Tuple.Create (what, start, end));
         }
 
         public override string ToString ()

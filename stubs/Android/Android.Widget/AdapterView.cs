@@ -167,6 +167,7 @@ namespace Android.Widget
         internal abstract int ItemCount { get; }
         internal abstract View ItemView (int position);
         internal abstract long ItemId (int position);
+        internal abstract bool ItemEnabled (int position);
 
         public virtual void SetSelection (int position)
         {
@@ -277,6 +278,11 @@ namespace Android.Widget
         {
             return adapter.GetItemId (position);
         }
+
+        internal override bool ItemEnabled (int position)
+        {
+            return adapter.IsEnabled (position);
+        }
     }
 
     public class ListView : AbsListView
@@ -326,6 +332,12 @@ namespace Android.Widget
         {
             position -= headers.Count;
             return position >= 0 && position < base.ItemCount ? base.ItemId (position) : -1;
+        }
+
+        internal override bool ItemEnabled (int position)
+        {
+            position -= headers.Count;
+            return position < 0 || position >= base.ItemCount || base.ItemEnabled (position);
         }
 
         internal override View FindViewTraversal (int id)

@@ -1,5 +1,7 @@
 // Stand-in for android.widget's text views, buttons and compound buttons.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -50,11 +52,15 @@ namespace Android.Widget
         public event EventHandler<TextChangedEventArgs> TextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
 
+        // The spans of the text, as the last spanned text set left them.
+        internal IList<Tuple<Java.Lang.Object, int, int>> Spans { get; private set; } = new Tuple<Java.Lang.Object, int, int> [0];
+
         public virtual string Text {
             get { return text; }
             set {
                 var old = text;
                 text = value ?? "";
+                Spans = new Tuple<Java.Lang.Object, int, int> [0];
                 var handler = TextChanged;
                 if (handler != null && old != text)
                     handler (this, new TextChangedEventArgs (text, 0, old.Length, text.Length));
@@ -63,7 +69,12 @@ namespace Android.Widget
 
         public Java.Lang.ICharSequence TextFormatted {
             get { return new Java.Lang.String (text); }
-            set { Text = value == null ? null : value.ToString (); }
+            set {
+                Text = value == null ? null : value.ToString ();
+                var spanned = value as SpannableStringBuilder;
+                if (spanned != null)
+                    Spans = spanned.Spans.ToArray ();
+            }
         }
 
         public string Hint { get; set; }

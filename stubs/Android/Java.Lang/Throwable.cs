@@ -5,6 +5,15 @@ namespace Java.Lang
     {
         public Throwable () { }
         public Throwable (string message) : base (message) { }
+        internal Throwable (string message, System.Exception inner) : base (message, inner) { }
+    }
+
+    // A .NET exception that no code caught, as Xamarin hands it to Java: its message and its trace.
+    sealed class JavaProxyThrowable : Throwable
+    {
+        public JavaProxyThrowable (System.Exception inner) : base (inner.Message, inner) { }
+
+        public override string StackTrace { get { return InnerException.ToString (); } }
     }
 
     public class Exception : Throwable
