@@ -148,7 +148,7 @@ namespace Selbevio.Tests
                 phone.SignIn ();
                 phone.Run ("dialog Dismiss", "tap activity_stream");
                 phone.WaitFor ("Ben Okafor reviewed an album. | A slow burner.");
-                phone.Run ("back", "open http://selbevio.example/people/chen/");
+                phone.Run ("link list 0 Chen Wei");
                 phone.WaitFor ("Chen Wei | Taipei");
                 phone.Run ("tap follow_button");
                 phone.WaitFor ("Unfollow");
@@ -211,7 +211,9 @@ namespace Selbevio.Tests
                 phone.WaitFor ("account_type (TextView) \"Free Account\"");
                 phone.Run ("tap toggle_connection");
                 Assert.Contains ("toggle_connection (Button) \"Go Online\"", phone.Screen);
-                phone.Run ("tap toggle_connection", "tap gift_card_button", "type 0 GIFT-1234", "dialog Redeem");
+                phone.Run ("tap toggle_connection", "tap help_center");
+                Assert.Contains ("browser: http://help.selbevio.example/", phone.Screen);
+                phone.Run ("tap gift_card_button", "type 0 GIFT-1234", "dialog Redeem");
                 phone.WaitFor ("This gift card cannot be redeemed.");
             }
         }
@@ -257,6 +259,22 @@ namespace Selbevio.Tests
                 phone.Run ("dialog Accept", "dialog Dismiss", "menu Settings");
                 phone.WaitFor ("auto_sync_status (TextView) \"Never\"");
                 Assert.Contains ("stream_quality_status (TextView) \"Never\"", phone.Screen);
+            }
+        }
+
+        [Fact]
+        public void OldBsonSettingsMoveIntoTheSettingsDatabase ()
+        {
+            using (var phone = new Phone (boot: false)) {
+                var storage = Path.Combine (phone.DataRoot, "data", "com.selbevio.android", "files", ".config", ".isolated-storage");
+                Directory.CreateDirectory (storage);
+                var email = System.Text.Encoding.UTF8.GetBytes ("ben@example.com\0");
+                var element = new byte [] { 2 }.Concat (System.Text.Encoding.UTF8.GetBytes ("Email\0")).Concat (System.BitConverter.GetBytes (email.Length)).Concat (email).Concat (new byte [] { 0 }).ToArray ();
+                File.WriteAllBytes (Path.Combine (storage, "selbevio.txt"), System.BitConverter.GetBytes (element.Length + 4).Concat (element).ToArray ());
+                phone.Boot ();
+                phone.Run ("tap sign_in_button");
+                Assert.Contains ("signin_email (EditText) \"ben@example.com\"", phone.Screen);
+                Assert.False (File.Exists (Path.Combine (storage, "selbevio.txt")));
             }
         }
 
