@@ -29,7 +29,7 @@ namespace Selbevio.Activities
 			header = FindViewById<ListItemView>(Resource.Id.header_view);
 			header.Visibility = ViewStates.Visible;
 
-            var button = FindViewById<ImageButton>(Resource.Id.headerArrow);
+            var button = header.FindViewById<ImageButton>(Resource.Id.ib_action);
             button.Click += (s, e) =>
             {
                 RaiseSourceViewActionActivated();

@@ -13,9 +13,11 @@ namespace Selbevio.Tests
         {
             using (var phone = new Phone ()) {
                 phone.SignIn ();
-                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
+                phone.Run ("dialog Dismiss", "open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
                 phone.WaitFor ("First Light | Night Signals");
                 Assert.Contains ("activity SourceActivity", phone.Screen);
+                phone.Run ("tap ib_action");
+                phone.WaitFor ("ib_action (ImageButton) image btn_action_unadded_selector");
             }
         }
 
@@ -61,6 +63,8 @@ namespace Selbevio.Tests
                 phone.Run ("ctxmenu list 2 Remove from Collection");
                 phone.Run ("ctxmenu list 2");
                 phone.WaitFor ("[Add to Collection]");
+                phone.Run ("back", "back");
+                phone.WaitFor ("[0] Night Signals | The Lanterns | 2 songs");
             }
         }
 
@@ -85,6 +89,9 @@ namespace Selbevio.Tests
                 phone.SignIn ();
                 phone.Run ("dialog Dismiss", "tap playlists");
                 phone.WaitFor ("[3] Quiet Hours | Ben Okafor | 2 songs");
+                Assert.Contains ("context menu: Road Trip", phone.Run ("ctxmenu list 1"));
+                Assert.DoesNotContain ("Add to Collection", phone.Screen);
+                phone.Run ("back");
                 phone.Run ("open http://selbevio.example/artist/Copper_Vale/album/Slow_River/");
                 phone.WaitFor ("Copper Dust");
                 phone.Run ("ctxmenu list 2 Add to Playlist");
@@ -124,7 +131,9 @@ namespace Selbevio.Tests
                 phone.WaitFor ("play_button (ImageButton) image ic_media_play");
                 phone.Run ("tap next_button");
                 phone.WaitFor ("track_name_text (TextView) \"Static Hearts\"");
-                phone.Run ("back");
+                phone.Run ("tap play_button", "seek seek_bar 75");
+                phone.WaitFor ("current_time_text (TextView) \"0:02\"");
+                phone.Run ("tap toggle_view");
                 phone.WaitFor ("primary_text (TextView) \"Static Hearts\"");
             }
         }
@@ -211,7 +220,9 @@ namespace Selbevio.Tests
                 phone.WaitFor ("account_type (TextView) \"Free Account\"");
                 phone.Run ("tap toggle_connection");
                 Assert.Contains ("toggle_connection (Button) \"Go Online\"", phone.Screen);
-                phone.Run ("tap toggle_connection", "tap help_center");
+                phone.Run ("tap toggle_connection", "wifi off");
+                Assert.Contains ("connection_status (TextView) \"No Network Connection\"", phone.Screen);
+                phone.Run ("wifi on", "tap help_center");
                 Assert.Contains ("browser: http://help.selbevio.example/", phone.Screen);
                 phone.Run ("tap gift_card_button", "type 0 GIFT-1234", "dialog Redeem");
                 phone.WaitFor ("This gift card cannot be redeemed.");

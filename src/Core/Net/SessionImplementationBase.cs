@@ -19,7 +19,7 @@ namespace Selbevio.Net
         const string CURRENT_USER = "CurrentUser";
 
         SessionStatus status = SessionStatus.NotAuthenticated;
-        bool network_available = true, wifi_available = true, service_accessible = true;
+        bool network_available = true, wifi_available = true;
 
         public event EventHandler<SessionStatusArgs> SessionStatusChanged;
         public event EventHandler<ConnectionStatusArgs> ConnectionStatusChanged;
@@ -199,7 +199,7 @@ namespace Selbevio.Net
         }
 
         public bool IsSelbevioServiceAccessible {
-            get { return network_available && service_accessible && !IsManuallyOffline; }
+            get { return network_available && !IsManuallyOffline; }
         }
 
         public SessionConnectionStatus PreviousConnectionStatus { get; private set; }
@@ -209,8 +209,7 @@ namespace Selbevio.Net
         protected virtual void OnConnectionStatusChanged ()
         {
             var warnings = (IsManuallyOffline ? SessionConnectionStatus.WarningManuallyOffline : 0)
-                | (network_available ? 0 : SessionConnectionStatus.WarningNoNetwork)
-                | (service_accessible ? 0 : SessionConnectionStatus.WarningServiceInaccessible);
+                | (network_available ? 0 : SessionConnectionStatus.WarningNoNetwork);
             PreviousConnectionStatus = CurrentConnectionStatus;
             CurrentConnectionStatus = warnings;
             var previous = connection_status;

@@ -48,8 +48,15 @@ namespace Selbevio.Player
             track = null;
         }
 
+        // A seek back to the start plays the track again: a new listen, as when it started.
         public void TrackSeek (TimeSpan position)
         {
+            if (track == null || position > TimeSpan.Zero)
+                return;
+            listened = 0;
+            reported = false;
+            if (Player != null && Player.IsPlaying)
+                StartEventTimer ();
         }
 
         protected void NotifyEventTimerTick ()

@@ -194,9 +194,11 @@ namespace Selbevio.Player
             }
         }
 
+        // The prebuffered stream serves its track, unless a skip by hand reset the player that had
+        // read from it: that one reads it again from the start, which a stream that was read has passed.
         void OpenStream (ObjectKey key, bool manual)
         {
-            var stream = prebuffer_stream != null && prebuffer_stream.PlaybackKey.ObjectKey == key ? prebuffer_stream
+            var stream = prebuffer_stream != null && prebuffer_stream.PlaybackKey.ObjectKey == key && (!manual || prebuffer_stream.Position == 0) ? prebuffer_stream
                 : stream_manager.Load (new PlaybackKey (key, 0), Session.EnableHighQualityStreams != HighQualityStreamSetting.Off, manual);
             prebuffer_stream = null;
             if (CurrentStream != null && CurrentStream != stream)
@@ -211,6 +213,7 @@ namespace Selbevio.Player
                 if (stream.Failure.HasValue) {
                     failed = true;
                     NotifyError (new TrackPlaybackErrorMessage {
+                        Message = String.Format ("{0} for track {1}", stream.Failure.Value, key),
                         TrackKey = key, PlaybackInfoError = stream.Failure.Value,
                         StopPlayback = stream.Failure.Value != TrackPlaybackInfoError.NotFound
                     });
@@ -227,6 +230,27 @@ namespace Selbevio.Player
             stream.Error += (s, error, e) => ready ();
             if (stream.IsReady || stream.Failure.HasValue)
                 ready ();
+            if (UsesOneStream)
+                FollowDownload (stream);
+        }
+
+        // With one stream the platform's player reports no buffering: the stream's own download is
+        // the progress, and once it is whole the next track preloads.
+        void FollowDownload (AudioStream stream)
+        {
+            Action whole = () => ThreadAssist.ProxyToMain (() => {
+                SendStreamDownloadProgress (stream.PlaybackKey, 1, true);
+                if (stream == CurrentStream)
+                    PreloadNextTrack ();
+            });
+            stream.DownloadProgress += s => {
+                int percent = s.TotalLength > 0 ? (int) (100 * s.BytesBuffered / s.TotalLength) : 0;
+                if (percent > download_progress && !s.IsFullyLoaded)
+                    ThreadAssist.ProxyToMain (() => SendStreamDownloadProgress (s.PlaybackKey, percent / 100.0, false));
+            };
+            stream.FullyLoaded += s => whole ();
+            if (stream.IsFullyLoaded)
+                whole ();
         }
 
         public void SkipNext (bool manual)

@@ -43,7 +43,8 @@ namespace Selbevio.Activities
             var list = v as ListView;
             var adapter = list == null ? null : list.Adapter;
             int position = info == null ? -1 : info.Position - (list == null ? 0 : list.HeaderViewsCount);
-            var source = adapter == null || position < 0 || position >= adapter.Count ? null : ItemAt (adapter, position) as Source;
+            var item = adapter == null || position < 0 || position >= adapter.Count ? null : ItemAt (adapter, position);
+            var source = item is RecommendedAlbum ? ((RecommendedAlbum) item).Album : item as Source;
             if (source == null)
                 return;
             context_actions = SourceContext.Actions (source);

@@ -44,6 +44,7 @@ namespace Android.Runtime
             case "intent": SendIntent (arg, rest); break;
             case "bind": Application.Context.BindService (new Intent (arg), new CallingApp ((rest ?? "").Split (' ')), Bind.AutoCreate); break;
             case "key": Key (arg); break;
+            case "wifi": new Android.Net.Wifi.WifiManager ().SetWifiEnabled (arg == "on"); break;
             case "widget": if (arg != null) Widget ().FindViewById (ResourceTable.IdOf ("Id", arg)).PerformClick (); break;
             case "seek": Find (arg).Let<SeekBar> (v => v.SeekByUser (Int32.Parse (rest))); break;
             case "nav": ActivityStack.Top.ActionBar.SelectNavigationItem (Int32.Parse (arg)); break;

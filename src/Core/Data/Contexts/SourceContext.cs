@@ -21,11 +21,18 @@ namespace Selbevio.Data.Contexts
             NavigationManager.Navigate (typeof (IPlayerView));
         }
 
+        // A playlist the user owns is theirs already: it has no collection action.
         public static void ToggleCollection (Source source)
         {
             var user = Session.CurrentUser;
-            if (user != null)
+            if (user != null && !Owns (user, source))
                 user.Collection.Change (source, !user.Collection.Contains (source));
+        }
+
+        static bool Owns (User user, Source source)
+        {
+            var playlist = source as Playlist;
+            return playlist != null && playlist.OwnerKey == user.ObjectKey;
         }
 
         public static IList<KeyValuePair<string, Action>> Actions (Source source)
@@ -36,9 +43,9 @@ namespace Selbevio.Data.Contexts
                 add (Catalog.GetString ("Play"), () => Play (source, source.PlayableKeys, 0));
             var user = Session.CurrentUser;
             if (user != null && !(source is Artist)) {
-                if (user.Collection.Contains (source))
+                if (!Owns (user, source) && user.Collection.Contains (source))
                     add (Catalog.GetString ("Remove from Collection"), () => ToggleCollection (source));
-                else
+                else if (!Owns (user, source))
                     add (Catalog.GetString ("Add to Collection"), () => ToggleCollection (source));
                 if (!(source is Playlist))
                     add (Catalog.GetString ("Add to Playlist"), () => NavigationManager.Navigate (typeof (IAddToPlaylistView), source));

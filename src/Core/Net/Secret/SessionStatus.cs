@@ -27,8 +27,7 @@ namespace Selbevio.Net.Secret
     {
         Online = 0,
         WarningManuallyOffline = 1,
-        WarningNoNetwork = 2,
-        WarningServiceInaccessible = 4
+        WarningNoNetwork = 2
     }
 
     public enum SelbevioDeviceType

@@ -233,6 +233,8 @@ namespace Selbevio.UI.Presenters
                     View.TokenSecret = result.Result.Get<string> ("tokenSecret");
                 }
                 View.OnOAuthFinished (result.IsSuccess);
+                if (!result.IsSuccess)
+                    ShowError (result);
             }));
         }
     }

@@ -70,6 +70,11 @@ namespace Selbevio.UI.Presenters
             get { return SyncedOnly ? Catalog.GetString ("You haven't synced any songs to play offline.") : base.EmptyText; }
         }
 
+        protected override void OnCollectionChanged (object sender, ListModel<Artist> changed)
+        {
+            Reload ();
+        }
+
         protected override void OnItemActivated (object sender, int index, Artist artist)
         {
             NavigationManager.Navigate (typeof (IAlbumListView), new Dictionary<string, string> {
@@ -110,6 +115,11 @@ namespace Selbevio.UI.Presenters
             });
         }
 
+        protected override void OnCollectionChanged (object sender, ListModel<Album> changed)
+        {
+            Reload ();
+        }
+
         protected override void OnItemActivated (object sender, int index, Album album)
         {
             NavigationManager.Navigate (typeof (ISourceListView), album, new Dictionary<string, string> {
@@ -141,6 +151,11 @@ namespace Selbevio.UI.Presenters
         }
 
         protected override Source HeaderSource { get { return source; } }
+
+        protected override void OnCollectionChanged (object sender, ListModel<Track> changed)
+        {
+            View.SetSource (source);
+        }
 
         protected override void LoadPage (int start, int count, SelbevioResultCallback<ListModel<Track>> callback)
         {
@@ -205,17 +220,22 @@ namespace Selbevio.UI.Presenters
         }
     }
 
-    // What a user has played most, or their network, or everyone, as the header's scope chooses.
+    // What the user has played most, or their network, or everyone, as the header's scope chooses;
+    // for another user, what they have played most.
     public class HeavyRotationPresenter : ScopedListPresenter<ObjectModel, IHeavyRotationView>
     {
         readonly string user;
         readonly int limit;
 
         public HeavyRotationPresenter (string userKey, IHeavyRotationView view, int count)
-            : base (view, new [] { ScopeAction.You, ScopeAction.Network, ScopeAction.Everyone })
+            : base (view, IsCurrentUser (ModelFactory.GetInstance<User> (UserKey (userKey)))
+                ? new [] { ScopeAction.You, ScopeAction.Network, ScopeAction.Everyone } : new [] { ScopeAction.You })
         {
             user = userKey;
             limit = count;
+            var owner = ModelFactory.GetInstance<User> (UserKey (userKey));
+            if (!IsCurrentUser (owner))
+                view.HeaderView.SetTitle (Named (owner, "{0}'s Heavy Rotation"));
             Reload ();
         }
 
@@ -272,6 +292,11 @@ namespace Selbevio.UI.Presenters
         protected override void OnItemActivated (object sender, int index, RecommendedAlbum item)
         {
             NavigationManager.Navigate (item.Album);
+        }
+
+        protected override void OnItemActionActivated (object sender, int index, RecommendedAlbum item)
+        {
+            SourceContext.ToggleCollection (item.Album);
         }
     }
 

@@ -34,6 +34,7 @@ namespace Selbevio.UI.Presenters
                 if (SelbevioPlayerFrontend.CurrentSource != null)
                     SourceContext.ToggleCollection (SelbevioPlayerFrontend.CurrentSource);
             };
+            EventHandler collapse = (s, e) => View.Close ();
             Action<int> seek = ms => SelbevioPlayerFrontend.SeekTo (ms);
             Action<object, int, Track> jump = (s, index, track) => SelbevioPlayerFrontend.Jump (index);
             Action<object, int, Track> toggle = (s, index, track) => SourceContext.ToggleCollection (track);
@@ -44,6 +45,7 @@ namespace Selbevio.UI.Presenters
             view.ShuffleClicked += shuffle;
             view.RepeatClicked += repeat;
             view.ActionActivated += action;
+            view.CollapseClicked += collapse;
             view.SeekFinished += seek;
             view.ItemActivated += jump;
             view.ItemActionActivated += toggle;
@@ -55,6 +57,7 @@ namespace Selbevio.UI.Presenters
                 view.ShuffleClicked -= shuffle;
                 view.RepeatClicked -= repeat;
                 view.ActionActivated -= action;
+                view.CollapseClicked -= collapse;
                 view.SeekFinished -= seek;
                 view.ItemActivated -= jump;
                 view.ItemActionActivated -= toggle;
@@ -105,8 +108,9 @@ namespace Selbevio.UI.Presenters
                 View.SetSource (source);
                 View.SetDisplayArtists (!(source is Album));
             }
+            // The list once its source is known, so that its items show what the source implies.
             var sequence = SelbevioPlayerFrontend.PlaySequence;
-            if (shown != sequence) {
+            if (source != null && shown != sequence) {
                 shown = sequence;
                 View.SetList (sequence, source);
                 LoadTracks (sequence);
@@ -228,6 +232,8 @@ namespace Selbevio.UI.Presenters
             };
             Action<object, HighQualityStreamSetting> quality = (s, setting) => { Session.EnableHighQualityStreams = setting; Update (); };
             Action<object, AutoSyncSetting> sync = (s, setting) => { Session.EnableAutoSyncing = setting; Update (); };
+            EventHandler<ConnectionStatusArgs> connection = (s, e) => Update ();
+            Session.ConnectionStatusChanged += connection;
             view.ConnectionStatusToggleActivated += toggle;
             view.GiftCardButtonActivated += gift;
             view.SubscribeButtonActivated += subscribe;
@@ -246,6 +252,7 @@ namespace Selbevio.UI.Presenters
                 view.RefreshNeeded -= refresh;
                 view.SubmitLogActivated -= submit;
                 view.HighQualityStreamSettingChosen -= quality;
+                Session.ConnectionStatusChanged -= connection;
                 view.AutoSyncSettingChosen -= sync;
             });
             Update ();
@@ -263,8 +270,10 @@ namespace Selbevio.UI.Presenters
                 View.SetSubscribeButtonVisible (!user.IsPaid);
                 View.SetSubscribeButtonTitle (user.CanGetMobileTrial ? Catalog.GetString ("Start Free Trial") : Catalog.GetString ("Subscribe"));
             }
+            var connection = Session.CurrentConnectionStatus;
             bool offline = Session.IsManuallyOffline;
-            View.SetConnectionStatus (!offline, offline ? Catalog.GetString ("Offline") : Catalog.GetString ("Online"),
+            View.SetConnectionStatus (connection == SessionConnectionStatus.Online, offline ? Catalog.GetString ("Offline")
+                : (connection & SessionConnectionStatus.WarningNoNetwork) != 0 ? Catalog.GetString ("No Network Connection") : Catalog.GetString ("Online"),
                 true, false, offline ? Catalog.GetString ("Go Online") : Catalog.GetString ("Go Offline"));
             View.SetHighQualityStreamSetting (Session.EnableHighQualityStreams);
             View.SetAutoSyncStatus (Session.EnableAutoSyncing);

@@ -51,6 +51,17 @@ namespace Selbevio.UI.Presenters
             return String.IsNullOrEmpty (key) && Session.CurrentUser != null ? Session.CurrentUser.ObjectKey : new ObjectKey (key);
         }
 
+        protected static bool IsCurrentUser (User user)
+        {
+            return Session.CurrentUser != null && Session.CurrentUser.ObjectKey == user.ObjectKey;
+        }
+
+        // A message about another user, by their first name.
+        protected static string Named (User user, string message)
+        {
+            return Catalog.Format (Catalog.GetGenderString (user, message), user.FirstName);
+        }
+
         protected static void ShowError<T> (SelbevioResult<T> result)
         {
             DialogManager.Show (Catalog.GetString ("Error"), result.ErrorCode == "network"
@@ -67,16 +78,19 @@ namespace Selbevio.UI.Presenters
         const int PAGE_SIZE = 25;
         ListModel<T> list;
         bool loading;
+        int generation;
 
         protected ListPresenter (TView view) : base (view)
         {
             view.LoadActivated += OnLoadActivated;
             view.ItemActivated += OnItemActivated;
             view.ItemActionActivated += OnItemActionActivated;
+            view.CollectionChanged += OnCollectionChanged;
             OnDispose (() => {
                 view.LoadActivated -= OnLoadActivated;
                 view.ItemActivated -= OnItemActivated;
                 view.ItemActionActivated -= OnItemActionActivated;
+                view.CollectionChanged -= OnCollectionChanged;
             });
         }
 
@@ -95,8 +109,10 @@ namespace Selbevio.UI.Presenters
                 Load (list.Count);
         }
 
+        // A reload supersedes the loads before it: their pages are dropped when they come.
         protected void Reload ()
         {
+            generation++;
             list = null;
             View.State = ListViewState.Loading;
             Load (0);
@@ -104,9 +120,12 @@ namespace Selbevio.UI.Presenters
 
         void Load (int start)
         {
+            int current = generation;
             loading = true;
             View.ShowScrollLoadingIndicator = start > 0;
             LoadPage (start, PAGE_SIZE, ForView<ListModel<T>> (result => {
+                if (current != generation)
+                    return;
                 loading = false;
                 View.ShowScrollLoadingIndicator = false;
                 if (result.Result == null) {
@@ -130,6 +149,11 @@ namespace Selbevio.UI.Presenters
 
         protected virtual Source HeaderSource { get { return null; } }
 
+        // The user's collection has changed: a list of what it holds loads again.
+        protected virtual void OnCollectionChanged (object sender, ListModel<T> changed)
+        {
+        }
+
         protected virtual void OnItemActivated (object sender, int index, T item)
         {
             if (item != null)
@@ -143,12 +167,12 @@ namespace Selbevio.UI.Presenters
                 SourceContext.ToggleCollection (source);
         }
 
-        // Tracks of the list play from the tapped one.
+        // Tracks of the list play from the tapped one (a track may stand in the list more than once).
         protected void PlayFrom (Source context, int index)
         {
             var tracks = list.OfType<Track> ().ToList ();
             var track = list [index] as Track;
-            SourceContext.Play (context ?? track, tracks.Select (t => t.ObjectKey).ToList (), tracks.IndexOf (track));
+            SourceContext.Play (context ?? track, tracks.Select (t => t.ObjectKey).ToList (), list.Take (index).OfType<Track> ().Count ());
         }
 
         // A page from a service call that returns {"items": [...], "total": N}.

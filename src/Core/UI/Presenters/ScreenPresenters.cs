@@ -181,11 +181,13 @@ namespace Selbevio.UI.Presenters
         }
     }
 
-    // A user's own, collaborative and subscribed playlists.
+    // A user's own, collaborative and subscribed playlists; they load again when the collection changes.
     public class PlaylistsPresenter : Presenter<IPlaylistsView>
     {
         public PlaylistsPresenter (string userKey, IPlaylistsView view) : base (view)
         {
+            var user = ModelFactory.GetInstance<User> (UserKey (userKey));
+            bool self = IsCurrentUser (user);
             Action<object, int, Playlist> activated = (s, i, playlist) => {
                 if (playlist != null)
                     NavigationManager.Navigate (playlist);
@@ -200,15 +202,23 @@ namespace Selbevio.UI.Presenters
                 view.ItemActivated -= activated;
                 view.ItemActionActivated -= action;
             });
-            view.State = ListViewState.Loading;
-            LoadGroups (UserKey (userKey), ForView<IList<PlaylistGroup>> (result => {
+            EventHandler load = (s, e) => LoadGroups (user.ObjectKey, ForView<IList<PlaylistGroup>> (result => {
                 if (result.Result == null) {
                     View.State = ListViewState.Error;
                     return;
                 }
-                View.SetPlaylists (result.Result, Catalog.GetString ("Your Playlists"));
+                View.SetPlaylists (result.Result, self ? Catalog.GetString ("Your Playlists") : Named (user, "{0}'s Playlists"));
                 View.State = result.Result.Any (g => g.Playlists.Count > 0) ? ListViewState.Loaded : ListViewState.Empty;
+                if (View.State == ListViewState.Empty)
+                    View.SetEmptyText (self ? Catalog.GetString ("You don't have any playlists.") : Named (user, "{0} doesn't have any playlists."), null);
             }));
+            var collection = Session.CurrentUser == null ? null : Session.CurrentUser.Collection;
+            if (collection != null) {
+                collection.CollectionChanged += load;
+                OnDispose (() => collection.CollectionChanged -= load);
+            }
+            view.State = ListViewState.Loading;
+            load (this, EventArgs.Empty);
         }
 
         internal static void LoadGroups (ObjectKey user, SelbevioResultCallback<IList<PlaylistGroup>> callback, bool editableOnly = false)
@@ -340,16 +350,17 @@ namespace Selbevio.UI.Presenters
     }
 
     // A user's activity, their network's or everyone's, as the header's scope chooses.
+    // Another user's page shows only their own activity.
     public class ActivityStreamPresenter : Presenter<IActivityStreamView>
     {
-        readonly ObjectKey user;
+        readonly User user;
         ScopeAction scope = ScopeAction.Network;
         int loaded;
         long total;
 
         public ActivityStreamPresenter (string userKey, IActivityStreamView view) : base (view)
         {
-            user = UserKey (userKey);
+            user = ModelFactory.GetInstance<User> (UserKey (userKey));
             ListLoadHandler load = (s, type) => {
                 if (type == ListLoadType.Reload)
                     Load (0);
@@ -361,7 +372,12 @@ namespace Selbevio.UI.Presenters
                 Load (0);
             };
             view.LoadActivated += load;
-            view.HeaderView.RegisterScopeButton (new [] { ScopeAction.Network, ScopeAction.You, ScopeAction.Everyone }, scope);
+            if (IsCurrentUser (user)) {
+                view.HeaderView.RegisterScopeButton (new [] { ScopeAction.Network, ScopeAction.You, ScopeAction.Everyone }, scope);
+            } else {
+                scope = ScopeAction.You;
+                view.HeaderView.SetTitle (Named (user, "{0}'s Recent Activity"));
+            }
             view.HeaderView.ScopeChanged += scoped;
             OnDispose (() => {
                 view.LoadActivated -= load;
@@ -374,7 +390,7 @@ namespace Selbevio.UI.Presenters
         {
             if (start == 0)
                 View.State = ListViewState.Loading;
-            Session.WebService.Call ("getActivityStream", SelbevioService.Args ("user", user, "scope", scope.ToString ().ToLowerInvariant (), "start", start, "count", 20), o => {
+            Session.WebService.Call ("getActivityStream", SelbevioService.Args ("user", user.ObjectKey, "scope", scope.ToString ().ToLowerInvariant (), "start", start, "count", 20), o => {
                 var json = (JsonObject) o;
                 total = json.Get<long> ("total");
                 return new UpdateSet (json.Get<JsonArray> ("items").Select (u => Update.FromJson ((JsonObject) u)).ToList ());
@@ -391,7 +407,21 @@ namespace Selbevio.UI.Presenters
                     View.AddRangeToUpdateSet (result.Result);
                 }
                 View.State = loaded == 0 ? ListViewState.Empty : ListViewState.Loaded;
+                if (loaded == 0)
+                    ShowEmpty ();
             }));
+        }
+
+        void ShowEmpty ()
+        {
+            if (!IsCurrentUser (user))
+                View.SetEmptyText (Named (user, "{0} has no activity."), null);
+            else if (scope == ScopeAction.You)
+                View.SetEmptyText (Catalog.GetString ("You don't have any activity."), null);
+            else if (scope == ScopeAction.Network)
+                View.SetEmptyText (Catalog.GetString ("Nothing here yet"), Catalog.GetString ("Your network's activity is based on people you follow."));
+            else
+                View.SetEmptyText (Catalog.GetString ("Nothing here yet"), null);
         }
     }
 
@@ -436,7 +466,7 @@ namespace Selbevio.UI.Presenters
 
         void Show ()
         {
-            bool self = Session.CurrentUser != null && Session.CurrentUser.ObjectKey == user.ObjectKey;
+            bool self = IsCurrentUser (user);
             View.HeaderView.SetTitle (user.Name);
             View.SetUser (user.Name, user.Location);
             View.SetImageUri (user.IconUri);
