@@ -11,8 +11,9 @@ using Selbevio.UI.Views;
 namespace Selbevio.Services
 {
     // The app's long-lived service in its main process: it hosts the plugin services (sync) and hands
-    // them commands, session changes and the app's foreground state; it ends the session when the
-    // player reports playing elsewhere, and shows the intro once a session has ended for good.
+    // them commands, session changes and the app's foreground state; on each command and connection
+    // change it syncs what auto sync allows; it ends the session when the player reports playing
+    // elsewhere, and shows the intro once a session has ended for good.
     [Service]
     public class SelbevioMasterService : Service
     {
@@ -28,6 +29,7 @@ namespace Selbevio.Services
             if (Session.OfflineStore != null)
                 plugins.Add (new SyncService (this));
             Session.SessionStatusChanged += OnSessionStatusChanged;
+            Session.ConnectionStatusChanged += OnConnectionStatusChanged;
             receiver = new SessionReceiver ();
             var filter = new IntentFilter (AndroidSession.ActionPlayingElsewhere);
             filter.AddAction (AndroidSession.ActionFullDeauth);
@@ -38,7 +40,19 @@ namespace Selbevio.Services
         {
             foreach (var plugin in plugins)
                 plugin.HandleCommand (intent, startId);
+            AutoSync ();
             return StartCommandResult.Sticky;
+        }
+
+        void OnConnectionStatusChanged (object sender, ConnectionStatusArgs args)
+        {
+            AutoSync ();
+        }
+
+        static void AutoSync ()
+        {
+            if (Session.OfflineStore != null)
+                Session.OfflineStore.SyncCoordinator.AutoSync ();
         }
 
         public void OnForegroundStateChanged (bool isForeground)
@@ -61,6 +75,7 @@ namespace Selbevio.Services
         public override void OnDestroy ()
         {
             Session.SessionStatusChanged -= OnSessionStatusChanged;
+            Session.ConnectionStatusChanged -= OnConnectionStatusChanged;
             UnregisterReceiver (receiver);
             foreach (var plugin in plugins)
                 plugin.OnDestroy ();

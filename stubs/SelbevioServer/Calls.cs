@@ -323,6 +323,7 @@ namespace SelbevioServer
                 throw new Server.Failure (409, "email_taken", "An account already uses this email address.");
             var code = Server.NewCode ();
             server.Confirmations [code] = email;
+            server.Append ("codes.txt", code, email);
             server.Keep ("mail", email, "To: " + email + "\nSubject: Finish signing up for Selbevio\n\n" +
                 "Open this link on your phone to finish signing up:\nhttp://selbevio.example/register/" + code + "/\n");
             return true;
@@ -345,7 +346,7 @@ namespace SelbevioServer
             catalog.Items [user.Key] = user;
             server.Confirmations.Remove (Arg ("code"));
             catalog.AddUpdate ("UserJoined", user, null, null);
-            return new JsonObject { ["access_token"] = server.NewToken (user), ["user"] = catalog.Json (user, user, server.BaseUrl) };
+            return new JsonObject { ["access_token"] = server.NewToken (user), ["email"] = email, ["user"] = catalog.Json (user, user, server.BaseUrl) };
         }
 
         JsonObject App ()

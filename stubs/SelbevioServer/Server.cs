@@ -3,8 +3,9 @@
 // catalog, and serves each track's audio (a tone as long as the track) and blank images. Billing
 // answers unpaid: subscribing, carrier billing, gift cards and trials are refused, every account
 // starts unpaid, and an unpaid account may not stream. Only a test's own call sets one paid.
-// What it keeps lives in its folder: the tokens it issued (tokens.txt, so that they outlast a
-// restart), the mail it sends (mail/, a file a mail) and the logs apps submit (logs/, a file a log).
+// What it keeps lives in its folder: the tokens it issued and the sign-up codes it mailed (tokens.txt,
+// codes.txt, so that they outlast a restart), the mail it sends (mail/, a file a mail) and the logs
+// apps submit (logs/, a file a log).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,16 +37,28 @@ namespace SelbevioServer
             catalog = new Catalog (Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
             this.folder = folder;
             Directory.CreateDirectory (folder);
-            foreach (var line in File.Exists (TokensPath) ? File.ReadAllLines (TokensPath) : new string [0]) {
-                var user = catalog.Find (line.Split (' ') [1]) as User;
+            foreach (var line in Lines ("tokens.txt")) {
+                var user = catalog.Find (line [1]) as User;
                 if (user != null)
-                    tokens [line.Split (' ') [0]] = user;
+                    tokens [line [0]] = user;
             }
+            foreach (var line in Lines ("codes.txt"))
+                Confirmations [line [0]] = line [1];
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add (BaseUrl);
         }
 
-        string TokensPath { get { return Path.Combine (folder, "tokens.txt"); } }
+        IEnumerable<string []> Lines (string name)
+        {
+            var path = Path.Combine (folder, name);
+            return File.Exists (path) ? File.ReadAllLines (path).Select (l => l.Split (' ')) : new string [0] [];
+        }
+
+        // Keeps a pair (a token and its user's key, a code and its email) for the next start.
+        internal void Append (string name, string key, string value)
+        {
+            File.AppendAllText (Path.Combine (folder, name), key + " " + value + "\n");
+        }
 
         public string BaseUrl { get; private set; }
 
@@ -169,7 +182,7 @@ namespace SelbevioServer
         {
             var token = NewCode ();
             tokens [token] = user;
-            File.AppendAllText (TokensPath, token + " " + user.Key + "\n");
+            Append ("tokens.txt", token, user.Key);
             return token;
         }
 

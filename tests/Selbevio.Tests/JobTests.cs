@@ -194,6 +194,8 @@ namespace Selbevio.Tests
                 phone.WaitFor ("dialog: Terms of Service");
                 phone.Run ("dialog Accept");
                 phone.WaitFor ("activity SpringboardActivity");
+                phone.Run ("dialog Dismiss", "menu Settings");
+                phone.WaitFor ("email (TextView) \"dee@example.com\"");
             }
         }
 
@@ -247,9 +249,17 @@ namespace Selbevio.Tests
                 phone.Run ("back", "back", "nav 1");
                 phone.WaitFor ("[0] The Lanterns | 1 album");
                 Assert.DoesNotContain ("Mira Solace", phone.Screen);
-                phone.Run ("item list 0", "item list 0", "item list 1");
+                // After a restart, offline and with no service at all, the synced album shows and plays from its files.
+                phone.Restart ();
+                phone.Run ("dialog Dismiss", "menu Settings", "tap toggle_connection", "menu Sync");
+                phone.Server.Dispose ();
+                phone.WaitFor ("[0] Night Signals | The Lanterns");
+                phone.Run ("ctxmenu list 0 Play");
                 phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
                 Assert.Contains ("track_name_text (TextView) \"First Light\"", phone.Screen);
+                phone.Run ("dialog Cancel", "ctxmenu list 0 Remove from Mobile");
+                phone.WaitFor ("header_secondary (TextView) \"Synced 0 songs\"");
+                Assert.Empty (Directory.GetFiles (Path.Combine (phone.DataRoot, "sdcard"), "*.wav", SearchOption.AllDirectories));
             }
         }
 
@@ -263,11 +273,8 @@ namespace Selbevio.Tests
                     "<map><string name=\"userName\">ana@example.com</string><string name=\"password\">secret1</string>" +
                     "<int name=\"backgroundSync\" value=\"0\" /><int name=\"highQualityStream2\" value=\"0\" /></map>");
                 phone.Boot ();
-                phone.Run ("tap sign_in_button");
-                Assert.Contains ("signin_email (EditText) \"ana@example.com\"", phone.Screen);
-                phone.Run ("type signin_password secret1", "tap signin_button");
-                phone.WaitFor ("dialog: Terms of Service");
-                phone.Run ("dialog Accept", "dialog Dismiss", "menu Settings");
+                phone.WaitFor ("activity SpringboardActivity");
+                phone.Run ("dialog Dismiss", "menu Settings");
                 phone.WaitFor ("auto_sync_status (TextView) \"Never\"");
                 Assert.Contains ("stream_quality_status (TextView) \"Never\"", phone.Screen);
             }

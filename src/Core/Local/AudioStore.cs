@@ -62,7 +62,10 @@ namespace Selbevio.Local
                     File.Delete (path);
                 var index = ReadIndex ();
                 index.Remove (trackKey.ToString ());
-                File.WriteAllText (IndexPath, index.ToString ());
+                if (index.Count == 0)
+                    File.Delete (IndexPath);
+                else
+                    File.WriteAllText (IndexPath, index.ToString ());
             }
         }
 

@@ -11,7 +11,8 @@ using Selbevio.Net;
 
 namespace Selbevio.Local
 {
-    // The sources the user syncs to the device, kept in the file store, and the coordinator that syncs them.
+    // The sources the user syncs to the device, kept in the file store as the service described them,
+    // with their tracks (so that they show and play without it), and the coordinator that syncs them.
     public class OfflineStore
     {
         readonly AudioStore audio_store;
@@ -20,9 +21,13 @@ namespace Selbevio.Local
         public OfflineStore (AudioStore audioStore)
         {
             audio_store = audioStore;
-            if (File.Exists (ListPath))
-                foreach (var key in (JsonArray) new Deserializer (File.ReadAllText (ListPath)).Deserialize ())
-                    sources.Add ((Source) ModelFactory.GetInstance (new ObjectKey ((string) key)));
+            if (File.Exists (ListPath)) {
+                var saved = (JsonObject) new Deserializer (File.ReadAllText (ListPath)).Deserialize ();
+                foreach (var json in saved.Get<JsonArray> ("tracks"))
+                    ModelFactory.FromJson ((JsonObject) json);
+                foreach (var json in saved.Get<JsonArray> ("sources"))
+                    sources.Add (ModelFactory.FromJson<Source> (json));
+            }
             sources.IsLoaded = true;
             SyncCoordinator = new OfflineSyncCoordinator (this, audioStore);
             SyncCoordinator.SyncStateChanged += OnSyncCoordinatorStateChanged;
@@ -61,19 +66,34 @@ namespace Selbevio.Local
             SyncCoordinator.OnSourcesChanged (true);
         }
 
+        // The source goes, with the tracks that no other synced source holds.
         public void RemoveSource (Source source)
         {
             if (!sources.Remove (source))
                 return;
+            var kept = new HashSet<ObjectKey> (Tracks);
+            foreach (var track in (source.PlayableKeys ?? new ObjectKey [0]).Where (t => !kept.Contains (t)))
+                audio_store.Remove (track);
             Changed ();
             SyncCoordinator.OnSourcesChanged (false);
         }
 
+        // The tracks' keys of the sources, as far as they are known.
+        internal IEnumerable<ObjectKey> Tracks {
+            get { return sources.SelectMany (s => s.PlayableKeys ?? new ObjectKey [0]).Distinct (); }
+        }
+
+        internal void Save ()
+        {
+            var saved = new JsonObject { { "sources", new JsonArray () }, { "tracks", new JsonArray () } };
+            saved.Get<JsonArray> ("sources").AddRange (sources.Where (s => s.Json != null).Select (s => (object) s.Json));
+            saved.Get<JsonArray> ("tracks").AddRange (Tracks.Select (k => ModelFactory.GetInstance (k).Json).Where (j => j != null));
+            File.WriteAllText (ListPath, saved.ToString ());
+        }
+
         void Changed ()
         {
-            var keys = new JsonArray ();
-            keys.AddRange (sources.Select (s => (object) s.ObjectKey.ToString ()));
-            File.WriteAllText (ListPath, keys.ToString ());
+            Save ();
             var handler = SourcesChanged;
             if (handler != null)
                 handler (this, EventArgs.Empty);
@@ -189,12 +209,22 @@ namespace Selbevio.Local
                 handler (this, new PropertyChangedEventArgs (name));
         }
 
-        // A source was added or removed: sync now if the auto-sync setting allows it here.
+        // A source was added or removed: an added one syncs now where auto sync allows it.
         internal void OnSourcesChanged (bool added)
+        {
+            if (added)
+                AutoSync ();
+            else
+                Controller.OnUpdated ();
+        }
+
+        // Syncs what the sources still lack (what they have gained among it), if the auto-sync
+        // setting allows it here.
+        public void AutoSync ()
         {
             var setting = Session.EnableAutoSyncing;
             bool allowed = setting == AutoSyncSetting.Network || (setting == AutoSyncSetting.Wifi && Session.IsWifiConnectionAvailable);
-            if (added && allowed && !Controller.IsPaused)
+            if (allowed && !Controller.IsPaused && Session.IsAuthenticated)
                 Run ();
             else
                 Controller.OnUpdated ();
@@ -208,6 +238,8 @@ namespace Selbevio.Local
                 SetState (SyncState.Offline);
                 return;
             }
+            Progress = 0;
+            SetProperty ("Progress");
             Query ();
         }
 
@@ -216,7 +248,7 @@ namespace Selbevio.Local
         {
             SetState (SyncState.Query);
             var sources = store.Sources.ToList ();
-            var keys = String.Join (",", sources.Select (s => s.ObjectKey.ToString ()));
+            var keys = String.Join (",", sources.Select (s => s.ObjectKey).Concat (store.Tracks).Select (k => k.ToString ()));
             Session.WebService.Call ("get", SelbevioService.Args ("keys", keys), o => (JsonArray) o, result => {
                 if (result.Result == null) {
                     SetState (SyncState.Offline);
@@ -224,10 +256,12 @@ namespace Selbevio.Local
                 }
                 foreach (var json in result.Result)
                     ModelFactory.FromJson ((JsonObject) json);
+                store.Save ();
                 pending.Clear ();
+                var queued = new HashSet<ObjectKey> ();
                 foreach (var source in sources)
                     foreach (var track in source.PlayableKeys)
-                        if (AudioStore.GetLocalFile (track) == null)
+                        if (AudioStore.GetLocalFile (track) == null && queued.Add (track))
                             pending.Enqueue (Tuple.Create (source, track));
                 total = pending.Count;
                 done = 0;

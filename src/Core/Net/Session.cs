@@ -55,9 +55,9 @@ namespace Selbevio
             implementation.SignIn (email, password, callback);
         }
 
-        public static void StartSession (string accessToken, User user)
+        public static void StartSession (string accessToken, User user, string email)
         {
-            implementation.StartSession (accessToken, user);
+            implementation.StartSession (accessToken, user, email);
         }
 
         public static void ReloadCurrentUser (Action<User> done)

@@ -64,6 +64,16 @@ namespace Selbevio.Net
             SubscriptionMonitor = CreateSubscriptionMonitor ();
             if (IsAuthenticated && !IsInBackgroundProcess)
                 ReloadCurrentUser (null);
+            else if (!IsInBackgroundProcess && Settings.Get<string> ("Email") != null && Settings ["Password"] != null)
+                SignInWithStoredPassword ();
+        }
+
+        // The old app's user: signed in with the email and password it kept.
+        void SignInWithStoredPassword ()
+        {
+            var settings = Settings as Local.Settings;
+            var password = settings == null ? Settings.Get<string> ("Password") : settings.UnsecureString (Settings ["Password"]);
+            SignIn (Settings.Get<string> ("Email"), password, result => { });
         }
 
         protected virtual void ConfigureWebService ()
@@ -130,9 +140,10 @@ namespace Selbevio.Net
             });
         }
 
-        // Starts a session for a user the service has just registered or signed in otherwise.
-        public void StartSession (string accessToken, User user)
+        // Starts a session for a user the service has just registered with their email.
+        public void StartSession (string accessToken, User user, string email)
         {
+            Settings ["Email"] = email;
             WebService.Token = new OAuthToken (accessToken);
             Settings [ACCESS_TOKEN] = accessToken;
             SaveUser (user);
@@ -216,7 +227,7 @@ namespace Selbevio.Net
             connection_status = (network_available ? ConnectionStatus.NetworkAvailable : 0)
                 | (wifi_available ? ConnectionStatus.WifiAvailable : 0)
                 | (IsSelbevioServiceAccessible ? ConnectionStatus.ServiceAccessible : 0)
-                | (IsAuthenticated ? ConnectionStatus.Authenticated : 0);
+                | (IsAuthenticated && IsSelbevioServiceAccessible ? ConnectionStatus.Authenticated : 0);
             var handler = ConnectionStatusChanged;
             if (handler != null && previous != connection_status)
                 handler (this, new ConnectionStatusArgs (previous, connection_status));

@@ -154,6 +154,14 @@ namespace Selbevio.Player
         {
             try {
                 var local = AudioStore.GetLocalFile (stream.PlaybackKey.ObjectKey);
+                // Online, a synced track asks the service as a streamed one does; only its audio comes from the file.
+                if (local != null && Session.IsSelbevioServiceAccessible) {
+                    var allowed = Session.WebService.Invoke ("getPlaybackInfo", SelbevioService.Args ("track", stream.PlaybackKey.ObjectKey));
+                    if (allowed.ErrorCode != null && allowed.ErrorCode != "network") {
+                        stream.Fail (ToError (allowed.ErrorCode), null);
+                        return;
+                    }
+                }
                 if (local != null) {
                     stream.IsOfflineStreamable = true;
                     using (var file = File.OpenRead (local))

@@ -228,6 +228,8 @@ namespace Android.Runtime
         static void Menu (string name)
         {
             var activity = ActivityStack.Top;
+            if (activity == null)
+                throw new InvalidOperationException ("the home screen has no menu");
             ActivityStack.CreateOptionsMenu (activity);
             if (name == null)
                 return;

@@ -7,6 +7,7 @@ using Selbevio.Data.Models;
 using Selbevio.Localization;
 using Selbevio.MobileCarrier;
 using Selbevio.MobileCarrier.Subscription;
+using Selbevio.Modules;
 using Selbevio.Net;
 using Selbevio.Net.Secret;
 using Selbevio.UI.Services;
@@ -30,20 +31,26 @@ namespace Selbevio.UI.Presenters
 
         protected abstract void OnSessionReady ();
 
-        // The springboard, on top of nothing else.
-        protected static void GoToSpringboard ()
+        // The springboard, on top of nothing else, with what it is to show first.
+        protected static void GoToSpringboard (string extra = null, string value = null)
         {
-            NavigationManager.Navigate (typeof (ISpringboardView), new Dictionary<string, string> { { "clear_top", "true" } });
+            var extras = new Dictionary<string, string> { { "clear_top", "true" } };
+            if (extra != null)
+                extras [extra] = value;
+            NavigationManager.Navigate (typeof (ISpringboardView), extras);
         }
     }
 
     // The first screen: sign in, try for free, and the choice of server where there is a development one.
+    // A session that becomes ready with neither (the old app's stored sign-in) goes on to the springboard.
     public class IntroPresenter : SessionPresenter<IIntroView>
     {
+        bool handed_on;
+
         public IntroPresenter (IIntroView view) : base (view)
         {
-            EventHandler sign_in = (s, e) => NavigationManager.Navigate (typeof (ISignInView));
-            EventHandler sign_up = (s, e) => NavigationManager.Navigate (typeof (ISignUpView));
+            EventHandler sign_in = (s, e) => { handed_on = true; NavigationManager.Navigate (typeof (ISignInView)); };
+            EventHandler sign_up = (s, e) => { handed_on = true; NavigationManager.Navigate (typeof (ISignUpView)); };
             EventHandler dev = (s, e) => Session.UseDevServer = true;
             EventHandler prod = (s, e) => Session.UseDevServer = false;
             view.SignInActivated += sign_in;
@@ -61,10 +68,14 @@ namespace Selbevio.UI.Presenters
             if (!String.IsNullOrEmpty (dev_server))
                 view.SetDevServerText (Catalog.Format (Catalog.GetString ("Development server ({0})"), dev_server));
             view.SetSubscriptionExtraInfoText (null);
+            if (Session.IsAuthenticated)
+                OnSessionReady ();
         }
 
         protected override void OnSessionReady ()
         {
+            if (!handed_on)
+                GoToSpringboard ();
             View.OnSessionReady ();
         }
     }
@@ -196,14 +207,26 @@ namespace Selbevio.UI.Presenters
                     ShowError (result);
                     return;
                 }
-                Session.StartSession (result.Result.Get<string> ("access_token"), ModelFactory.FromJson<User> (result.Result ["user"]));
+                Session.StartSession (result.Result.Get<string> ("access_token"), ModelFactory.FromJson<User> (result.Result ["user"]),
+                    result.Result.Get<string> ("email"));
             }));
         }
 
         protected override void OnSessionReady ()
         {
             View.OnAuthenticationFinished (true);
-            GoToSpringboard ();
+            var helper = ImplementationContainer<ISubscriptionHelper>.Implementation;
+            if (MobileCarrierHelper.MobileCarrierType != MobileCarrierType.Syrafen || helper == null)
+                GoToSpringboard ();
+            else if (View.SelectedSyrafenSignupOption == SyrafenSignupOptions.UseGiftCard)
+                GoToSpringboard ("show_gift_card_dialog", "true");
+            else
+                helper.SetSyrafenCarrierSubscription (result => {
+                    if (result.IsSuccess)
+                        GoToSpringboard ();
+                    else
+                        GoToSpringboard ("show_error_dialog", result.ErrorMessage ?? Catalog.GetString ("An error occurred, please try again."));
+                }, SubscriptionOperation.Subscribe);
             View.OnSessionReady ();
         }
     }

@@ -158,8 +158,10 @@ namespace Selbevio.UI.Presenters
                     View.SetList (store.Sources);
             };
             Action<object, int, Source> action = (s, i, source) => store.RemoveSource (source);
+            Action<object, int, Source> activated = (s, i, source) => NavigationManager.Navigate (source);
             view.SyncButtonActivated += button;
             view.ItemActionActivated += action;
+            view.ItemActivated += activated;
             coordinator.Controller.Updated += updated;
             coordinator.SyncStateChanged += state;
             coordinator.PropertyChanged += property;
@@ -167,6 +169,7 @@ namespace Selbevio.UI.Presenters
             OnDispose (() => {
                 view.SyncButtonActivated -= button;
                 view.ItemActionActivated -= action;
+                view.ItemActivated -= activated;
                 coordinator.Controller.Updated -= updated;
                 coordinator.SyncStateChanged -= state;
                 coordinator.PropertyChanged -= property;
@@ -182,7 +185,9 @@ namespace Selbevio.UI.Presenters
             if (View == null)
                 return;
             var coordinator = store.SyncCoordinator;
-            int songs = store.Sources.Sum (s => s.PlayableKeys == null ? 0 : s.PlayableKeys.Count (k => AudioStore.GetLocalFile (k) != null));
+            var tracks = store.Tracks.ToList ();
+            int songs = tracks.Count (k => AudioStore.GetLocalFile (k) != null);
+            int failed = Math.Min (coordinator.FailedCount, tracks.Count - songs), waiting = tracks.Count - songs - failed;
             string primary, secondary = null;
             switch (coordinator.State) {
             case OfflineSyncCoordinator.SyncState.Syncing:
@@ -200,7 +205,10 @@ namespace Selbevio.UI.Presenters
                 primary = Catalog.GetString ("Offline: No network available");
                 break;
             default:
-                primary = store.Sources.Count == 0 ? Catalog.GetString ("No songs to sync") : Catalog.GetString ("Sync complete");
+                primary = store.Sources.Count == 0 ? Catalog.GetString ("No songs to sync")
+                    : failed > 0 ? Catalog.Format (Catalog.GetPluralString ("Unable to sync {0} song", "Unable to sync {0} songs", failed), failed)
+                    : waiting > 0 ? Catalog.Format (Catalog.GetPluralString ("Waiting to sync {0} song", "Waiting to sync {0} songs", waiting), waiting)
+                    : Catalog.GetString ("Sync complete");
                 break;
             }
             if (secondary == null)
