@@ -370,7 +370,7 @@ namespace SelbevioServer
         {
             if ((string) App () ["appSecret"] != Arg ("appSecret"))
                 throw new Server.Failure (401, "invalid_client", "The application's secret is wrong.");
-            return new JsonObject { ["token"] = Convert.ToBase64String (Guid.NewGuid ().ToByteArray ()) };
+            return new JsonObject { ["token"] = server.NewToken (me) };
         }
     }
 }

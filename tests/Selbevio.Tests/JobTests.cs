@@ -78,7 +78,8 @@ namespace Selbevio.Tests
                 phone.WaitFor ("[1] Paper Skies | Explicit | Mira Solace");
                 Assert.Contains ("Glass Birds", phone.Screen);
                 phone.Run ("menu Play Artist Radio");
-                phone.WaitFor ("activity PlayerActivity");
+                phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
+                Assert.Matches ("track_name_text \\(TextView\\) \"(Paper Skies|Glass Birds|Morning Fold)\"", phone.Screen);
             }
         }
 
@@ -113,6 +114,8 @@ namespace Selbevio.Tests
                 phone.Run ("search Slow");
                 Assert.Contains ("suggestion: Slow River", phone.Screen);
                 phone.WaitFor ("[1] Slow River | Copper Vale");
+                phone.Run ("suggestion 0 Pap");
+                phone.WaitFor ("[1] Paper Skies | Explicit | Mira Solace");
             }
         }
 
@@ -177,6 +180,8 @@ namespace Selbevio.Tests
                 phone.WaitFor ("[0] First Light | The Lanterns");
                 phone.Run ("back", "tap recommended");
                 phone.WaitFor ("Harbor Lights | The Lanterns | Similar to The Lanterns");
+                phone.Run ("item list 0 ib_action", "ctxmenu list 0");
+                phone.WaitFor ("[Remove from Collection]");
             }
         }
 
@@ -204,12 +209,17 @@ namespace Selbevio.Tests
         {
             using (var phone = new Phone ()) {
                 phone.SignIn ();
-                phone.Run ("dialog Dismiss", "intent com.selbevio.android.ui.AUTHORIZE_THIRD_PARTY_APP extra.appkey=scrobbler extra.appsecret=scrobbler-secret");
+                phone.Run ("dialog Dismiss", "intent com.selbevio.android.ui.AUTHORIZE_THIRD_PARTY_APP extra.appkey=scrobbler extra.appsecret=wrong");
+                phone.WaitFor ("would like to access your Selbevio account");
+                phone.Run ("tap allow_button");
+                phone.WaitFor ("The application's secret is wrong.");
+                phone.Run ("dialog OK", "back", "intent com.selbevio.android.ui.AUTHORIZE_THIRD_PARTY_APP extra.appkey=scrobbler extra.appsecret=scrobbler-secret");
                 phone.WaitFor ("would like to access your Selbevio account");
                 phone.Run ("tap allow_button");
                 phone.WaitFor ("activity SpringboardActivity");
                 phone.Run ("bind com.selbevio.android.api.services.ISelbevioService scrobbler scrobbler-secret");
-                Assert.Matches ("service: GetPlaybackToken = \\S{8,}\n  service: GetUserSubscriptionType = 0\n  service: GetUsername = ana\n", phone.Screen);
+                var issued = File.ReadAllLines (Path.Combine (phone.ServiceFolder, "tokens.txt")).Last ().Split (' ') [0];
+                Assert.Contains ("service: GetPlaybackToken = " + issued + "\n  service: GetUserSubscriptionType = 0\n  service: GetUsername = ana\n", phone.Screen);
             }
         }
 
@@ -228,6 +238,10 @@ namespace Selbevio.Tests
                 Assert.Contains ("browser: http://help.selbevio.example/", phone.Screen);
                 phone.Run ("tap gift_card_button", "type 0 GIFT-1234", "dialog Redeem");
                 phone.WaitFor ("This gift card cannot be redeemed.");
+                phone.Run ("dialog OK", "tap submit_log_button");
+                phone.WaitFor ("Thank you for helping us troubleshoot");
+                Assert.Contains ("Kind: user\nSubject: User submitted log\nUser: ana@example.com",
+                    File.ReadAllText (Directory.GetFiles (Path.Combine (phone.ServiceFolder, "logs")).Single ()));
             }
         }
 

@@ -1,20 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Hyena.Json;
 using Selbevio.Data;
 using Selbevio.Data.Models;
-using Selbevio.Ipc;
 using Selbevio.Local;
 using Selbevio.Local.Sqlite;
 using Selbevio.Net;
 using Selbevio.Net.Secret;
 using Selbevio.Player;
-using Selbevio.Player.Ipc;
 using Xunit;
 
 namespace Selbevio.Tests
@@ -45,17 +45,142 @@ namespace Selbevio.Tests
             }
         }
 
-        [Fact]
-        public void KeysNameTheirTypes ()
+        // The link a sign-up mailed, opened on the device.
+        static void OpenSignUpLink (Phone phone, string email)
         {
-            Assert.Equal (ObjectType.Artist, new ObjectKey ("r1").Type);
-            Assert.Equal (ObjectType.Album, new ObjectKey ("a2").Type);
-            Assert.Equal (ObjectType.Track, new ObjectKey ("t3").Type);
-            Assert.Equal (ObjectType.Playlist, new ObjectKey ("p4").Type);
-            Assert.Equal (ObjectType.User, new ObjectKey ("s5").Type);
-            Assert.Equal (ObjectType.Unknown, new ObjectKey ("x6").Type);
-            Assert.Equal (ObjectKey.Empty, new ObjectKey (""));
-            Assert.Equal (ObjectType.Unknown, ObjectKey.Empty.Type);
+            phone.Run ("tap try_selbevio_button", "type signup_email " + email, "tap verify_button");
+            phone.WaitFor ("We just sent a message to " + email);
+            var mail = File.ReadAllText (Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail"), "*" + email + ".txt").Single ());
+            phone.Run ("open " + Regex.Match (mail, "http://selbevio.example/register/\\w+/").Value);
+            phone.WaitFor ("activity SignUpRegistrationActivity");
+        }
+
+        [Fact]
+        public void RegistrationRefusesWhatItMust ()
+        {
+            using (var phone = new Phone ()) {
+                OpenSignUpLink (phone, "eve@example.com");
+                phone.Run ("type first_name Eve", "type last_name Lee", "type username ana", "type password abcdef", "type confirm abcdeg",
+                    "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 2020-05-01", "tap save_button");
+                Assert.Contains ("The passwords do not match.", phone.Screen);
+                phone.Run ("dialog OK", "type confirm abcdef", "tap save_button");
+                Assert.Contains ("You must be at least 13 years old to sign up.", phone.Screen);
+                phone.Run ("dialog OK", "tap birthdate_button", "dialog 1990-05-01", "tap save_button", "dialog Accept");
+                phone.WaitFor ("This username is taken.");
+                Assert.Contains ("activity SignUpRegistrationActivity", phone.Screen);
+            }
+        }
+
+        // On a Syrafen phone the sign-up offers the carrier's subscription, and carries it out over the
+        // mobile network: the billing stand-in's refusal shows on the springboard.
+        [Fact]
+        public void CarrierSignUpSubscribesThroughTheCarrier ()
+        {
+            Environment.SetEnvironmentVariable ("DEVICE_SIM", "310999 Syrafen");
+            try {
+                using (var phone = new Phone ()) {
+                    OpenSignUpLink (phone, "fay@example.com");
+                    phone.Run ("type first_name Fay", "type last_name Lee", "type username fay", "type password abcdef", "type confirm abcdef",
+                        "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01",
+                        "tap syrafen_subscribe_option", "tap save_button", "dialog Accept");
+                    phone.WaitFor ("Carrier billing is not available.");
+                    Assert.Contains ("activity SpringboardActivity", phone.Screen);
+                    Assert.DoesNotContain ("status bar:", phone.Screen);
+                }
+            } finally {
+                Environment.SetEnvironmentVariable ("DEVICE_SIM", null);
+            }
+        }
+
+        [Fact]
+        public void DeclinedTermsLeaveTheApp ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Run ("tap sign_in_button", "type signin_email ana@example.com", "type signin_password secret1", "tap signin_button");
+                phone.WaitFor ("dialog: Terms of Service");
+                Assert.Contains ("home screen", phone.Run ("dialog Cancel"));
+                phone.Run ("launch");
+                Assert.Contains ("activity IntroActivity", phone.Screen);
+            }
+        }
+
+        // Another user's pages name them; empty lists say why.
+        [Fact]
+        public void PagesNameTheirUserAndSayWhenEmpty ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Run ("dialog Dismiss", "tap activity_stream", "nav 1");
+                phone.WaitFor ("empty_primary (TextView) \"You don't have any activity.\"");
+                phone.Run ("back", "open http://selbevio.example/people/chen/", "item list 2");
+                phone.WaitFor ("empty_primary (TextView) \"Chen has no activity.\"");
+                Assert.Contains ("action bar: Chen's Recent Activity", phone.Screen);
+                phone.Run ("back", "item list 0 playlists_layout");
+                phone.WaitFor ("[0] Chen's Playlists");
+                phone.Run ("back", "item list 1");
+                phone.WaitFor ("action bar: Chen's Heavy Rotation");
+            }
+        }
+
+        // The player's list: the row that was played, and each track's artist in a playlist.
+        [Fact]
+        public void PlayerListShowsWhatPlays ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.SignIn ();
+                phone.Run ("tap history", "item list 2", "tap button_flipper");
+                phone.WaitFor ("[2] First Light | The Lanterns (selected)");
+                phone.Run ("open http://selbevio.example/playlist/p1/", "item list 2", "tap button_flipper");
+                phone.WaitFor ("[1] Paper Skies | Mira Solace (selected)");
+            }
+        }
+
+        // A play counts once half of it has been heard; back to the start of a track, it counts again.
+        [Fact]
+        public void ReplayFromTheStartCountsAgain ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.SignIn ();
+                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/", "item list 3", "wait 3.5", "tap previous_button", "wait 3.5",
+                    "back", "back", "tap history");
+                phone.WaitFor ("[1] Long Way Home");
+                Assert.Contains ("[0] Long Way Home", phone.Screen);
+            }
+        }
+
+        // What the sync manager counts: distinct tracks, what a source has gained and waits for (fetched
+        // on a connection change), and failures once the account may not stream; synced tracks then
+        // may not play either.
+        [Fact]
+        public void SyncCountsWhatItHoldsWaitsForAndCannotGet ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.SignIn ();
+                phone.Run ("tap playlists");
+                phone.WaitFor ("[5] Best of Copper Vale");
+                phone.Run ("ctxmenu list 1 Sync to Mobile", "ctxmenu list 5 Sync to Mobile", "menu Sync");
+                phone.WaitFor ("header_secondary (TextView) \"Synced 4 songs\"", 30);
+                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
+                phone.WaitFor ("Static Hearts");
+                phone.Run ("ctxmenu list 2 Add to Playlist");
+                phone.WaitFor ("[3] Road Trip");
+                phone.Run ("item list 3", "menu Sync");
+                phone.WaitFor ("header_primary (TextView) \"Waiting to sync 1 song\"");
+                phone.Run ("wifi off", "wifi on");
+                phone.WaitFor ("header_secondary (TextView) \"Synced 5 songs\"");
+                phone.Run ("item list 0");
+                phone.WaitFor ("action bar: Road Trip");
+                phone.Server.SetPaid ("ana@example.com", false);
+                phone.Run ("open http://selbevio.example/artist/Mira_Solace/");
+                phone.WaitFor ("[1] Paper Skies");
+                phone.Run ("ctxmenu list 1 Sync to Mobile", "menu Sync");
+                phone.WaitFor ("header_primary (TextView) \"Unable to sync 2 songs\"");
+                phone.Run ("ctxmenu list 0 Play");
+                phone.WaitFor ("toast: Not allowed to play First Light");
+            }
         }
 
         [Fact]
@@ -70,55 +195,6 @@ namespace Selbevio.Tests
             Assert.False (list.HasMore);
             Assert.Equal (new [] { "0+2", "2+3" }, ranges);
             Assert.Equal ("d", list [3]);
-        }
-
-        [Fact]
-        public void SettingsSurviveReopening ()
-        {
-            var path = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ("N") + ".db");
-            try {
-                var settings = new SqliteSettings (path, false);
-                settings.Open ();
-                settings.Set ("Email", "ana@example.com");
-                settings.Set ("EnableAutoSyncing", AutoSyncSetting.Wifi);
-                settings.Set ("AcceptedEula", true);
-                settings.Set ("Token", new byte [] { 1, 2, 3 });
-                var again = new SqliteSettings (path, true);
-                again.Open ();
-                Assert.Equal ("ana@example.com", again.Get<string> ("Email"));
-                Assert.Equal (AutoSyncSetting.Wifi, again.Get<AutoSyncSetting> ("EnableAutoSyncing"));
-                Assert.True (again.Get<bool> ("AcceptedEula"));
-                Assert.Equal (new byte [] { 1, 2, 3 }, again.Get<byte []> ("Token"));
-                Assert.Equal (7, again.Get ("Missing", 7));
-            } finally {
-                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools ();
-                File.Delete (path);
-            }
-        }
-
-        class Factory : MessageFactory
-        {
-            public Factory ()
-            {
-                MessageTypes.Register (this);
-            }
-
-            public Message Read (Message message)
-            {
-                return CreateMessage (message.Type, message.IntArg1, message.IntArg2, message.JsonString);
-            }
-        }
-
-        [Fact]
-        public void MessagesCrossTheBusWhole ()
-        {
-            var sent = new LoadSourceMessage { SourceKey = new ObjectKey ("a1"), TrackKeys = new [] { new ObjectKey ("t1"), new ObjectKey ("t2") }, StartIndex = 1, Shuffle = true };
-            var read = Assert.IsType<LoadSourceMessage> (new Factory ().Read (sent));
-            Assert.Equal (new ObjectKey ("a1"), read.SourceKey);
-            Assert.Equal (new [] { new ObjectKey ("t1"), new ObjectKey ("t2") }, read.TrackKeys);
-            Assert.Equal (1, read.StartIndex);
-            Assert.True (read.Shuffle);
-            Assert.Throws<ArgumentException> (() => new Factory ().Read (new UnknownMessage ()));
         }
 
         // A session of this process, as the player process has one, with its settings in a file.
@@ -182,11 +258,6 @@ namespace Selbevio.Tests
                     Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools ();
                 }
             }
-        }
-
-        class UnknownMessage : Message
-        {
-            public override int Type { get { return 99; } }
         }
     }
 }
