@@ -41,11 +41,6 @@ namespace Hyena
             Write (LogPriority.Debug, tag, null, format, args);
         }
 
-        public static void Debug (string tag, Exception e, string format, params object [] args)
-        {
-            Write (LogPriority.Debug, tag, e, format, args);
-        }
-
         public static void Info (string tag, string format, params object [] args)
         {
             Write (LogPriority.Info, tag, null, format, args);

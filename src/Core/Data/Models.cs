@@ -198,10 +198,10 @@ namespace Selbevio.Data
         }
     }
 
+    // Numbered as third-party apps read them (a trial was 1).
     public enum SubscriptionType
     {
-        Free,
-        Trial,
-        Unlimited
+        Free = 0,
+        Unlimited = 2
     }
 }

@@ -79,7 +79,6 @@ namespace Selbevio.Ipc
     {
         event EventHandler<MessagesAvailableEventArgs> MessagesAvailable;
         void Send (params Message [] messages);
-        void SendIfRunning (params Message [] messages);
     }
 
     // Makes the message of a type from what crossed the bus.

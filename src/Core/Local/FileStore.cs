@@ -11,8 +11,6 @@ namespace Selbevio.Local
 
         public event EventHandler StateChanged;
 
-        public string RootPath { get { return root_path; } }
-
         public bool Available {
             get { return fs_available; }
             set {

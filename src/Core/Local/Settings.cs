@@ -12,7 +12,6 @@ namespace Selbevio.Local
         object this [string key] { get; set; }
         T Get<T> (string key, T defaultValue = default (T));
         bool TryGetValue<T> (string key, out T value);
-        void Set (string key, object value);
         bool Remove (string key);
         void ReloadFromDisk ();
     }

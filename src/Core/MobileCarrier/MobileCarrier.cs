@@ -56,7 +56,6 @@ namespace Selbevio.MobileCarrier.Subscription
     public enum SubscriptionOperation
     {
         Subscribe,
-        Unsubscribe
     }
 
     public enum SubscriptionProvider

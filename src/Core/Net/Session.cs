@@ -42,7 +42,6 @@ namespace Selbevio
         public static bool IsSelbevioServiceAccessible { get { return implementation.IsSelbevioServiceAccessible; } }
         public static bool IsWifiConnectionAvailable { get { return implementation.IsWifiConnectionAvailable; } }
         public static SessionConnectionStatus CurrentConnectionStatus { get { return implementation.CurrentConnectionStatus; } }
-        public static bool CanSyncWhilePlaying { get { return implementation.CanSyncWhilePlaying; } }
         public static string DeviceId { get { return implementation.DeviceId; } }
 
         public static bool IsManuallyOffline {

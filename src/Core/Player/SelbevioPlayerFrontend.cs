@@ -26,7 +26,6 @@ namespace Selbevio.Player
         int DownloadProgress { get; }
         bool CanSeek { get; }
         event Action StateChanged;
-        event Action TrackChanged;
         void SendMessage (Message message);
         void Close ();
     }
@@ -172,11 +171,6 @@ namespace Selbevio.Player
         public static event Action StateChanged {
             add { Implementation.StateChanged += value; }
             remove { Implementation.StateChanged -= value; }
-        }
-
-        public static event Action TrackChanged {
-            add { Implementation.TrackChanged += value; }
-            remove { Implementation.TrackChanged -= value; }
         }
 
         static void Command (PlayerCommand command, int value = 0)

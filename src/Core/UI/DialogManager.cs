@@ -22,7 +22,6 @@ namespace Selbevio.UI
         Confirm = OK,
         Default = OK,
         DEFAULT = OK,
-        Secondary = Apply,
         Tertiary = Cancel,
         NEGATIVE = Cancel
     }
@@ -92,8 +91,6 @@ namespace Selbevio.UI
         static DialogManagerImplementationBase Implementation {
             get { return ImplementationContainer<DialogManagerImplementationBase>.Implementation; }
         }
-
-        public static DialogInfo CurrentDialogInfo { get { return Implementation.CurrentDialogInfo; } }
 
         public static void Show (string title, string message, bool canCancel = true)
         {

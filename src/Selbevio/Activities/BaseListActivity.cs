@@ -102,9 +102,5 @@ namespace Selbevio.Activities
             requested_count = totalItemCount;
             RaiseLoadActivated (ListLoadType.More);
         }
-
-        public void OnScrollStateChanged (AbsListView view, ScrollState scrollState)
-        {
-        }
     }
 }

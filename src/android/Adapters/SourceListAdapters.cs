@@ -170,8 +170,6 @@ namespace Selbevio.UI.Android.Adapters
 
         public override Playlist this [int position] { get { return rows [position].Value; } }
 
-        public override int ViewTypeCount { get { return 2; } }
-
         // Headers (0) and playlists (1).
         public override int GetItemViewType (int position)
         {

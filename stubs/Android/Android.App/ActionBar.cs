@@ -10,7 +10,6 @@ namespace Android.App
     {
         Standard = 0,
         List = 1,
-        Tabs = 2
     }
 
     public class ActionBar : Java.Lang.Object

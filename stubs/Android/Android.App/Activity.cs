@@ -11,8 +11,6 @@ namespace Android.App
     public enum Result
     {
         Canceled = 0,
-        FirstUser = 1,
-        Ok = -1
     }
 
     public class ContextThemeWrapper : ContextWrapper
@@ -61,11 +59,6 @@ namespace Android.App
         public string Title {
             get { return title ?? AndroidProcess.Label (GetType ()); }
             set { title = value; }
-        }
-
-        public void SetTitle (int titleId)
-        {
-            Title = GetString (titleId);
         }
 
         // protected internal: the ActivityStack drives them; the app overrides them as protected.
@@ -129,20 +122,10 @@ namespace Android.App
             ActivityStack.Finish (this);
         }
 
-        public void SetResult (Result resultCode)
-        {
-            SetResult (resultCode, null);
-        }
-
         public void SetResult (Result resultCode, Intent data)
         {
             ResultCode = resultCode;
             ResultData = data;
-        }
-
-        public virtual void StartActivityForResult (Intent intent, int requestCode)
-        {
-            AndroidProcess.StartActivity (this, intent, requestCode);
         }
 
         public void RegisterForContextMenu (View view)
@@ -155,19 +138,7 @@ namespace Android.App
             ActivityStack.OpenContextMenu (this, view, null);
         }
 
-        public void RunOnUiThread (Action action)
-        {
-            if (Looper.MyLooper () == Looper.MainLooper)
-                action ();
-            else
-                AndroidProcess.MainHandler.Post (action);
-        }
-
         public void OverridePendingTransition (int enterAnim, int exitAnim)
-        {
-        }
-
-        public void InvalidateOptionsMenu ()
         {
         }
     }

@@ -35,10 +35,6 @@ namespace Android.App
             get { return stack.Count == 0 || at_home ? null : stack [stack.Count - 1].Activity; }
         }
 
-        public static IEnumerable<Activity> Activities {
-            get { return stack.Select (r => r.Activity); }
-        }
-
         static Record RecordOf (Activity activity)
         {
             return stack.FirstOrDefault (r => r.Activity == activity);

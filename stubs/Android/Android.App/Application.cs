@@ -27,17 +27,12 @@ namespace Android.App
 
     public enum StartCommandResult
     {
-        StickyCompatibility = 0,
         Sticky = 1,
-        NotSticky = 2,
-        RedeliverIntent = 3
     }
 
     [Flags]
     public enum StartCommandFlags
     {
-        Redelivery = 1,
-        Retry = 2
     }
 
     public abstract class Service : ContextWrapper
@@ -55,25 +50,6 @@ namespace Android.App
 
         public virtual void OnDestroy ()
         {
-        }
-
-        public void StopSelf ()
-        {
-            StopService (new Intent (this, GetType ()));
-        }
-
-        int foreground_id;
-
-        public void StartForeground (int id, Notification notification)
-        {
-            foreground_id = id;
-            ((NotificationManager) GetSystemService (NotificationService)).Notify (id, notification);
-        }
-
-        public void StopForeground (bool removeNotification)
-        {
-            if (removeNotification)
-                ((NotificationManager) GetSystemService (NotificationService)).Cancel (foreground_id);
         }
     }
 }

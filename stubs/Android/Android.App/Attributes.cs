@@ -32,8 +32,6 @@ namespace Android.App
     [AttributeUsage (AttributeTargets.Class)]
     public sealed class ServiceAttribute : Attribute
     {
-        public string Name { get; set; }
-        public string Label { get; set; }
         public string Process { get; set; }
         public bool Exported { get; set; }
     }
@@ -50,8 +48,6 @@ namespace Android.App
         public string [] Categories { get; set; }
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
-        public string DataPathPrefix { get; set; }
-        public int Priority { get; set; }
     }
 
     [AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]

@@ -32,11 +32,6 @@ namespace Android.App
             Cancelable = flag;
         }
 
-        public void SetTitle (string title)
-        {
-            TitleText = title;
-        }
-
         public void SetOnCancelListener (IDialogInterfaceOnCancelListener listener)
         {
             cancel_listener = listener;
@@ -69,11 +64,6 @@ namespace Android.App
             if (handler != null)
                 handler (this, EventArgs.Empty);
             Dismiss ();
-        }
-
-        public View FindViewById (int id)
-        {
-            return ContentView == null ? null : ContentView.FindViewById (id);
         }
     }
 
@@ -157,19 +147,12 @@ namespace Android.App
             {
                 return dialog;
             }
-
-            public AlertDialog Show ()
-            {
-                dialog.Show ();
-                return dialog;
-            }
         }
     }
 
     public enum ProgressDialogStyle
     {
         Spinner = 0,
-        Horizontal = 1
     }
 
     public class ProgressDialog : AlertDialog

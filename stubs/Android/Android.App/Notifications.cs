@@ -13,7 +13,6 @@ namespace Android.App
     {
         OngoingEvent = 2,
         OnlyAlertOnce = 8,
-        NoClear = 32
     }
 
     public class Notification : Java.Lang.Object
@@ -47,7 +46,6 @@ namespace Android.App
     [Flags]
     public enum PendingIntentFlags
     {
-        UpdateCurrent = 134217728
     }
 
     public sealed class PendingIntent : Java.Lang.Object

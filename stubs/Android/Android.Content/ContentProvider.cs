@@ -48,7 +48,6 @@ namespace Android.Database
 {
     public interface ICursor : IJavaObject, IDisposable
     {
-        int Count { get; }
         bool MoveToPosition (int position);
         string GetString (int columnIndex);
         int GetColumnIndex (string columnName);
@@ -87,8 +86,6 @@ namespace Android.Database
             rows.Add (row);
             return new RowBuilder (row);
         }
-
-        public int Count { get { return rows.Count; } }
 
         public bool MoveToPosition (int position)
         {

@@ -12,9 +12,6 @@ namespace Android.Content
     public enum FileCreationMode
     {
         Private = 0,
-        WorldReadable = 1,
-        WorldWriteable = 2,
-        Append = 32768,
         MultiProcess = 4
     }
 
@@ -40,7 +37,6 @@ namespace Android.Content
 
         public virtual string PackageName { get { return AndroidProcess.PackageName; } }
         public virtual Resources Resources { get { return AndroidProcess.Resources; } }
-        public virtual Context ApplicationContext { get { return AndroidProcess.Application; } }
         public virtual ApplicationInfo ApplicationInfo { get { return new ApplicationInfo { PackageName = PackageName }; } }
         public virtual PackageManager PackageManager { get { return new PackageManager (); } }
         public virtual ContentResolver ContentResolver { get { return new ContentResolver (); } }
@@ -62,11 +58,6 @@ namespace Android.Content
         public virtual Java.Lang.Object GetSystemService (string name)
         {
             return AndroidProcess.GetSystemService (this, name);
-        }
-
-        public virtual string GetString (int resId)
-        {
-            return Resources.GetString (resId);
         }
 
         public virtual void StartActivity (Intent intent)

@@ -12,7 +12,6 @@ namespace Android.Content
         ClearTop = 0x04000000,
         NewTask = 0x10000000,
         SingleTop = 0x20000000,
-        NoHistory = 0x40000000
     }
 
     public sealed class ComponentName : Java.Lang.Object
@@ -66,7 +65,6 @@ namespace Android.Content
         public const string CategoryHome = "android.intent.category.HOME";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraKeyEvent = "android.intent.extra.KEY_EVENT";
 
         Bundle extras;
@@ -163,16 +161,7 @@ namespace Android.Content
 
         public Intent PutExtra (string name, string value) { return Put (name, value); }
         public Intent PutExtra (string name, int value) { return Put (name, value); }
-        public Intent PutExtra (string name, bool value) { return Put (name, value); }
-        public Intent PutExtra (string name, long value) { return Put (name, value); }
         public Intent PutExtra (string name, Java.Lang.Object value) { return Put (name, value); }
-
-        public Intent PutExtras (Bundle bundle)
-        {
-            foreach (var pair in bundle.Values)
-                Put (pair.Key, pair.Value);
-            return this;
-        }
 
         public bool HasExtra (string name)
         {
@@ -188,7 +177,6 @@ namespace Android.Content
         public string GetStringExtra (string name) { return Get<string> (name, null); }
         public int GetIntExtra (string name, int defaultValue) { return Get (name, defaultValue); }
         public bool GetBooleanExtra (string name, bool defaultValue) { return Get (name, defaultValue); }
-        public long GetLongExtra (string name, long defaultValue) { return Get (name, defaultValue); }
 
         public override string ToString ()
         {

@@ -7,8 +7,6 @@ namespace Android.Content
     public sealed class BroadcastReceiverAttribute : Attribute
     {
         public string Label { get; set; }
-        public bool Enabled { get; set; }
-        public bool Exported { get; set; }
     }
 
     public abstract class BroadcastReceiver : Java.Lang.Object
@@ -19,23 +17,15 @@ namespace Android.Content
     public interface IServiceConnection : Android.Runtime.IJavaObject
     {
         void OnServiceConnected (ComponentName name, Android.OS.IBinder service);
-        void OnServiceDisconnected (ComponentName name);
     }
 
     public interface IDialogInterface : Android.Runtime.IJavaObject
     {
-        void Cancel ();
-        void Dismiss ();
     }
 
     public interface IDialogInterfaceOnCancelListener : Android.Runtime.IJavaObject
     {
         void OnCancel (IDialogInterface dialog);
-    }
-
-    public interface IDialogInterfaceOnClickListener : Android.Runtime.IJavaObject
-    {
-        void OnClick (IDialogInterface dialog, int which);
     }
 
     public static class DialogInterface

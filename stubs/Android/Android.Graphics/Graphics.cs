@@ -17,15 +17,6 @@ namespace Android.Graphics
             return new Color (argb);
         }
 
-        public static Color Transparent { get { return new Color (0); } }
-        public static Color White { get { return new Color (unchecked ((int) 0xffffffff)); } }
-        public static Color Black { get { return new Color (unchecked ((int) 0xff000000)); } }
-
-        public static Color Rgb (int red, int green, int blue)
-        {
-            return new Color (unchecked ((int) 0xff000000) | (red << 16) | (green << 8) | blue);
-        }
-
         public override string ToString ()
         {
             return "#" + Argb.ToString ("x8");
@@ -101,10 +92,8 @@ namespace Android.Graphics
         public enum Direction
         {
             Cw = 0,
-            Ccw = 1
         }
 
-        public void Reset () { }
         public void AddRoundRect (RectF rect, float rx, float ry, Direction dir) { }
     }
 

@@ -18,7 +18,6 @@ namespace Android.Media
 
         public interface IOnAudioFocusChangeListener : Android.Runtime.IJavaObject
         {
-            void OnAudioFocusChange (int focusChange);
         }
 
         public class AudioFocusChangeEventArgs : EventArgs

@@ -17,14 +17,10 @@ namespace Android.Media
     public enum MediaError
     {
         Unknown = 1,
-        ServerDied = 100
     }
 
     public enum MediaInfo
     {
-        Unknown = 1,
-        BufferingStart = 701,
-        BufferingEnd = 702
     }
 
     public class MediaPlayer : Java.Lang.Object
@@ -253,10 +249,6 @@ namespace Android.Media
         public virtual void Release ()
         {
             Reset ();
-        }
-
-        public void SetWakeMode (Android.Content.Context context, WakeLockFlags mode)
-        {
         }
     }
 }

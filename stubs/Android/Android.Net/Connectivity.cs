@@ -18,7 +18,6 @@ namespace Android.Net
         }
 
         public bool IsAvailable { get { return true; } }
-        public bool IsConnected { get { return true; } }
         public ConnectivityType Type { get; private set; }
         public string TypeName { get { return Type == ConnectivityType.Wifi ? "WIFI" : "MOBILE"; } }
     }

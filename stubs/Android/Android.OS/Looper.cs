@@ -15,11 +15,6 @@ namespace Android.OS
         {
             return clock.ElapsedMilliseconds;
         }
-
-        public static long ElapsedRealtime ()
-        {
-            return clock.ElapsedMilliseconds;
-        }
     }
 
     public sealed class Looper : Java.Lang.Object
@@ -37,8 +32,6 @@ namespace Android.OS
         {
             return current;
         }
-
-        public Thread Thread { get { return thread; } }
 
         Looper (string name)
         {
@@ -105,11 +98,6 @@ namespace Android.OS
             }
         }
 
-        // The time of the next delayed message, or -1.
-        internal long NextWhen {
-            get { lock (queue) return queue.Count == 0 ? -1 : queue [0].When; }
-        }
-
         void Loop ()
         {
             current = this;
@@ -158,8 +146,6 @@ namespace Android.OS
             this.looper = looper;
         }
 
-        public Looper Looper { get { return looper; } }
-
         public virtual void HandleMessage (Message msg)
         {
         }
@@ -187,18 +173,6 @@ namespace Android.OS
         public void RemoveCallbacks (Action action)
         {
             looper.Remove (this, action);
-        }
-
-        public void RemoveCallbacksAndMessages (Java.Lang.Object token)
-        {
-            looper.Remove (this, null);
-        }
-
-        public Message ObtainMessage (int what)
-        {
-            var msg = Message.Obtain (this);
-            msg.What = what;
-            return msg;
         }
 
         public bool SendMessage (Message msg)
@@ -236,11 +210,6 @@ namespace Android.OS
         public Bundle PeekData ()
         {
             return data;
-        }
-
-        public static Message Obtain ()
-        {
-            return new Message ();
         }
 
         public static Message Obtain (Handler h)

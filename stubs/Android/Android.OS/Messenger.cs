@@ -13,7 +13,6 @@ namespace Android.OS
 
     public interface IInterface : Android.Runtime.IJavaObject
     {
-        IBinder AsBinder ();
     }
 
     public class Binder : Java.Lang.Object, IBinder

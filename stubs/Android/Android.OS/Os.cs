@@ -7,7 +7,6 @@ namespace Android.OS
     public enum BuildVersionCodes
     {
         Froyo = 8,
-        Gingerbread = 9,
         Honeycomb = 11,
         IceCreamSandwich = 14,
         JellyBean = 16
@@ -101,6 +100,5 @@ namespace Android.OS
 
         public int BlockSize { get { return 4096; } }
         public int AvailableBlocks { get { return (int) Math.Min (int.MaxValue, drive.AvailableFreeSpace / 4096); } }
-        public int BlockCount { get { return (int) Math.Min (int.MaxValue, drive.TotalSize / 4096); } }
     }
 }

@@ -367,10 +367,6 @@ namespace Android.Runtime
                 }
                 Application.Context.UnbindService (this);
             }
-
-            public void OnServiceDisconnected (ComponentName name)
-            {
-            }
         }
 
         // A media button: a key down and up to the receiver registered with the audio manager.

@@ -4,12 +4,9 @@ namespace Android.Runtime
     public enum JniHandleOwnership
     {
         DoNotTransfer = 0,
-        TransferLocalRef = 1,
-        TransferGlobalRef = 2
     }
 
     public interface IJavaObject
     {
-        System.IntPtr Handle { get; }
     }
 }

@@ -84,12 +84,6 @@ namespace Android.Runtime
                 Send (name, "broadcast", packedIntent);
         }
 
-        // True when every process's main thread has been idle for the quiet period.
-        public static bool Idle (long quietMillis)
-        {
-            return registry.Keys.Where (k => !k.StartsWith (":")).ToList ().All (name => (bool) Send (name, "idle", quietMillis));
-        }
-
         static Func<string, object [], object> Entry (string processName)
         {
             Tuple<int, object> process;

@@ -157,6 +157,5 @@ namespace Android.Text.Style
     public class TextPaint : Android.Graphics.Paint
     {
         public bool UnderlineText { get; set; }
-        public Android.Graphics.Color Color { get; set; }
     }
 }

@@ -7,7 +7,6 @@ namespace Android.Util
     public class AndroidException : Java.Lang.Exception
     {
         public AndroidException () { }
-        public AndroidException (string message) : base (message) { }
     }
 
     public class AndroidRuntimeException : Java.Lang.RuntimeException
@@ -47,9 +46,6 @@ namespace Android.Util
 
     public interface IAttributeSet
     {
-        int AttributeCount { get; }
-        string GetAttributeName (int index);
-        string GetAttributeValue (int index);
         string GetAttributeValue (string namespaceUri, string name);
     }
 
@@ -63,18 +59,6 @@ namespace Android.Util
             attributes = new List<KeyValuePair<System.Xml.Linq.XName, string>> ();
             foreach (var attribute in element.Attributes ())
                 attributes.Add (new KeyValuePair<System.Xml.Linq.XName, string> (attribute.Name, attribute.Value));
-        }
-
-        public int AttributeCount { get { return attributes.Count; } }
-
-        public string GetAttributeName (int index)
-        {
-            return attributes [index].Key.LocalName;
-        }
-
-        public string GetAttributeValue (int index)
-        {
-            return attributes [index].Value;
         }
 
         public string GetAttributeValue (string namespaceUri, string name)
@@ -91,6 +75,5 @@ namespace Android.Util
         public float Density { get { return 1.5f; } }
         public int DensityDpi { get { return 240; } }
         public int WidthPixels { get { return 480; } }
-        public int HeightPixels { get { return 800; } }
     }
 }

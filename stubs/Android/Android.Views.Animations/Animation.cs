@@ -8,7 +8,6 @@ namespace Android.Views.Animations
         public interface IAnimationListener : Android.Runtime.IJavaObject
         {
             void OnAnimationEnd (Animation animation);
-            void OnAnimationRepeat (Animation animation);
             void OnAnimationStart (Animation animation);
         }
 

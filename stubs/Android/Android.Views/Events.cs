@@ -5,7 +5,6 @@ namespace Android.Views
     {
         Down = 0,
         Up = 1,
-        Move = 2,
         Cancel = 3
     }
 
@@ -27,8 +26,6 @@ namespace Android.Views
 
     public enum Keycode
     {
-        Back = 4,
-        Enter = 66,
         Headsethook = 79,
         MediaPlayPause = 85,
         MediaStop = 86,

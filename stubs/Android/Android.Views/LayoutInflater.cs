@@ -25,8 +25,6 @@ namespace Android.Views
             return new LayoutInflater (context);
         }
 
-        public Context Context { get { return context; } }
-
         public View Inflate (int resource, ViewGroup root)
         {
             return Inflate (resource, root, root != null);

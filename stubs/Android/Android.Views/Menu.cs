@@ -13,7 +13,6 @@ namespace Android.Views
     [Flags]
     public enum ShowAsAction
     {
-        Never = 0,
         IfRoom = 1,
         Always = 2,
         WithText = 4,
@@ -32,17 +31,10 @@ namespace Android.Views
     public interface IMenuItem : IJavaObject
     {
         int ItemId { get; }
-        int GroupId { get; }
-        bool IsChecked { get; }
-        bool IsVisible { get; }
-        bool IsEnabled { get; }
         View ActionView { get; }
-        IContextMenuContextMenuInfo MenuInfo { get; }
         IMenuItem SetChecked (bool @checked);
         IMenuItem SetIcon (int iconRes);
         IMenuItem SetIcon (Drawable icon);
-        IMenuItem SetVisible (bool visible);
-        IMenuItem SetEnabled (bool enabled);
         IMenuItem SetOnMenuItemClickListener (IMenuItemOnMenuItemClickListener menuItemClickListener);
         void SetShowAsAction (ShowAsAction actionEnum);
     }
@@ -52,9 +44,6 @@ namespace Android.Views
         IMenuItem Add (int groupId, int itemId, int order, string title);
         IMenuItem FindItem (int id);
         void RemoveItem (int id);
-        void Clear ();
-        int Size ();
-        IMenuItem GetItem (int index);
     }
 
     public interface IContextMenu : IMenu
@@ -80,8 +69,6 @@ namespace Android.Views
         public IMenuItem SetChecked (bool @checked) { IsChecked = @checked; return this; }
         public IMenuItem SetIcon (int iconRes) { Icon = ResourceTable.NameOf (iconRes); return this; }
         public IMenuItem SetIcon (Drawable icon) { Icon = icon == null ? null : icon.Name; return this; }
-        public IMenuItem SetVisible (bool visible) { IsVisible = visible; return this; }
-        public IMenuItem SetEnabled (bool enabled) { IsEnabled = enabled; return this; }
         public void SetShowAsAction (ShowAsAction actionEnum) { ShowAs = actionEnum; }
 
         public IMenuItem SetOnMenuItemClickListener (IMenuItemOnMenuItemClickListener menuItemClickListener)
@@ -127,19 +114,9 @@ namespace Android.Views
             Items.RemoveAll (i => i.ItemId == id);
         }
 
-        public void Clear ()
-        {
-            Items.Clear ();
-        }
-
         public int Size ()
         {
             return Items.Count;
-        }
-
-        public IMenuItem GetItem (int index)
-        {
-            return Items [index];
         }
 
         public IContextMenu SetHeaderTitle (Java.Lang.ICharSequence title)

@@ -43,11 +43,6 @@ namespace Android.Views
 
         public class FocusChangeEventArgs : EventArgs
         {
-            public FocusChangeEventArgs (bool hasFocus)
-            {
-                HasFocus = hasFocus;
-            }
-
             public bool HasFocus { get; private set; }
         }
 
@@ -64,7 +59,6 @@ namespace Android.Views
 
         IOnClickListener click_listener;
         IOnTouchListener touch_listener;
-        bool focused;
 
         public View (Context context)
         {
@@ -110,10 +104,6 @@ namespace Android.Views
             return (int) Math.Round (value.EndsWith ("px") ? number : number * AndroidProcess.Resources.DisplayMetrics.Density);
         }
 
-        public View (Context context, IAttributeSet attrs, int defStyle) : this (context, attrs)
-        {
-        }
-
         public View (IntPtr handle, JniHandleOwnership transfer)
         {
             Id = -1;
@@ -136,7 +126,6 @@ namespace Android.Views
         public int PaddingBottom { get; private set; }
         public int Width { get { return 0; } }
         public int Height { get { return 0; } }
-        public bool IsFocused { get { return focused; } }
         public Android.OS.IBinder WindowToken { get { return null; } }
         public Android.Views.Animations.Animation Animation { get; private set; }
 
@@ -145,7 +134,6 @@ namespace Android.Views
             get { return visibility; }
             set { visibility = value; }
         }
-
 
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
@@ -204,27 +192,6 @@ namespace Android.Views
             return false;
         }
 
-        public bool RequestFocus ()
-        {
-            if (focused)
-                return true;
-            focused = true;
-            var handler = FocusChange;
-            if (handler != null)
-                handler (this, new FocusChangeEventArgs (true));
-            return true;
-        }
-
-        public void ClearFocus ()
-        {
-            if (!focused)
-                return;
-            focused = false;
-            var handler = FocusChange;
-            if (handler != null)
-                handler (this, new FocusChangeEventArgs (false));
-        }
-
         public View FindViewById (int id)
         {
             return FindViewTraversal (id);
@@ -240,23 +207,9 @@ namespace Android.Views
             return Id == id ? this : null;
         }
 
-        public View RootView {
-            get {
-                View view = this;
-                while (view.Parent is View)
-                    view = (View) view.Parent;
-                return view;
-            }
-        }
-
         public bool Post (Action action)
         {
             return Android.Runtime.AndroidProcess.MainHandler.Post (action);
-        }
-
-        public bool PostDelayed (Action action, long delayMillis)
-        {
-            return Android.Runtime.AndroidProcess.MainHandler.PostDelayed (action, delayMillis);
         }
 
         public bool RemoveCallbacks (Action action)
@@ -281,19 +234,6 @@ namespace Android.Views
         public void SetBackgroundColor (Color color)
         {
             Background = new ColorDrawable (color);
-        }
-
-        public void SetBackgroundDrawable (Drawable d)
-        {
-            Background = d;
-        }
-
-        public void Invalidate ()
-        {
-        }
-
-        public void RequestLayout ()
-        {
         }
 
         public void StartAnimation (Android.Views.Animations.Animation animation)

@@ -35,7 +35,6 @@ namespace Android.Views
 
         public ViewGroup (Context context) : base (context) { }
         public ViewGroup (Context context, IAttributeSet attrs) : base (context, attrs) { }
-        public ViewGroup (Context context, IAttributeSet attrs, int defStyle) : base (context, attrs, defStyle) { }
         public ViewGroup (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 
         public int ChildCount { get { return children.Count; } }

@@ -6,27 +6,17 @@ namespace Android.Views
 {
     public enum WindowFeatures
     {
-        OptionsPanel = 0,
         NoTitle = 1,
-        Progress = 2,
-        IndeterminateProgress = 5,
         ActionBar = 8
     }
 
     [Flags]
     public enum SoftInput
     {
-        StateUnspecified = 0,
         StateAlwaysHidden = 3,
         AdjustResize = 16,
         AdjustPan = 32,
         AdjustNothing = 48
-    }
-
-    [Flags]
-    public enum WindowManagerFlags
-    {
-        KeepScreenOn = 128
     }
 
     public class Window : Java.Lang.Object
@@ -58,18 +48,6 @@ namespace Android.Views
         public View FindViewById (int id)
         {
             return ContentView == null ? null : ContentView.FindViewById (id);
-        }
-
-        public void SetSoftInputMode (SoftInput mode)
-        {
-        }
-
-        public void AddFlags (WindowManagerFlags flags)
-        {
-        }
-
-        public void ClearFlags (WindowManagerFlags flags)
-        {
         }
     }
 }

@@ -13,7 +13,6 @@ namespace Android.Widget
     public interface IAdapter : IJavaObject
     {
         int Count { get; }
-        Java.Lang.Object GetItem (int position);
         long GetItemId (int position);
         View GetView (int position, View convertView, ViewGroup parent);
         void RegisterDataSetObserver (DataSetObserver observer);
@@ -53,12 +52,6 @@ namespace Android.Widget
         {
             foreach (var observer in observers.ToArray ())
                 observer.OnChanged ();
-        }
-
-        public virtual void NotifyDataSetInvalidated ()
-        {
-            foreach (var observer in observers.ToArray ())
-                observer.OnInvalidated ();
         }
     }
 
@@ -196,8 +189,6 @@ namespace Android.Widget
     public enum ScrollState
     {
         Idle = 0,
-        TouchScroll = 1,
-        Fling = 2
     }
 
     public abstract class AbsListView : AdapterView
@@ -205,7 +196,6 @@ namespace Android.Widget
         public interface IOnScrollListener : IJavaObject
         {
             void OnScroll (AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount);
-            void OnScrollStateChanged (AbsListView view, ScrollState scrollState);
         }
 
         sealed class Observer : DataSetObserver
@@ -369,6 +359,5 @@ namespace Android.Database
     public abstract class DataSetObserver : Java.Lang.Object
     {
         public virtual void OnChanged () { }
-        public virtual void OnInvalidated () { }
     }
 }

@@ -17,23 +17,13 @@ namespace Android.Widget
     {
         public enum BufferType
         {
-            Normal = 0,
             Spannable = 1,
-            Editable = 2
         }
 
         public class EditorActionEventArgs : EventArgs
         {
-            public EditorActionEventArgs (bool handled, ImeAction actionId, KeyEvent e)
-            {
-                Handled = handled;
-                ActionId = actionId;
-                Event = e;
-            }
-
             public bool Handled { get; set; }
             public ImeAction ActionId { get; private set; }
-            public KeyEvent Event { get; private set; }
         }
 
         string text = "";
@@ -84,29 +74,9 @@ namespace Android.Widget
         public GravityFlags Gravity { get; set; }
         public Typeface Typeface { get; set; }
 
-        public void SetText (string value)
-        {
-            Text = value;
-        }
-
-        public void SetText (int resid)
-        {
-            Text = Context.GetString (resid);
-        }
-
         public void SetText (Java.Lang.ICharSequence value, BufferType type)
         {
             TextFormatted = value;
-        }
-
-        public void Append (string value)
-        {
-            Text = text + value;
-        }
-
-        public int Length ()
-        {
-            return text.Length;
         }
 
         public void SetTextColor (Color color)
@@ -114,17 +84,9 @@ namespace Android.Widget
             TextColor = color;
         }
 
-        public void SetTextAppearance (Context context, int resid)
-        {
-        }
-
         public void SetTypeface (Typeface tf, TypefaceStyle style)
         {
             Typeface = tf;
-        }
-
-        public void SetCompoundDrawablesWithIntrinsicBounds (int left, int top, int right, int bottom)
-        {
         }
 
         public void SetCompoundDrawablesWithIntrinsicBounds (Drawable left, Drawable top, Drawable right, Drawable bottom)
@@ -137,21 +99,6 @@ namespace Android.Widget
 
         public void SetHeight (int pixels)
         {
-        }
-
-        public void SetSingleLine (bool singleLine)
-        {
-        }
-
-        // The device's "done" on the keyboard.
-        internal bool PerformEditorAction (ImeAction action)
-        {
-            var handler = EditorAction;
-            if (handler == null)
-                return false;
-            var args = new EditorActionEventArgs (true, action, null);
-            handler (this, args);
-            return args.Handled;
         }
     }
 
@@ -215,18 +162,6 @@ namespace Android.Widget
         }
     }
 
-    public class CheckBox : CompoundButton
-    {
-        public CheckBox (Context context) : base (context) { }
-        public CheckBox (Context context, IAttributeSet attrs) : base (context, attrs) { }
-    }
-
-    public class ToggleButton : CompoundButton
-    {
-        public ToggleButton (Context context) : base (context) { }
-        public ToggleButton (Context context, IAttributeSet attrs) : base (context, attrs) { }
-    }
-
     public class RadioButton : CompoundButton
     {
         public RadioButton (Context context) : base (context) { }
@@ -246,7 +181,6 @@ namespace Android.Graphics
     public enum TypefaceStyle
     {
         Normal = 0,
-        Bold = 1
     }
 
     public class Typeface : Java.Lang.Object
@@ -260,7 +194,6 @@ namespace Android.Views
     [Flags]
     public enum GravityFlags
     {
-        NoGravity = 0,
         Left = 3,
         CenterHorizontal = 1,
         Center = 17

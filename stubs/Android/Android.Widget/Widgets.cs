@@ -210,7 +210,6 @@ namespace Android.Widget
         public ViewFlipper (Context context) : base (context) { }
         public ViewFlipper (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
-        public void StartFlipping () { }
         public void StopFlipping () { }
     }
 
@@ -241,11 +240,6 @@ namespace Android.Widget
         public static Toast MakeText (Context context, string text, ToastLength duration)
         {
             return new Toast (text);
-        }
-
-        public static Toast MakeText (Context context, int resId, ToastLength duration)
-        {
-            return new Toast (context.GetString (resId));
         }
 
         public void Show ()

@@ -7,9 +7,6 @@ namespace Java.Lang
     public class Object : IJavaObject, IDisposable
     {
         public Object () { }
-        public Object (IntPtr handle, JniHandleOwnership transfer) { }
-
-        public IntPtr Handle { get { return IntPtr.Zero; } }
 
         public Class Class { get { return Class.FromType (GetType ()); } }
 
@@ -33,26 +30,6 @@ namespace Java.Lang
         public string Name { get { return Type.FullName; } }
     }
 
-    public interface IRunnable
-    {
-        void Run ();
-    }
-
-    public class Runnable : Object, IRunnable
-    {
-        readonly Action action;
-
-        public Runnable (Action action)
-        {
-            this.action = action;
-        }
-
-        public void Run ()
-        {
-            action ();
-        }
-    }
-
     public class Thread : Object
     {
         public interface IUncaughtExceptionHandler
@@ -65,13 +42,10 @@ namespace Java.Lang
 
     public class IllegalArgumentException : RuntimeException
     {
-        public IllegalArgumentException () { }
-        public IllegalArgumentException (string message) : base (message) { }
     }
 
     public class IllegalStateException : RuntimeException
     {
-        public IllegalStateException () { }
         public IllegalStateException (string message) : base (message) { }
     }
 }

@@ -37,7 +37,6 @@ namespace Java.Lang
             this.value = value;
         }
 
-        public int IntValue () { return value; }
         public override string ToString () { return value.ToString (); }
 
         System.TypeCode System.IConvertible.GetTypeCode () { return System.TypeCode.Int32; }

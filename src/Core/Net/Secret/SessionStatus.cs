@@ -43,7 +43,6 @@ namespace Selbevio.Net
     [Flags]
     public enum ConnectionStatus
     {
-        None = 0,
         NetworkAvailable = 1,
         WifiAvailable = 2,
         ServiceAccessible = 4,

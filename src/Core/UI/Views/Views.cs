@@ -71,13 +71,11 @@ namespace Selbevio.UI.Views
     public interface IHeaderView
     {
         HeaderViewMode HeaderMode { get; set; }
-        ScopeAction CurrentScope { get; set; }
         event EventHandler HeaderButtonActivated;
         event Action<ScopeAction> ScopeChanged;
         void SetTitle (string title);
         void SetHeaderButton (HeaderButton button);
         void RegisterScopeButton (IList<ScopeAction> actions, ScopeAction selected = ScopeAction.None);
-        void ResetScopeButton ();
         void DisposePresenter ();
     }
 
@@ -139,7 +137,6 @@ namespace Selbevio.UI.Views
         event EventHandler ShuffleClicked;
         event EventHandler RepeatClicked;
         event Action<int> SeekFinished;
-        event Action SeekStarted;
         void OnPlayerTrackChanged ();
         void OnPlayerStatusChanged ();
         void SetPosition (string elapsed, string remaining, double progress);
@@ -170,7 +167,6 @@ namespace Selbevio.UI.Views
         void OnSessionReady ();
         void SetDevServerText (string text);
         void ShowDevServerOptions (bool show);
-        void SetSubscribeButtonText (string text);
         void SetSubscriptionExtraInfoText (string text);
     }
 

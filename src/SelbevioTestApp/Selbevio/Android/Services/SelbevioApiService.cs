@@ -20,11 +20,6 @@ namespace com.selbevio.android.api.services
 
         class Stub : Binder, ISelbevioService
         {
-            public IBinder AsBinder ()
-            {
-                return this;
-            }
-
             // Asked on the calling app's thread, so the service is asked synchronously.
             public string GetPlaybackToken (string appKey, string appSecret)
             {
