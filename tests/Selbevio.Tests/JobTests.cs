@@ -166,6 +166,10 @@ namespace Selbevio.Tests
                 phone.WaitFor ("Unfollow");
                 phone.Run ("tap followers_layout");
                 phone.WaitFor ("Ana Ruiz | Lisbon");
+                phone.Run ("back", "back", "back", "tap heavyRotation");
+                phone.WaitFor ("[0] Night Signals | The Lanterns");
+                phone.Run ("longtap list 0", "open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
+                phone.WaitFor ("ib_action (ImageButton) image btn_action_unadded_selector");
             }
         }
 

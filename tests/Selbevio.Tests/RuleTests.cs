@@ -93,6 +93,20 @@ namespace Selbevio.Tests
         }
 
         [Fact]
+        public void OldAppSignInThatFailsLeavesTheSignInScreen ()
+        {
+            using (var phone = new Phone (boot: false)) {
+                var prefs = Path.Combine (phone.DataRoot, "data", "com.selbevio.android", "shared_prefs");
+                Directory.CreateDirectory (prefs);
+                File.WriteAllText (Path.Combine (prefs, "com.selbevio.android.settings.xml"),
+                    "<map><string name=\"userName\">ana@example.com</string><string name=\"password\">changed</string></map>");
+                phone.Boot ();
+                phone.Run ("wait 1", "tap sign_in_button");
+                Assert.Contains ("signin_email (EditText) \"ana@example.com\"", phone.Screen);
+            }
+        }
+
+        [Fact]
         public void DeclinedTermsLeaveTheApp ()
         {
             using (var phone = new Phone ()) {
