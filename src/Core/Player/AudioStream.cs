@@ -154,13 +154,17 @@ namespace Selbevio.Player
         {
             try {
                 var local = AudioStore.GetLocalFile (stream.PlaybackKey.ObjectKey);
-                // Online, a synced track asks the service as a streamed one does; only its audio comes from the file.
-                if (local != null && Session.IsSelbevioServiceAccessible) {
-                    var allowed = Session.WebService.Invoke ("getPlaybackInfo", SelbevioService.Args ("track", stream.PlaybackKey.ObjectKey));
-                    if (allowed.ErrorCode != null && allowed.ErrorCode != "network") {
-                        stream.Fail (ToError (allowed.ErrorCode), null);
+                // The service says first whether the user may play the track; a synced one asks it too
+                // unless offline (or the network fails), and only its audio comes from the file.
+                JsonObject json = null;
+                if (local == null || Session.IsSelbevioServiceAccessible) {
+                    var info = Session.WebService.Invoke ("getPlaybackInfo", SelbevioService.Args (
+                        "track", stream.PlaybackKey.ObjectKey, "highQuality", stream.IsHighQuality));
+                    if (info.ErrorCode != null && (local == null || info.ErrorCode != "network")) {
+                        stream.Fail (ToError (info.ErrorCode), null);
                         return;
                     }
+                    json = info.Result as JsonObject;
                 }
                 if (local != null) {
                     stream.IsOfflineStreamable = true;
@@ -168,13 +172,6 @@ namespace Selbevio.Player
                         Copy (file, (int) file.Length, HttpStatusCode.OK, null, stream);
                     return;
                 }
-                var info = Session.WebService.Invoke ("getPlaybackInfo", SelbevioService.Args (
-                    "track", stream.PlaybackKey.ObjectKey, "highQuality", stream.IsHighQuality));
-                if (info.ErrorCode != null) {
-                    stream.Fail (ToError (info.ErrorCode), null);
-                    return;
-                }
-                var json = (JsonObject) info.Result;
                 stream.PlaybackKey = new PlaybackKey (stream.PlaybackKey.ObjectKey, json.Get<long> ("version"));
                 using (var request = new HttpRequestMessage (HttpMethod.Get, json.Get<string> ("url"))) {
                     if (range != null)
