@@ -9,6 +9,10 @@ namespace SelbevioServer
     class Calls
     {
         public static readonly HashSet<string> Public = new HashSet<string> { "verifyEmail", "register", "checkForUpdate", "submitLog" };
+        // The calls that change the catalog, which the server then keeps.
+        public static readonly HashSet<string> Changes = new HashSet<string> {
+            "addToCollection", "removeFromCollection", "addPlay", "follow", "unfollow", "createPlaylist", "addToPlaylist", "register"
+        };
 
         readonly Server server;
         readonly Catalog catalog;

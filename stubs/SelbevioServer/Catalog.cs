@@ -1,5 +1,5 @@
-// Part of the Selbevio web service stand-in: its data (read from data/catalog.json) and what it
-// computes from it, as JSON the app's client reads.
+// Part of the Selbevio web service stand-in: its data (read from data/catalog.json, or the copy it
+// saved) and what it computes from it, as JSON the app's client reads.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,10 +33,14 @@ namespace SelbevioServer
         public JsonObject App;
         int next_key = 100;
 
+        // Each kind of item in the file, and its keys' first letter.
+        static readonly string [] Kinds = { "artists", "albums", "tracks", "playlists", "users" };
+        const string TYPES = "ratps";
+
         public Catalog (string path)
         {
             var data = JsonNode.Parse (File.ReadAllText (path)).AsObject ();
-            foreach (var kind in new [] { "artists", "albums", "tracks", "playlists", "users" })
+            foreach (var kind in Kinds)
                 foreach (JsonObject json in data [kind].AsArray ()) {
                     var item = kind == "users" ? new User () : new Item ();
                     item.Key = (string) json ["key"];
@@ -59,6 +63,37 @@ namespace SelbevioServer
             Updates.AddRange (data ["updates"].AsArray ().Select (u => u.AsObject ()));
             Apps.AddRange (data ["apps"].AsArray ().Select (a => a.AsObject ()));
             App = data ["app"].AsObject ();
+            next_key = Math.Max (next_key, Items.Keys.Max (k => Int32.Parse (k.Substring (1))) + 1);
+        }
+
+        // Writes the catalog as it is now, in the form it is read.
+        public void Save (string path)
+        {
+            var data = new JsonObject ();
+            for (int i = 0; i < Kinds.Length; i++)
+                data [Kinds [i]] = new JsonArray (OfType (TYPES [i]).Select (item => {
+                    var json = item.Data.DeepClone ().AsObject ();
+                    json ["key"] = item.Key;
+                    if (!(item is User))
+                        json ["name"] = item.Name;
+                    if (item.Tracks.Count > 0 || json ["tracks"] != null)
+                        json ["tracks"] = Array (item.Tracks);
+                    var user = item as User;
+                    if (user != null) {
+                        json ["email"] = user.Email;
+                        json ["password"] = user.Password;
+                        json ["following"] = Array (user.Following);
+                        json ["collection"] = Array (user.Collection);
+                        json ["subscribed"] = Array (user.Subscribed);
+                        json ["plays"] = new JsonArray (user.Plays.Select (p => (JsonNode) Array (new [] { p.Item1, p.Item2.ToString ("o") })).ToArray ());
+                    }
+                    return (JsonNode) json;
+                }).ToArray ());
+            data ["updates"] = new JsonArray (Updates.Select (u => u.DeepClone ()).ToArray ());
+            data ["apps"] = new JsonArray (Apps.Select (a => a.DeepClone ()).ToArray ());
+            data ["app"] = App.DeepClone ();
+            File.WriteAllText (path + ".new", data.ToJsonString ());
+            File.Move (path + ".new", path, true);
         }
 
         static HashSet<string> Strings (JsonNode array)

@@ -1,5 +1,5 @@
 // The Selbevio web service stand-in as a program: dotnet run --project stubs/SelbevioServer -- PORT FOLDER
-// (FOLDER keeps its tokens, the mail it sends and the logs apps submit).
+// (FOLDER keeps its catalog, its tokens, the mail it sends and the logs apps submit).
 using System;
 using System.Threading;
 

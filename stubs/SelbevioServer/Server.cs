@@ -3,8 +3,9 @@
 // catalog, and serves each track's audio (a tone as long as the track) and blank images. Billing
 // answers unpaid: subscribing, carrier billing, gift cards and trials are refused, every account
 // starts unpaid, and an unpaid account may not stream. Only a test's own call sets one paid.
-// What it keeps lives in its folder: the tokens it issued and the sign-up codes it mailed (tokens.txt,
-// codes.txt, so that they outlast a restart), the mail it sends (mail/, a file a mail) and the logs
+// What it keeps lives in its folder: its catalog with what calls changed (catalog.json, read at start
+// in place of data/catalog.json), the tokens it issued and the sign-up codes it mailed (tokens.txt,
+// codes.txt), so that they outlast a restart, the mail it sends (mail/, a file a mail) and the logs
 // apps submit (logs/, a file a log).
 using System;
 using System.Collections.Generic;
@@ -34,9 +35,10 @@ namespace SelbevioServer
 
         public Server (int port, string folder)
         {
-            catalog = new Catalog (Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
             this.folder = folder;
             Directory.CreateDirectory (folder);
+            var saved = Path.Combine (folder, "catalog.json");
+            catalog = new Catalog (File.Exists (saved) ? saved : Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
             foreach (var line in Lines ("tokens.txt")) {
                 var user = catalog.Find (line [1]) as User;
                 if (user != null)
@@ -70,9 +72,7 @@ namespace SelbevioServer
                     HttpListenerContext context;
                     try {
                         context = listener.GetContext ();
-                    } catch (HttpListenerException) {
-                        return;
-                    } catch (ObjectDisposedException) {
+                    } catch (Exception) {
                         return;
                     }
                     // Its own thread, so that a busy thread pool in the same process cannot hold it up.
@@ -150,7 +150,8 @@ namespace SelbevioServer
                 context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write (body, 0, body.Length);
                 context.Response.Close ();
-            } catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException) {
+            } catch (Exception) {
+                // The client went away, the server is stopping, or the response was already sent.
             }
         }
 
@@ -221,6 +222,8 @@ namespace SelbevioServer
                     System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (e.InnerException).Throw ();
                     throw;
                 }
+                if (Calls.Changes.Contains (method))
+                    catalog.Save (Path.Combine (folder, "catalog.json"));
             }
             Reply (context, 200, new JsonObject { ["result"] = result });
         }

@@ -205,6 +205,8 @@ namespace Selbevio.Tests
                 phone.WaitFor ("activity SpringboardActivity");
                 phone.Run ("dialog Dismiss", "menu Settings");
                 phone.WaitFor ("email (TextView) \"dee@example.com\"");
+                phone.Restart ();
+                phone.WaitFor ("activity SpringboardActivity");
             }
         }
 
