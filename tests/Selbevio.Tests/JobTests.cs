@@ -65,6 +65,10 @@ namespace Selbevio.Tests
                 phone.WaitFor ("[Add to Collection]");
                 phone.Run ("back", "back");
                 phone.WaitFor ("[0] Night Signals | The Lanterns | 2 songs");
+                phone.Run ("back", "search Lanterns");
+                phone.WaitFor ("2 albums");
+                phone.Run ("back");
+                phone.WaitFor ("[1] The Lanterns | 1 album");
             }
         }
 
@@ -101,6 +105,8 @@ namespace Selbevio.Tests
                 phone.WaitFor ("activity SourceActivity");
                 phone.Run ("back", "tap playlists");
                 phone.WaitFor ("[1] Road Trip | Ana Ruiz | 4 songs");
+                phone.Run ("item list 1", "ctxmenu list 1 Add to Playlist", "item list 1", "type 0 Ana Sky", "dialog Create", "back");
+                phone.WaitFor ("[2] Ana Sky | Ana Ruiz | 1 song");
             }
         }
 
@@ -330,6 +336,13 @@ namespace Selbevio.Tests
                 phone.Run ("item list 1");
                 phone.WaitFor ("activity SignInActivity");
                 Assert.Contains ("You have been logged out because you started playing from another location.", phone.Screen);
+                phone.Run ("dialog OK", "type signin_password secret1", "tap signin_button");
+                phone.WaitFor ("activity SpringboardActivity");
+                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
+                phone.WaitFor ("Long Way Home");
+                phone.Run ("item list 2");
+                phone.WaitFor ("track_name_text (TextView) \"Static Hearts\"");
+                phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
             }
         }
 

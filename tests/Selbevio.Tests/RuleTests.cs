@@ -46,11 +46,14 @@ namespace Selbevio.Tests
         }
 
         // The link a sign-up mailed, opened on the device.
-        static void OpenSignUpLink (Phone phone, string email)
+        // restart: the link is opened after a new start, over the intro alone.
+        static void OpenSignUpLink (Phone phone, string email, bool restart = false)
         {
             phone.Run ("tap try_selbevio_button", "type signup_email " + email, "tap verify_button");
             phone.WaitFor ("We just sent a message to " + email);
             var mail = File.ReadAllText (Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail"), "*" + email + ".txt").Single ());
+            if (restart)
+                phone.Restart ();
             phone.Run ("open " + Regex.Match (mail, "http://selbevio.example/register/\\w+/").Value);
             phone.WaitFor ("activity SignUpRegistrationActivity");
         }
@@ -79,13 +82,35 @@ namespace Selbevio.Tests
             Environment.SetEnvironmentVariable ("DEVICE_SIM", "310999 Syrafen");
             try {
                 using (var phone = new Phone ()) {
-                    OpenSignUpLink (phone, "fay@example.com");
+                    OpenSignUpLink (phone, "fay@example.com", true);
                     phone.Run ("type first_name Fay", "type last_name Lee", "type username fay", "type password abcdef", "type confirm abcdef",
                         "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01",
                         "tap syrafen_subscribe_option", "tap save_button", "dialog Accept");
                     phone.WaitFor ("Carrier billing is not available.");
                     Assert.Contains ("activity SpringboardActivity", phone.Screen);
                     Assert.DoesNotContain ("status bar:", phone.Screen);
+                }
+            } finally {
+                Environment.SetEnvironmentVariable ("DEVICE_SIM", null);
+            }
+        }
+
+        // Subscribing on a carrier phone waits for its mobile network and stays busy until the carrier
+        // answers; on that network the sync manager is not offline.
+        [Fact]
+        public void CarrierPhoneSubscribesAndSyncsOnItsMobileNetwork ()
+        {
+            Environment.SetEnvironmentVariable ("DEVICE_SIM", "310999 Syrafen");
+            try {
+                using (var phone = new Phone ()) {
+                    phone.SignIn ();
+                    var waiting = phone.Run ("dialog Dismiss", "menu Settings", "tap subscribe_button");
+                    Assert.True (waiting.Contains ("subscribe_progress_indicator") || waiting.Contains ("Carrier billing is not available."), waiting);
+                    phone.WaitFor ("Carrier billing is not available.");
+                    Assert.Contains ("subscribe_button (Button) \"Subscribe\"", phone.Screen);
+                    phone.Run ("dialog OK", "wifi off", "menu Sync");
+                    phone.WaitFor ("status bar: mobile network");
+                    Assert.Contains ("header_primary (TextView) \"No songs to sync\"", phone.Screen);
                 }
             } finally {
                 Environment.SetEnvironmentVariable ("DEVICE_SIM", null);

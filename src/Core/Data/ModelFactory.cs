@@ -50,5 +50,16 @@ namespace Selbevio.Data.Models
         {
             return json is JsonObject ? FromJson ((JsonObject) json) as T : null;
         }
+
+        // A copy of its own, filled from the JSON, after the shared instance is.
+        public static T Copy<T> (object json) where T : ObjectModel
+        {
+            var model = FromJson<T> (json);
+            if (model == null)
+                return null;
+            var copy = (T) Create (model.ObjectKey);
+            copy.Load ((JsonObject) json);
+            return copy;
+        }
     }
 }

@@ -224,10 +224,14 @@ namespace Selbevio.Local
         {
             var setting = Session.EnableAutoSyncing;
             bool allowed = setting == AutoSyncSetting.Network || (setting == AutoSyncSetting.Wifi && Session.IsWifiConnectionAvailable);
-            if (allowed && !Controller.IsPaused && Session.IsAuthenticated)
+            if (allowed && !Controller.IsPaused && Session.IsAuthenticated) {
                 Run ();
-            else
-                Controller.OnUpdated ();
+                return;
+            }
+            // Not syncing: the state follows the network as it is now.
+            if (!IsActive && !Controller.IsPaused)
+                SetState (Session.IsSelbevioServiceAccessible ? SyncState.Idle : SyncState.Offline);
+            Controller.OnUpdated ();
         }
 
         void Run ()

@@ -99,18 +99,19 @@ namespace Selbevio.Net
             return args;
         }
 
-        // A page of a list: {"items": [...], "total": N}.
-        public void GetList<T> (string method, JsonObject args, int start, int count, SelbevioResultCallback<ListModel<T>> callback) where T : ObjectModel
+        // A page of a list: {"items": [...], "total": N}; own, its items are copies that keep what only
+        // this answer says of them (a collection's counts).
+        public void GetList<T> (string method, JsonObject args, int start, int count, SelbevioResultCallback<ListModel<T>> callback, bool own = false) where T : ObjectModel
         {
             args ["start"] = start;
             args ["count"] = count;
-            Call (method, args, ToList<T>, callback);
+            Call (method, args, json => ToList<T> (json, own), callback);
         }
 
-        public static ListModel<T> ToList<T> (object json) where T : ObjectModel
+        public static ListModel<T> ToList<T> (object json, bool own = false) where T : ObjectModel
         {
             var page = (JsonObject) json;
-            var list = new ListModel<T> (page.Get<JsonArray> ("items").Select (o => ModelFactory.FromJson<T> (o)).Where (o => o != null));
+            var list = new ListModel<T> (page.Get<JsonArray> ("items").Select (o => own ? ModelFactory.Copy<T> (o) : ModelFactory.FromJson<T> (o)).Where (o => o != null));
             list.TotalCount = page.Get<long> ("total");
             return list;
         }

@@ -46,11 +46,7 @@ namespace Selbevio.Player
                 foreach (var message in e.Messages)
                     HandleMessage (message);
             });
-            Session.SessionStatusChanged += (sender, args) => {
-                if (args.Status != SessionStatus.Authenticated)
-                    connected = false;
-                OnSessionStatusChanged (sender, args);
-            };
+            Session.SessionStatusChanged += OnSessionStatusChanged;
         }
 
         public abstract IMessageBus MessageBus { get; }

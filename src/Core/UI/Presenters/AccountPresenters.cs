@@ -26,7 +26,8 @@ namespace Selbevio.UI.Presenters
                     OnSessionReady ();
             };
             Session.SessionStatusChanged += changed;
-            OnDispose (() => Session.SessionStatusChanged -= changed);
+            IntroPresenter.OpenScreens++;
+            OnDispose (() => { Session.SessionStatusChanged -= changed; IntroPresenter.OpenScreens--; });
         }
 
         protected abstract void OnSessionReady ();
@@ -42,15 +43,17 @@ namespace Selbevio.UI.Presenters
     }
 
     // The first screen: sign in, try for free, and the choice of server where there is a development one.
-    // A session that becomes ready with neither (the old app's stored sign-in) goes on to the springboard.
+    // A session that becomes ready while no other of these screens is open (the old app's stored
+    // sign-in) goes on to the springboard.
     public class IntroPresenter : SessionPresenter<IIntroView>
     {
-        bool handed_on;
+        // How many of these screens (sign in, sign up and this one) are open.
+        internal static int OpenScreens;
 
         public IntroPresenter (IIntroView view) : base (view)
         {
-            EventHandler sign_in = (s, e) => { handed_on = true; NavigationManager.Navigate (typeof (ISignInView)); };
-            EventHandler sign_up = (s, e) => { handed_on = true; NavigationManager.Navigate (typeof (ISignUpView)); };
+            EventHandler sign_in = (s, e) => NavigationManager.Navigate (typeof (ISignInView));
+            EventHandler sign_up = (s, e) => NavigationManager.Navigate (typeof (ISignUpView));
             EventHandler dev = (s, e) => Session.UseDevServer = true;
             EventHandler prod = (s, e) => Session.UseDevServer = false;
             view.SignInActivated += sign_in;
@@ -74,7 +77,7 @@ namespace Selbevio.UI.Presenters
 
         protected override void OnSessionReady ()
         {
-            if (!handed_on)
+            if (OpenScreens == 1)
                 GoToSpringboard ();
             View.OnSessionReady ();
         }

@@ -56,7 +56,7 @@ namespace Selbevio.UI.Presenters
             var args = SelbevioService.Args ("user", user);
             if (SyncedOnly)
                 args ["keys"] = SyncedKeys ();
-            Page ("getArtistsInCollection", args, start, count, callback);
+            Page ("getArtistsInCollection", args, start, count, callback, true);
         }
 
         // The synced sources' keys, by which the service narrows the collection.
@@ -112,7 +112,7 @@ namespace Selbevio.UI.Presenters
                 if (View != null && result.Result != null && !synced_only)
                     View.SetMoreButton (true, Catalog.Format (Catalog.GetString ("More from {0}"), name ?? result.Result.Select (a => a.ArtistName).FirstOrDefault ()));
                 callback (result);
-            });
+            }, true);
         }
 
         protected override void OnCollectionChanged (object sender, ListModel<Album> changed)

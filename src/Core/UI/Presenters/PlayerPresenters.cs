@@ -226,6 +226,10 @@ namespace Selbevio.UI.Presenters
     // cards, subscribing, the log, the terms and the privacy policy.
     public class SettingsPresenter : Presenter<ISettingsView>
     {
+        // Whether the account was paid when the subscribe button was last set: it is set again
+        // only when that changes, so that a busy subscription keeps its progress.
+        bool? shown_paid;
+
         public SettingsPresenter (ISettingsView view) : base (view)
         {
             EventHandler toggle = (s, e) => { Session.IsManuallyOffline = !Session.IsManuallyOffline; Update (); };
@@ -275,7 +279,9 @@ namespace Selbevio.UI.Presenters
             if (user != null) {
                 View.SetAccountType (user.IsPaid ? Catalog.GetString ("[product_name] Unlimited") : Catalog.GetString ("Free Account"),
                     user.IsPaid ? null : Catalog.GetString ("Subscribe to listen on your mobile devices."));
-                View.SetSubscribeButtonVisible (!user.IsPaid);
+                if (shown_paid != user.IsPaid)
+                    View.SetSubscribeButtonVisible (!user.IsPaid);
+                shown_paid = user.IsPaid;
                 View.SetSubscribeButtonTitle (user.CanGetMobileTrial ? Catalog.GetString ("Start Free Trial") : Catalog.GetString ("Subscribe"));
             }
             var connection = Session.CurrentConnectionStatus;

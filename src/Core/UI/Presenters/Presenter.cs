@@ -176,9 +176,9 @@ namespace Selbevio.UI.Presenters
         }
 
         // A page from a service call that returns {"items": [...], "total": N}.
-        protected static void Page (string method, JsonObject args, int start, int count, SelbevioResultCallback<ListModel<T>> callback)
+        protected static void Page (string method, JsonObject args, int start, int count, SelbevioResultCallback<ListModel<T>> callback, bool own = false)
         {
-            Session.WebService.GetList<T> (method, args, start, count, callback);
+            Session.WebService.GetList<T> (method, args, start, count, callback, own);
         }
     }
 }

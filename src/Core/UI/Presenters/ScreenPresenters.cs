@@ -217,6 +217,8 @@ namespace Selbevio.UI.Presenters
                 collection.CollectionChanged += load;
                 OnDispose (() => collection.CollectionChanged -= load);
             }
+            AddToPlaylistPresenter.PlaylistCreated += load;
+            OnDispose (() => AddToPlaylistPresenter.PlaylistCreated -= load);
             view.State = ListViewState.Loading;
             load (this, EventArgs.Empty);
         }
@@ -241,6 +243,8 @@ namespace Selbevio.UI.Presenters
     public class AddToPlaylistPresenter : Presenter<IAddToPlaylistView>
     {
         readonly ObjectKey source;
+
+        public static event EventHandler PlaylistCreated;
 
         public AddToPlaylistPresenter (string key, IAddToPlaylistView view) : base (view)
         {
@@ -278,10 +282,13 @@ namespace Selbevio.UI.Presenters
         void Add (string method, JsonObject args)
         {
             Session.WebService.Call (method, args, o => ModelFactory.FromJson<Playlist> (o), ForView<Playlist> (result => {
-                if (result.IsSuccess)
+                if (result.IsSuccess) {
                     View.Close ();
-                else
+                    if (method == "createPlaylist" && PlaylistCreated != null)
+                        PlaylistCreated (this, EventArgs.Empty);
+                } else {
                     ShowError (result);
+                }
             }));
         }
     }
