@@ -277,13 +277,19 @@ namespace Selbevio.Tests
                 Assert.DoesNotContain ("Mira Solace", phone.Screen);
                 // After a restart, offline and with no service at all, the synced album shows and plays from its files.
                 phone.Restart ();
-                phone.Run ("dialog Dismiss", "menu Settings", "tap toggle_connection", "menu Sync");
+                phone.Run ("dialog Dismiss", "menu Settings", "tap toggle_connection");
                 phone.Server.Dispose ();
-                phone.WaitFor ("[0] Night Signals | The Lanterns");
-                phone.Run ("ctxmenu list 0 Play");
+                phone.Run ("back", "tap collection", "nav 1");
+                phone.WaitFor ("[0] The Lanterns | 1 album");
+                phone.Run ("item list 0", "item list 0");
+                phone.WaitFor ("[3] Long Way Home | Night Signals");
+                phone.Run ("item list 1");
                 phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
                 Assert.Contains ("track_name_text (TextView) \"First Light\"", phone.Screen);
-                phone.Run ("dialog Cancel", "ctxmenu list 0 Remove from Mobile");
+                Assert.Contains ("label_title (TextView) \"First Light\"", phone.Run ("widget"));
+                phone.Run ("menu Sync", "item list 0");
+                phone.WaitFor ("[3] Long Way Home | Night Signals");
+                phone.Run ("back", "ctxmenu list 0 Remove from Mobile");
                 phone.WaitFor ("header_secondary (TextView) \"Synced 0 songs\"");
                 Assert.Empty (Directory.GetFiles (Path.Combine (phone.DataRoot, "sdcard"), "*.wav", SearchOption.AllDirectories));
             }

@@ -51,14 +51,12 @@ namespace Selbevio.Data.Models
             return json is JsonObject ? FromJson ((JsonObject) json) as T : null;
         }
 
-        // A copy of its own, filled from the JSON, after the shared instance is.
-        public static T Copy<T> (object json) where T : ObjectModel
+        // A copy of its own, filled from the JSON, that other answers leave as it is.
+        public static T Copy<T> (JsonObject json) where T : ObjectModel
         {
-            var model = FromJson<T> (json);
-            if (model == null)
-                return null;
-            var copy = (T) Create (model.ObjectKey);
-            copy.Load ((JsonObject) json);
+            var copy = Create (json.GetKey ("key")) as T;
+            if (copy != null)
+                copy.Load (json);
             return copy;
         }
     }

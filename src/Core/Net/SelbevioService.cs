@@ -111,7 +111,10 @@ namespace Selbevio.Net
         public static ListModel<T> ToList<T> (object json, bool own = false) where T : ObjectModel
         {
             var page = (JsonObject) json;
-            var list = new ListModel<T> (page.Get<JsonArray> ("items").Select (o => own ? ModelFactory.Copy<T> (o) : ModelFactory.FromJson<T> (o)).Where (o => o != null));
+            var list = new ListModel<T> (page.Get<JsonArray> ("items").Select (o => {
+                var model = ModelFactory.FromJson<T> (o);
+                return own && model != null ? ModelFactory.Copy<T> ((JsonObject) o) : model;
+            }).Where (o => o != null));
             list.TotalCount = page.Get<long> ("total");
             return list;
         }

@@ -37,6 +37,12 @@ namespace Selbevio.Player.Ipc
             set { Payload ["tracks"] = KeyList.Write (value); }
         }
 
+        // What the front end knows of the tracks, for a player that can't ask the service.
+        public JsonArray TrackData {
+            get { return Get<JsonArray> ("data") ?? new JsonArray (); }
+            set { Payload ["data"] = value; }
+        }
+
         public int StartIndex {
             get { return IntArg1; }
             set { IntArg1 = value; }

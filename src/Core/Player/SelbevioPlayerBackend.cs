@@ -97,6 +97,8 @@ namespace Selbevio.Player
         {
             var load = message as LoadSourceMessage;
             if (load != null) {
+                foreach (JsonObject json in load.TrackData)
+                    ModelFactory.FromJson (json);
                 LoadSource (load.SourceKey, load.TrackKeys, load.StartIndex, load.Shuffle);
                 return;
             }

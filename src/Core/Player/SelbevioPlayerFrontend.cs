@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Hyena;
+using Hyena.Json;
 using Selbevio.Data;
 using Selbevio.Data.Models;
 using Selbevio.Ipc;
@@ -182,8 +183,10 @@ namespace Selbevio.Player
         // Plays a source's tracks from one of them, or shuffled.
         public static void LoadSource (Source source, IList<ObjectKey> tracks, int startIndex, bool shuffle)
         {
+            var data = new JsonArray ();
+            data.AddRange (tracks.Select (k => ModelFactory.GetInstance (k).Json).Where (json => json != null));
             Implementation.SendMessage (new LoadSourceMessage {
-                SourceKey = source.ObjectKey, TrackKeys = tracks, StartIndex = shuffle ? -1 : startIndex, Shuffle = shuffle
+                SourceKey = source.ObjectKey, TrackKeys = tracks, TrackData = data, StartIndex = shuffle ? -1 : startIndex, Shuffle = shuffle
             });
         }
 

@@ -26,7 +26,10 @@ namespace Selbevio.Activities
         FinishReceiver finish_receiver;
 
         protected virtual bool AuthenticationRequired { get { return true; } }
-        protected virtual bool InternetRequired { get { return true; } }
+        // All but the player and a screen opened for synced content.
+        protected virtual bool InternetRequired {
+            get { return !(this is IPlayerView) && !Convert.ToBoolean (Intent.GetStringExtra (NavigationManager.EXTRAS_SYNCED_ONLY)); }
+        }
 
         public static bool SupportsActionBar { get { return ActionBarHelper.SupportsActionBar; } }
 

@@ -54,9 +54,22 @@ namespace Selbevio.UI.Presenters
         protected override void LoadPage (int start, int count, SelbevioResultCallback<ListModel<Artist>> callback)
         {
             var args = SelbevioService.Args ("user", user);
-            if (SyncedOnly)
-                args ["keys"] = SyncedKeys ();
-            Page ("getArtistsInCollection", args, start, count, callback, true);
+            if (!SyncedOnly) {
+                Page ("getArtistsInCollection", args, start, count, callback, true);
+                return;
+            }
+            args ["keys"] = SyncedKeys ();
+            SyncedPage ("getArtistsInCollection", args, start, count, () => SyncedTracks ().GroupBy (t => t.ArtistKey).OrderBy (g => g.First ().ArtistName)
+                .Select (g => ModelFactory.Copy<Artist> (new JsonObject {
+                    { "key", g.Key.ToString () }, { "name", g.First ().ArtistName }, { "albumCount", g.Select (t => t.AlbumKey).Distinct ().Count () }
+                })), callback, true);
+        }
+
+        // The synced tracks whose files are here.
+        internal static IEnumerable<Track> SyncedTracks ()
+        {
+            var store = Session.OfflineStore;
+            return store == null ? new Track [0] : store.Tracks.Where (k => Local.AudioStore.GetLocalFile (k) != null).Select (k => ModelFactory.GetInstance<Track> (k));
         }
 
         // The synced sources' keys, by which the service narrows the collection.
@@ -105,14 +118,25 @@ namespace Selbevio.UI.Presenters
         protected override void LoadPage (int start, int count, SelbevioResultCallback<ListModel<Album>> callback)
         {
             var args = SelbevioService.Args ("artist", artist, "user", user);
-            if (synced_only)
-                args ["keys"] = CollectionPresenter.SyncedKeys ();
-            Page ("getAlbumsForArtistInCollection", args, start, count, result => {
+            SelbevioResultCallback<ListModel<Album>> answer = result => {
                 var name = ModelFactory.GetInstance (artist).Name;
                 if (View != null && result.Result != null && !synced_only)
                     View.SetMoreButton (true, Catalog.Format (Catalog.GetString ("More from {0}"), name ?? result.Result.Select (a => a.ArtistName).FirstOrDefault ()));
                 callback (result);
-            }, true);
+            };
+            if (!synced_only) {
+                Page ("getAlbumsForArtistInCollection", args, start, count, answer, true);
+                return;
+            }
+            args ["keys"] = CollectionPresenter.SyncedKeys ();
+            // Offline, an album the app knows nothing else of (one whose songs a synced playlist holds) is
+            // described by its songs, for its own page too.
+            SyncedPage ("getAlbumsForArtistInCollection", args, start, count, () => CollectionPresenter.SyncedTracks ().Where (t => t.ArtistKey == artist)
+                .GroupBy (t => t.AlbumKey).OrderBy (g => g.First ().AlbumName).Select (g => new JsonObject {
+                    { "key", g.Key.ToString () }, { "name", g.First ().AlbumName }, { "artist", g.First ().AlbumArtistName }, { "artistKey", artist.ToString () },
+                    { "icon", g.First ().IconUri == null ? null : g.First ().IconUri.ToString () }, { "trackKeys", Player.Ipc.KeyList.Write (g.Select (t => t.ObjectKey)) }
+                }).Select (json => ModelFactory.GetInstance (json.GetKey ("key")).IsLoaded ? ModelFactory.Copy<Album> (json) : ModelFactory.FromJson<Album> (json)),
+                answer, true);
         }
 
         protected override void OnCollectionChanged (object sender, ListModel<Album> changed)
@@ -159,7 +183,7 @@ namespace Selbevio.UI.Presenters
 
         protected override void LoadPage (int start, int count, SelbevioResultCallback<ListModel<Track>> callback)
         {
-            Page ("getTracksForSource", SelbevioService.Args ("key", source.ObjectKey), start, count, result => {
+            SelbevioResultCallback<ListModel<Track>> answer = result => {
                 if (View != null && result.Result != null) {
                     var album = source as Album;
                     var playlist = source as Playlist;
@@ -175,7 +199,12 @@ namespace Selbevio.UI.Presenters
                 } else {
                     callback (result);
                 }
-            });
+            };
+            var args = SelbevioService.Args ("key", source.ObjectKey);
+            if (synced_only || (Session.OfflineStore != null && Session.OfflineStore.IsSynced (source)))
+                SyncedPage ("getTracksForSource", args, start, count, () => CollectionPresenter.SyncedTracks ().Where (t => source.PlayableKeys.Contains (t.ObjectKey)), answer);
+            else
+                Page ("getTracksForSource", args, start, count, answer);
         }
 
         protected override void OnItemActivated (object sender, int index, Track track)

@@ -158,7 +158,10 @@ namespace Selbevio.UI.Presenters
                     View.SetList (store.Sources);
             };
             Action<object, int, Source> action = (s, i, source) => store.RemoveSource (source);
-            Action<object, int, Source> activated = (s, i, source) => NavigationManager.Navigate (source);
+            // Where the service can't be reached, a source opens with what is synced of it.
+            Action<object, int, Source> activated = (s, i, source) => NavigationManager.Navigate (source, new Dictionary<string, string> {
+                { NavigationManager.EXTRAS_SYNCED_ONLY, (!Session.IsSelbevioServiceAccessible).ToString () }
+            });
             view.SyncButtonActivated += button;
             view.ItemActionActivated += action;
             view.ItemActivated += activated;

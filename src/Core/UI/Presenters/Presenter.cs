@@ -180,5 +180,18 @@ namespace Selbevio.UI.Presenters
         {
             Session.WebService.GetList<T> (method, args, start, count, callback, own);
         }
+
+        // A page of synced content: the service's, or where the service can't be reached, all of
+        // what the offline store holds.
+        protected static void SyncedPage (string method, JsonObject args, int start, int count, Func<IEnumerable<T>> offline,
+            SelbevioResultCallback<ListModel<T>> callback, bool own = false)
+        {
+            SelbevioResultCallback<ListModel<T>> answer = result =>
+                callback (result.ErrorCode == "network" ? new SelbevioResult<ListModel<T>> (new ListModel<T> (offline ())) : result);
+            if (Session.IsSelbevioServiceAccessible)
+                Page (method, args, start, count, answer, own);
+            else
+                answer (new SelbevioResult<ListModel<T>> ("network", null));
+        }
     }
 }
