@@ -118,14 +118,13 @@ namespace Selbevio.UI.Presenters
         protected override void LoadPage (int start, int count, SelbevioResultCallback<ListModel<Album>> callback)
         {
             var args = SelbevioService.Args ("artist", artist, "user", user);
-            SelbevioResultCallback<ListModel<Album>> answer = result => {
-                var name = ModelFactory.GetInstance (artist).Name;
-                if (View != null && result.Result != null && !synced_only)
-                    View.SetMoreButton (true, Catalog.Format (Catalog.GetString ("More from {0}"), name ?? result.Result.Select (a => a.ArtistName).FirstOrDefault ()));
-                callback (result);
-            };
             if (!synced_only) {
-                Page ("getAlbumsForArtistInCollection", args, start, count, answer, true);
+                Page ("getAlbumsForArtistInCollection", args, start, count, result => {
+                    var name = ModelFactory.GetInstance (artist).Name;
+                    if (View != null && result.Result != null)
+                        View.SetMoreButton (true, Catalog.Format (Catalog.GetString ("More from {0}"), name ?? result.Result.Select (a => a.ArtistName).FirstOrDefault ()));
+                    callback (result);
+                }, true);
                 return;
             }
             args ["keys"] = CollectionPresenter.SyncedKeys ();
@@ -136,7 +135,7 @@ namespace Selbevio.UI.Presenters
                     { "key", g.Key.ToString () }, { "name", g.First ().AlbumName }, { "artist", g.First ().AlbumArtistName }, { "artistKey", artist.ToString () },
                     { "icon", g.First ().IconUri == null ? null : g.First ().IconUri.ToString () }, { "trackKeys", Player.Ipc.KeyList.Write (g.Select (t => t.ObjectKey)) }
                 }).Select (json => ModelFactory.GetInstance (json.GetKey ("key")).IsLoaded ? ModelFactory.Copy<Album> (json) : ModelFactory.FromJson<Album> (json)),
-                answer, true);
+                callback, true);
         }
 
         protected override void OnCollectionChanged (object sender, ListModel<Album> changed)
