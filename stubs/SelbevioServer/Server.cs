@@ -37,8 +37,7 @@ namespace SelbevioServer
         {
             this.folder = folder;
             Directory.CreateDirectory (folder);
-            var saved = Path.Combine (folder, "catalog.json");
-            catalog = new Catalog (File.Exists (saved) ? saved : Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
+            catalog = new Catalog (File.Exists (SavedCatalog) ? SavedCatalog : Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
             foreach (var line in Lines ("tokens.txt")) {
                 var user = catalog.Find (line [1]) as User;
                 if (user != null)
@@ -49,6 +48,8 @@ namespace SelbevioServer
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add (BaseUrl);
         }
+
+        string SavedCatalog { get { return Path.Combine (folder, "catalog.json"); } }
 
         IEnumerable<string []> Lines (string name)
         {
@@ -223,7 +224,7 @@ namespace SelbevioServer
                     throw;
                 }
                 if (Calls.Changes.Contains (method))
-                    catalog.Save (Path.Combine (folder, "catalog.json"));
+                    catalog.Save (SavedCatalog);
             }
             Reply (context, 200, new JsonObject { ["result"] = result });
         }
