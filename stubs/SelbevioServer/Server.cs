@@ -43,7 +43,8 @@ namespace SelbevioServer
                 if (user != null)
                     tokens [line [0]] = user;
             }
-            foreach (var line in Lines ("codes.txt"))
+            // A code whose email has an account since was used.
+            foreach (var line in Lines ("codes.txt").Where (l => !catalog.Users.Any (u => u.Email == l [1])))
                 Confirmations [line [0]] = line [1];
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add (BaseUrl);

@@ -96,14 +96,17 @@ namespace Selbevio.Tests
                 phone.WaitFor ("[3] Quiet Hours | Ben Okafor | 2 songs");
                 Assert.Contains ("context menu: Road Trip", phone.Run ("ctxmenu list 1"));
                 Assert.DoesNotContain ("Add to Collection", phone.Screen);
-                phone.Run ("back");
+                phone.Run ("back", "item list 1");
+                phone.WaitFor ("tv_tertiary (TextView) \"3 songs\"");
                 phone.Run ("open http://selbevio.example/artist/Copper_Vale/album/Slow_River/");
                 phone.WaitFor ("Copper Dust");
                 phone.Run ("ctxmenu list 2 Add to Playlist");
                 phone.WaitFor ("New Playlist...");
                 phone.Run ("item list 3");
-                phone.WaitFor ("activity SourceActivity");
-                phone.Run ("back", "tap playlists");
+                phone.WaitFor ("action bar: Slow River");
+                phone.Run ("back");
+                phone.WaitFor ("tv_tertiary (TextView) \"4 songs\"");
+                phone.Run ("back");
                 phone.WaitFor ("[1] Road Trip | Ana Ruiz | 4 songs");
                 phone.Run ("item list 1", "ctxmenu list 1 Add to Playlist", "item list 1", "type 0 Ana Sky", "dialog Create", "back");
                 phone.WaitFor ("[2] Ana Sky | Ana Ruiz | 1 song");
@@ -202,10 +205,12 @@ namespace Selbevio.Tests
                 phone.Run ("tap try_selbevio_button", "type signup_email dee@example.com", "tap verify_button");
                 phone.WaitFor ("We just sent a message to dee@example.com");
                 var mail = File.ReadAllText (Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail"), "*dee@example.com.txt").Single ());
-                phone.Run ("open " + Regex.Match (mail, "http://selbevio.example/register/\\w+/").Value);
+                var link = "open " + Regex.Match (mail, "http://selbevio.example/register/\\w+/").Value;
+                var profile = new [] { "type first_name Dee", "type last_name Lee", "type username dee", "type password abcdef", "type confirm abcdef",
+                    "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01", "tap save_button" };
+                phone.Run (link);
                 phone.WaitFor ("activity SignUpRegistrationActivity");
-                phone.Run ("type first_name Dee", "type last_name Lee", "type username dee", "type password abcdef", "type confirm abcdef",
-                    "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01", "tap save_button");
+                phone.Run (profile);
                 phone.WaitFor ("dialog: Terms of Service");
                 phone.Run ("dialog Accept");
                 phone.WaitFor ("activity SpringboardActivity");
@@ -213,6 +218,15 @@ namespace Selbevio.Tests
                 phone.WaitFor ("email (TextView) \"dee@example.com\"");
                 phone.Restart ();
                 phone.WaitFor ("activity SpringboardActivity");
+                // The used link is spent, after the service's restart too: a new phone is refused.
+                Directory.Delete (Path.Combine (phone.DataRoot, "data"), true);
+                phone.Boot ();
+                phone.Run (link);
+                phone.WaitFor ("activity SignUpRegistrationActivity");
+                phone.Run (profile);
+                phone.WaitFor ("dialog: Terms of Service");
+                phone.Run ("dialog Accept");
+                phone.WaitFor ("This sign-up link is not valid.");
             }
         }
 
@@ -242,6 +256,7 @@ namespace Selbevio.Tests
                 phone.SignIn ();
                 phone.Run ("dialog Dismiss", "menu Settings");
                 phone.WaitFor ("account_type (TextView) \"Free Account\"");
+                Assert.DoesNotContain ("company_address", phone.Screen);
                 phone.Run ("tap toggle_connection");
                 Assert.Contains ("toggle_connection (Button) \"Go Online\"", phone.Screen);
                 phone.Run ("tap toggle_connection", "wifi off");

@@ -85,7 +85,8 @@ namespace Selbevio.Tests
                     OpenSignUpLink (phone, "fay@example.com", true);
                     phone.Run ("type first_name Fay", "type last_name Lee", "type username fay", "type password abcdef", "type confirm abcdef",
                         "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01",
-                        "tap syrafen_subscribe_option", "tap save_button", "dialog Accept");
+                        "tap syrafen_subscribe_option", "tap save_button");
+                    Assert.DoesNotContain ("home screen", phone.Run ("dialog Accept"));
                     phone.WaitFor ("Carrier billing is not available.");
                     Assert.Contains ("activity SpringboardActivity", phone.Screen);
                     Assert.DoesNotContain ("status bar:", phone.Screen);
@@ -161,7 +162,8 @@ namespace Selbevio.Tests
             }
         }
 
-        // The player's list: the row that was played, and each track's artist in a playlist.
+        // The player's list: the row that was played, each track's artist in a playlist, and its album in
+        // an album played after it.
         [Fact]
         public void PlayerListShowsWhatPlays ()
         {
@@ -172,6 +174,8 @@ namespace Selbevio.Tests
                 phone.WaitFor ("[2] First Light | The Lanterns (selected)");
                 phone.Run ("open http://selbevio.example/playlist/p1/", "item list 2", "tap button_flipper");
                 phone.WaitFor ("[1] Paper Skies | Mira Solace (selected)");
+                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/", "item list 1", "tap button_flipper");
+                phone.WaitFor ("[0] First Light | Night Signals (selected)");
             }
         }
 
@@ -219,6 +223,63 @@ namespace Selbevio.Tests
                 phone.WaitFor ("header_primary (TextView) \"Unable to sync 2 songs\"");
                 phone.Run ("ctxmenu list 0 Play");
                 phone.WaitFor ("toast: Not allowed to play First Light");
+            }
+        }
+
+        // A sync waits for auto sync to be allowed. With no network and no service, Playlists lists the synced
+        // ones, a playlist opens with its synced songs, and the queue lists what plays, all without asking
+        // for a connection.
+        [Fact]
+        public void SyncWaitsForItsModeAndPlaylistsAndQueueWorkOffline ()
+        {
+            using (var phone = new Phone ()) {
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.SignIn ();
+                phone.Run ("menu Settings", "tap auto_sync_option", "dialog Don't Sync Automatically", "back", "tap playlists");
+                phone.WaitFor ("[1] Road Trip");
+                phone.Run ("ctxmenu list 1 Sync to Mobile", "menu Sync");
+                phone.WaitFor ("header_primary (TextView) \"Waiting to sync 3 songs\"");
+                phone.Run ("menu Settings", "tap auto_sync_option", "dialog Sync Automatically", "back");
+                phone.WaitFor ("header_secondary (TextView) \"Synced 3 songs\"", 30);
+                phone.Server.Dispose ();
+                phone.Run ("wifi off", "back", "back", "tap playlists");
+                phone.WaitFor ("[1] Road Trip | Ana Ruiz | 3 songs");
+                Assert.DoesNotContain ("Quiet Hours", phone.Screen);
+                phone.Run ("item list 1");
+                phone.WaitFor ("[3] Slow River | Copper Vale");
+                phone.Run ("item list 2");
+                phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
+                phone.Run ("back", "back", "back", "tap queue");
+                phone.WaitFor ("[2] Slow River | Copper Vale | Slow River");
+                Assert.DoesNotContain ("dialog:", phone.Screen);
+            }
+        }
+
+        // An image fetch holds no thread while the service takes its time: the player's stream work
+        // would wait for one.
+        [Fact]
+        public void ImageFetchesHoldNoThreadWhileTheyWait ()
+        {
+            var listener = new System.Net.Sockets.TcpListener (IPAddress.Loopback, 0);
+            listener.Start ();
+            var accepted = new List<System.Net.Sockets.Socket> ();
+            try {
+                ThreadPool.GetAvailableThreads (out int before, out int io);
+                var store = new Selbevio.Data.Images.ImageStore ();
+                for (int i = 0; i < 40; i++)
+                    store.Get (new Uri ("http://" + listener.LocalEndpoint + "/image/" + i), 0, 0, (uri, image) => { });
+                for (int waited = 0; accepted.Count < 40 && waited < 10000; waited += 10) {
+                    while (listener.Pending ())
+                        accepted.Add (listener.AcceptSocket ());
+                    Thread.Sleep (10);
+                }
+                Thread.Sleep (200);
+                ThreadPool.GetAvailableThreads (out int after, out io);
+                Assert.Equal (40, accepted.Count);
+                Assert.True (before - after < 10, (before - after) + " threads wait for images");
+            } finally {
+                listener.Stop ();
+                accepted.ForEach (socket => socket.Close ());
             }
         }
 

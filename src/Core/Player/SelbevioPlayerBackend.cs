@@ -196,12 +196,20 @@ namespace Selbevio.Player
             }
         }
 
+        // High quality when the setting says always, or Wi-Fi only and the device is on Wi-Fi.
+        static bool HighQuality {
+            get {
+                var setting = Session.EnableHighQualityStreams;
+                return setting == HighQualityStreamSetting.Network || (setting == HighQualityStreamSetting.Wifi && Session.IsWifiConnectionAvailable);
+            }
+        }
+
         // The prebuffered stream serves its track, unless a skip by hand reset the player that had
         // read from it: that one reads it again from the start, which a stream that was read has passed.
         void OpenStream (ObjectKey key, bool manual)
         {
             var stream = prebuffer_stream != null && prebuffer_stream.PlaybackKey.ObjectKey == key && (!manual || prebuffer_stream.Position == 0) ? prebuffer_stream
-                : stream_manager.Load (new PlaybackKey (key, 0), Session.EnableHighQualityStreams != HighQualityStreamSetting.Off, manual);
+                : stream_manager.Load (new PlaybackKey (key, 0), HighQuality, manual);
             prebuffer_stream = null;
             if (CurrentStream != null && CurrentStream != stream)
                 stream_manager.Unload (CurrentStream);
@@ -284,7 +292,7 @@ namespace Selbevio.Player
             var next = NextTrackKey;
             if (!PrebufferNextTrack || next == PlaybackKey.Empty || prebuffer_stream != null || next.ObjectKey == CurrentPlaybackKey.ObjectKey)
                 return;
-            var stream = prebuffer_stream = stream_manager.Load (next, Session.EnableHighQualityStreams != HighQualityStreamSetting.Off, false);
+            var stream = prebuffer_stream = stream_manager.Load (next, HighQuality, false);
             stream.Ready += s => ThreadAssist.ProxyToMain (() => {
                 if (prebuffer_stream == stream)
                     OnPrebufferStreamReady (stream);

@@ -165,6 +165,13 @@ namespace Selbevio.Player
         public static bool CanSeek { get { return Implementation.CanSeek; } }
         public static bool IsPlaying { get { return Status == PlayerStatus.Playing; } }
 
+        // The source asked for last: until the player plays it, what it reports is the one before.
+        static ObjectKey loading_source;
+
+        public static bool IsLoadingSource {
+            get { return loading_source != ObjectKey.Empty && (CurrentSource == null || CurrentSource.ObjectKey != loading_source); }
+        }
+
         public static event Action StateChanged {
             add { Implementation.StateChanged += value; }
             remove { Implementation.StateChanged -= value; }
@@ -183,6 +190,7 @@ namespace Selbevio.Player
         // Plays a source's tracks from one of them, or shuffled.
         public static void LoadSource (Source source, IList<ObjectKey> tracks, int startIndex, bool shuffle)
         {
+            loading_source = source.ObjectKey;
             var data = new JsonArray ();
             data.AddRange (tracks.Select (k => ModelFactory.GetInstance (k).Json).Where (json => json != null));
             Implementation.SendMessage (new LoadSourceMessage {

@@ -26,9 +26,9 @@ namespace Selbevio.Activities
         FinishReceiver finish_receiver;
 
         protected virtual bool AuthenticationRequired { get { return true; } }
-        // All but the player and a screen opened for synced content.
+        // All but the player, the queue and a screen opened for synced content.
         protected virtual bool InternetRequired {
-            get { return !(this is IPlayerView) && !Convert.ToBoolean (Intent.GetStringExtra (NavigationManager.EXTRAS_SYNCED_ONLY)); }
+            get { return !(this is IPlayerView || this is IQueueView) && !Convert.ToBoolean (Intent.GetStringExtra (NavigationManager.EXTRAS_SYNCED_ONLY)); }
         }
 
         public static bool SupportsActionBar { get { return ActionBarHelper.SupportsActionBar; } }

@@ -19,13 +19,14 @@ namespace Selbevio.Data.Images
                 callback (null, null);
                 return;
             }
-            Task.Run (() => {
+            // The fetch holds no thread while it waits for the service.
+            Task.Run (async () => {
                 object image;
                 lock (cache)
                     cache.TryGetValue (uri, out image);
                 if (image == null) {
                     try {
-                        var data = http.GetByteArrayAsync (uri).GetAwaiter ().GetResult ();
+                        var data = await http.GetByteArrayAsync (uri);
                         image = global::Android.Graphics.BitmapFactory.DecodeByteArray (data, 0, data.Length);
                         lock (cache)
                             cache [uri] = image;

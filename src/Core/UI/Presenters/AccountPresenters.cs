@@ -223,13 +223,18 @@ namespace Selbevio.UI.Presenters
                 GoToSpringboard ();
             else if (View.SelectedSyrafenSignupOption == SyrafenSignupOptions.UseGiftCard)
                 GoToSpringboard ("show_gift_card_dialog", "true");
-            else
+            else {
+                // The screen stays until the carrier has answered and the springboard opens.
+                var view = View;
                 helper.SetSyrafenCarrierSubscription (result => {
                     if (result.IsSuccess)
                         GoToSpringboard ();
                     else
                         GoToSpringboard ("show_error_dialog", result.ErrorMessage ?? Catalog.GetString ("An error occurred, please try again."));
+                    view.OnSessionReady ();
                 }, SubscriptionOperation.Subscribe);
+                return;
+            }
             View.OnSessionReady ();
         }
     }

@@ -163,11 +163,17 @@ namespace Selbevio.UI.Presenters
             synced_only = syncedOnly;
             EventHandler action = (sender, e) => SourceContext.ToggleCollection (source);
             EventHandler shuffle = (sender, e) => SourceContext.Play (source, List.Select (t => t.ObjectKey).ToList (), 0, true);
+            Action<Playlist> added = playlist => {
+                if (playlist.ObjectKey == source.ObjectKey)
+                    Reload ();
+            };
             view.ActionActivated += action;
             view.ShuffleActivated += shuffle;
+            AddToPlaylistPresenter.PlaylistChanged += added;
             OnDispose (() => {
                 view.ActionActivated -= action;
                 view.ShuffleActivated -= shuffle;
+                AddToPlaylistPresenter.PlaylistChanged -= added;
             });
             view.SetDisplayArtists (source is Playlist);
             Reload ();
@@ -365,11 +371,17 @@ namespace Selbevio.UI.Presenters
         protected override void LoadPage (int start, int count, SelbevioResultCallback<ListModel<ObjectModel>> callback)
         {
             var tracks = SelbevioPlayerFrontend.PlaySequence.Skip (start).Take (count).ToList ();
-            var keys = String.Join (",", tracks.Select (t => t.ObjectKey.ToString ()));
-            Session.WebService.Call ("get", SelbevioService.Args ("keys", keys), o => {
+            Func<ListModel<ObjectModel>> page = () => new ListModel<ObjectModel> (tracks) { TotalCount = SelbevioPlayerFrontend.PlaySequence.Count };
+            // Only the tracks the app doesn't have yet come from the service.
+            var missing = tracks.Where (t => !t.IsLoaded).Select (t => t.ObjectKey.ToString ()).ToList ();
+            if (missing.Count == 0) {
+                callback (new SelbevioResult<ListModel<ObjectModel>> (page ()));
+                return;
+            }
+            Session.WebService.Call ("get", SelbevioService.Args ("keys", String.Join (",", missing)), o => {
                 foreach (var json in (JsonArray) o)
                     ModelFactory.FromJson ((JsonObject) json);
-                return new ListModel<ObjectModel> (tracks) { TotalCount = SelbevioPlayerFrontend.PlaySequence.Count };
+                return page ();
             }, callback);
         }
 

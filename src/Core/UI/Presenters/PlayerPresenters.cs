@@ -108,9 +108,10 @@ namespace Selbevio.UI.Presenters
                 View.SetSource (source);
                 View.SetDisplayArtists (!(source is Album));
             }
-            // The list once its source is known, so that its items show what the source implies.
+            // The list once its source is known (the one asked for, if any), so that its items show what
+            // the source implies.
             var sequence = SelbevioPlayerFrontend.PlaySequence;
-            if (source != null && shown != sequence) {
+            if (source != null && shown != sequence && !SelbevioPlayerFrontend.IsLoadingSource) {
                 shown = sequence;
                 View.SetList (sequence, source);
                 LoadTracks (sequence);
@@ -158,10 +159,7 @@ namespace Selbevio.UI.Presenters
                     View.SetList (store.Sources);
             };
             Action<object, int, Source> action = (s, i, source) => store.RemoveSource (source);
-            // Where the service can't be reached, a source opens with what is synced of it.
-            Action<object, int, Source> activated = (s, i, source) => NavigationManager.Navigate (source, new Dictionary<string, string> {
-                { NavigationManager.EXTRAS_SYNCED_ONLY, (!Session.IsSelbevioServiceAccessible).ToString () }
-            });
+            Action<object, int, Source> activated = (s, i, source) => OpenSynced (source);
             view.SyncButtonActivated += button;
             view.ItemActionActivated += action;
             view.ItemActivated += activated;
@@ -246,7 +244,11 @@ namespace Selbevio.UI.Presenters
                 LogSubmitter.SubmitLog (ok => { if (View != null) View.OnSubmitLogFinished (ok); });
             };
             Action<object, HighQualityStreamSetting> quality = (s, setting) => { Session.EnableHighQualityStreams = setting; Update (); };
-            Action<object, AutoSyncSetting> sync = (s, setting) => { Session.EnableAutoSyncing = setting; Update (); };
+            Action<object, AutoSyncSetting> sync = (s, setting) => {
+                Session.EnableAutoSyncing = setting;
+                Session.OfflineStore.SyncCoordinator.AutoSync ();
+                Update ();
+            };
             EventHandler<ConnectionStatusArgs> connection = (s, e) => Update ();
             Session.ConnectionStatusChanged += connection;
             view.ConnectionStatusToggleActivated += toggle;

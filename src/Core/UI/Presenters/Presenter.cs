@@ -62,6 +62,25 @@ namespace Selbevio.UI.Presenters
             return Catalog.Format (Catalog.GetGenderString (user, message), user.FirstName);
         }
 
+        // Where the service can't be reached, a source opens with what is synced of it.
+        protected static void OpenSynced (Source source)
+        {
+            NavigationManager.Navigate (source, new Dictionary<string, string> {
+                { NavigationManager.EXTRAS_SYNCED_ONLY, (!Session.IsSelbevioServiceAccessible).ToString () }
+            });
+        }
+
+        // A service call, or where the service can't be reached (not accessible, or the call fails with
+        // a network error), what the device holds.
+        protected static void CallOrOffline<T> (Action<SelbevioResultCallback<T>> call, Func<T> offline, SelbevioResultCallback<T> callback)
+        {
+            SelbevioResultCallback<T> answer = result => callback (result.ErrorCode == "network" ? new SelbevioResult<T> (offline ()) : result);
+            if (Session.IsSelbevioServiceAccessible)
+                call (answer);
+            else
+                answer (new SelbevioResult<T> ("network", null));
+        }
+
         protected static void ShowError<T> (SelbevioResult<T> result)
         {
             DialogManager.Show (Catalog.GetString ("Error"), result.ErrorCode == "network"
@@ -186,12 +205,7 @@ namespace Selbevio.UI.Presenters
         protected static void SyncedPage (string method, JsonObject args, int start, int count, Func<IEnumerable<T>> offline,
             SelbevioResultCallback<ListModel<T>> callback, bool own = false)
         {
-            SelbevioResultCallback<ListModel<T>> answer = result =>
-                callback (result.ErrorCode == "network" ? new SelbevioResult<ListModel<T>> (new ListModel<T> (offline ())) : result);
-            if (Session.IsSelbevioServiceAccessible)
-                Page (method, args, start, count, answer, own);
-            else
-                answer (new SelbevioResult<ListModel<T>> ("network", null));
+            CallOrOffline (answer => Page (method, args, start, count, answer, own), () => new ListModel<T> (offline ()), callback);
         }
     }
 }

@@ -190,7 +190,7 @@ namespace Selbevio.UI.Presenters
             bool self = IsCurrentUser (user);
             Action<object, int, Playlist> activated = (s, i, playlist) => {
                 if (playlist != null)
-                    NavigationManager.Navigate (playlist);
+                    OpenSynced (playlist);
             };
             Action<object, int, Playlist> action = (s, i, playlist) => {
                 if (playlist != null)
@@ -217,25 +217,33 @@ namespace Selbevio.UI.Presenters
                 collection.CollectionChanged += load;
                 OnDispose (() => collection.CollectionChanged -= load);
             }
-            AddToPlaylistPresenter.PlaylistCreated += load;
-            OnDispose (() => AddToPlaylistPresenter.PlaylistCreated -= load);
+            Action<Playlist> changed = playlist => load (this, EventArgs.Empty);
+            AddToPlaylistPresenter.PlaylistChanged += changed;
+            OnDispose (() => AddToPlaylistPresenter.PlaylistChanged -= changed);
             view.State = ListViewState.Loading;
             load (this, EventArgs.Empty);
         }
 
+        // Where the service can't be reached, the user's own list holds the synced playlists, grouped
+        // as far as each tells.
         internal static void LoadGroups (ObjectKey user, SelbevioResultCallback<IList<PlaylistGroup>> callback, bool editableOnly = false)
         {
-            Session.WebService.Call ("getUserPlaylists", SelbevioService.Args ("user", user), o => {
-                var json = (JsonObject) o;
-                Func<string, IList<Playlist>> playlists = name => json.Get<JsonArray> (name).Select (p => ModelFactory.FromJson<Playlist> (p)).ToList ();
+            Func<Func<string, IEnumerable<Playlist>>, IList<PlaylistGroup>> grouped = playlists => {
                 var groups = new List<PlaylistGroup> {
-                    new PlaylistGroup (PlaylistInvolvement.Owned, Catalog.GetString ("Your Playlists"), playlists ("owned")),
-                    new PlaylistGroup (PlaylistInvolvement.Collaborating, Catalog.GetString ("Collaborations"), playlists ("collab"))
+                    new PlaylistGroup (PlaylistInvolvement.Owned, Catalog.GetString ("Your Playlists"), playlists ("owned").ToList ()),
+                    new PlaylistGroup (PlaylistInvolvement.Collaborating, Catalog.GetString ("Collaborations"), playlists ("collab").ToList ())
                 };
                 if (!editableOnly)
-                    groups.Add (new PlaylistGroup (PlaylistInvolvement.Subscribed, Catalog.GetString ("Subscribed"), playlists ("subscribed")));
-                return (IList<PlaylistGroup>) groups;
-            }, callback);
+                    groups.Add (new PlaylistGroup (PlaylistInvolvement.Subscribed, Catalog.GetString ("Subscribed"), playlists ("subscribed").ToList ()));
+                return groups;
+            };
+            var synced = Session.OfflineStore == null || user != UserKey (null) ? null : Session.OfflineStore.Sources.OfType<Playlist> ().ToList ();
+            Func<IList<PlaylistGroup>> offline = () => synced == null ? null
+                : grouped (name => synced.Where (p => (p.OwnerKey == user ? "owned" : p.IsCollaborative ? "collab" : "subscribed") == name));
+            CallOrOffline (answer => Session.WebService.Call ("getUserPlaylists", SelbevioService.Args ("user", user), o => {
+                var json = (JsonObject) o;
+                return grouped (name => json.Get<JsonArray> (name).Select (p => ModelFactory.FromJson<Playlist> (p)));
+            }, answer), offline, callback);
         }
     }
 
@@ -244,7 +252,8 @@ namespace Selbevio.UI.Presenters
     {
         readonly ObjectKey source;
 
-        public static event EventHandler PlaylistCreated;
+        // A playlist was created, or added to.
+        public static event Action<Playlist> PlaylistChanged;
 
         public AddToPlaylistPresenter (string key, IAddToPlaylistView view) : base (view)
         {
@@ -284,8 +293,8 @@ namespace Selbevio.UI.Presenters
             Session.WebService.Call (method, args, o => ModelFactory.FromJson<Playlist> (o), ForView<Playlist> (result => {
                 if (result.IsSuccess) {
                     View.Close ();
-                    if (method == "createPlaylist" && PlaylistCreated != null)
-                        PlaylistCreated (this, EventArgs.Empty);
+                    if (PlaylistChanged != null)
+                        PlaylistChanged (result.Result);
                 } else {
                     ShowError (result);
                 }
