@@ -237,9 +237,8 @@ namespace Selbevio.UI.Presenters
                     groups.Add (new PlaylistGroup (PlaylistInvolvement.Subscribed, Catalog.GetString ("Subscribed"), playlists ("subscribed").ToList ()));
                 return groups;
             };
-            var synced = Session.OfflineStore == null || user != UserKey (null) ? null : Session.OfflineStore.Sources.OfType<Playlist> ().ToList ();
-            Func<IList<PlaylistGroup>> offline = () => synced == null ? null
-                : grouped (name => synced.Where (p => (p.OwnerKey == user ? "owned" : p.IsCollaborative ? "collab" : "subscribed") == name));
+            Func<IList<PlaylistGroup>> offline = () => Session.OfflineStore == null || user != UserKey (null) ? null
+                : grouped (name => Session.OfflineStore.Sources.OfType<Playlist> ().Where (p => (p.OwnerKey == user ? "owned" : p.IsCollaborative ? "collab" : "subscribed") == name));
             CallOrOffline (answer => Session.WebService.Call ("getUserPlaylists", SelbevioService.Args ("user", user), o => {
                 var json = (JsonObject) o;
                 return grouped (name => json.Get<JsonArray> (name).Select (p => ModelFactory.FromJson<Playlist> (p)));
