@@ -89,6 +89,8 @@ namespace Selbevio.Net
                     } catch (Exception e) {
                         Log.Error (TAG, e, "Exception while starting to listen/bind");
                         listen_exception = e;
+                        // A listener that failed to start is disposed; the next try needs a new one
+                        http_listener = new HttpListener ();
                     }
                 }
 

@@ -336,7 +336,8 @@ namespace SelbevioServer
         public JsonNode register ()
         {
             string email;
-            if (Arg ("code") == null || !server.Confirmations.TryGetValue (Arg ("code"), out email))
+            // An email that has an account since can't register again, with any of its codes.
+            if (Arg ("code") == null || !server.Confirmations.TryGetValue (Arg ("code"), out email) || catalog.Users.Any (u => u.Email == email))
                 throw new Server.Failure (400, "invalid_code", "This sign-up link is not valid.");
             if (catalog.Users.Any (u => u.Get ("username") == Arg ("username")))
                 throw new Server.Failure (409, "username_taken", "This username is taken.");
@@ -348,7 +349,6 @@ namespace SelbevioServer
                 }
             };
             catalog.Items [user.Key] = user;
-            server.Confirmations.Remove (Arg ("code"));
             catalog.AddUpdate ("UserJoined", user, null, null);
             return new JsonObject { ["access_token"] = server.NewToken (user), ["email"] = email, ["user"] = catalog.Json (user, user, server.BaseUrl) };
         }

@@ -43,8 +43,7 @@ namespace SelbevioServer
                 if (user != null)
                     tokens [line [0]] = user;
             }
-            // A code whose email has an account since was used.
-            foreach (var line in Lines ("codes.txt").Where (l => !catalog.Users.Any (u => u.Email == l [1])))
+            foreach (var line in Lines ("codes.txt"))
                 Confirmations [line [0]] = line [1];
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add (BaseUrl);

@@ -202,13 +202,16 @@ namespace Selbevio.Tests
         public void SignUpFromTheEmailedLink ()
         {
             using (var phone = new Phone ()) {
-                phone.Run ("tap try_selbevio_button", "type signup_email dee@example.com", "tap verify_button");
-                phone.WaitFor ("We just sent a message to dee@example.com");
-                var mail = File.ReadAllText (Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail"), "*dee@example.com.txt").Single ());
-                var link = "open " + Regex.Match (mail, "http://selbevio.example/register/\\w+/").Value;
+                for (int i = 0; i < 2; i++) {
+                    phone.Run ("launch", "tap try_selbevio_button", "type signup_email dee@example.com", "tap verify_button");
+                    phone.WaitFor ("We just sent a message to dee@example.com");
+                }
+                var links = Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail"), "*dee@example.com.txt").OrderBy (f => f)
+                    .Select (f => "open " + Regex.Match (File.ReadAllText (f), "http://selbevio.example/register/\\w+/").Value).ToList ();
+                phone.Restart ();
                 var profile = new [] { "type first_name Dee", "type last_name Lee", "type username dee", "type password abcdef", "type confirm abcdef",
                     "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01", "tap save_button" };
-                phone.Run (link);
+                phone.Run (links [0]);
                 phone.WaitFor ("activity SignUpRegistrationActivity");
                 phone.Run (profile);
                 phone.WaitFor ("dialog: Terms of Service");
@@ -216,12 +219,12 @@ namespace Selbevio.Tests
                 phone.WaitFor ("activity SpringboardActivity");
                 phone.Run ("dialog Dismiss", "menu Settings");
                 phone.WaitFor ("email (TextView) \"dee@example.com\"");
-                phone.Restart ();
+                phone.Boot ();
                 phone.WaitFor ("activity SpringboardActivity");
-                // The used link is spent, after the service's restart too: a new phone is refused.
+                // The email has an account now: its other link is refused, on a new phone.
                 Directory.Delete (Path.Combine (phone.DataRoot, "data"), true);
                 phone.Boot ();
-                phone.Run (link);
+                phone.Run (links [1]);
                 phone.WaitFor ("activity SignUpRegistrationActivity");
                 phone.Run (profile);
                 phone.WaitFor ("dialog: Terms of Service");

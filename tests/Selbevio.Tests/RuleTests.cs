@@ -163,7 +163,8 @@ namespace Selbevio.Tests
         }
 
         // The player's list: the row that was played, each track's artist in a playlist, and its album in
-        // an album played after it.
+        // an album played after it, on the earlier player screen too. A track's album opens as the service
+        // describes it.
         [Fact]
         public void PlayerListShowsWhatPlays ()
         {
@@ -174,8 +175,28 @@ namespace Selbevio.Tests
                 phone.WaitFor ("[2] First Light | The Lanterns (selected)");
                 phone.Run ("open http://selbevio.example/playlist/p1/", "item list 2", "tap button_flipper");
                 phone.WaitFor ("[1] Paper Skies | Mira Solace (selected)");
-                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/", "item list 1", "tap button_flipper");
+                phone.Run ("ctxmenu list_view 1 Go to Album");
+                phone.WaitFor ("action bar: Paper Skies");
+                phone.Run ("back", "open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/", "item list 1", "tap button_flipper");
                 phone.WaitFor ("[0] First Light | Night Signals (selected)");
+                phone.Run ("back", "back");
+                phone.WaitFor ("[0] First Light | Night Signals (selected)");
+            }
+        }
+
+        // The start's nag follows the account as the service answers it; a change it tells shows the offer.
+        [Fact]
+        public void SubscriptionNagFollowsTheServicesAnswer ()
+        {
+            using (var phone = new Phone ()) {
+                phone.SignIn ();
+                phone.Server.SetPaid ("ana@example.com", true);
+                phone.Boot ();
+                phone.WaitFor ("activity SpringboardActivity");
+                Assert.DoesNotContain ("dialog:", phone.Run ("wait 1"));
+                phone.Server.SetPaid ("ana@example.com", false);
+                phone.Run ("menu Settings");
+                phone.WaitFor ("dialog: Get Selbevio Unlimited Subscription");
             }
         }
 
@@ -193,9 +214,8 @@ namespace Selbevio.Tests
             }
         }
 
-        // What the sync manager counts: distinct tracks, what a source has gained and waits for (fetched
-        // on a connection change), and failures once the account may not stream; synced tracks then
-        // may not play either.
+        // What the sync manager counts: distinct tracks, what a source has gained (synced as auto sync
+        // allows), and failures once the account may not stream; synced tracks then may not play either.
         [Fact]
         public void SyncCountsWhatItHoldsWaitsForAndCannotGet ()
         {
@@ -211,8 +231,6 @@ namespace Selbevio.Tests
                 phone.Run ("ctxmenu list 2 Add to Playlist");
                 phone.WaitFor ("[3] Road Trip");
                 phone.Run ("item list 3", "menu Sync");
-                phone.WaitFor ("header_primary (TextView) \"Waiting to sync 1 song\"");
-                phone.Run ("wifi off", "wifi on");
                 phone.WaitFor ("header_secondary (TextView) \"Synced 5 songs\"");
                 phone.Run ("item list 0");
                 phone.WaitFor ("action bar: Road Trip");
@@ -321,7 +339,7 @@ namespace Selbevio.Tests
         }
 
         [Fact]
-        public async Task ProxyServesAStreamAndARangeOfIt ()
+        public async Task ProxyStartsPastBusyPortsAndServesAStreamAndARange ()
         {
             using (var phone = new Phone (boot: false))
             using (var http = new HttpClient ()) {
@@ -334,7 +352,24 @@ namespace Selbevio.Tests
 
                 var proxy = AudioStreamHttpProxy.Instance;
                 proxy.StreamManager = new AudioStreamManager ();
-                proxy.Start ();
+                // Three of four ports it may pick are busy: a start goes on to another until one is free.
+                var busy = new List<System.Net.Sockets.TcpListener> ();
+                for (int port = 49152; port < 65535; port++)
+                    if (port % 4 != 0)
+                        try {
+                            busy.Add (new System.Net.Sockets.TcpListener (IPAddress.Loopback, port));
+                            busy [busy.Count - 1].Start ();
+                        } catch (System.Net.Sockets.SocketException) {
+                        }
+                try {
+                    for (int i = 0; i < 5; i++) {
+                        proxy.Start ();
+                        proxy.Stop ();
+                    }
+                    proxy.Start ();
+                } finally {
+                    busy.ForEach (listener => listener.Stop ());
+                }
                 try {
                     var stream = proxy.StreamManager.Load (new PlaybackKey (new ObjectKey ("t2"), 0), false, true);
                     var ready = new ManualResetEvent (false);

@@ -159,12 +159,16 @@ namespace Selbevio.Net
 
         public void ReloadCurrentUser (Action<User> done)
         {
+            if (SubscriptionMonitor != null)
+                SubscriptionMonitor.OnUserReloading ();
             WebService.Call ("currentUser", null, o => ModelFactory.FromJson<User> (o), result => {
                 if (result.Result != null) {
                     SaveUser (result.Result);
                     if (CurrentUser != result.Result)
                         SetCurrentUser (result.Result);
                 }
+                if (SubscriptionMonitor != null)
+                    SubscriptionMonitor.OnUserReloaded (CurrentUser);
                 if (done != null)
                     done (CurrentUser);
             });

@@ -67,13 +67,21 @@ namespace Selbevio.UI.Android.Adapters
     // A source's tracks: their artist when the tracks are of several, else their album.
     public class TrackListAdapter : BaseListModelAdapter<Track, ListItemView>
     {
-        readonly Source source_context;
-        readonly bool display_artists;
+        Source source_context;
+        bool display_artists;
 
         public TrackListAdapter (Context context, ListModel<Track> list, Source sourceContext, bool displayArtists) : base (context, list)
         {
             source_context = sourceContext;
             display_artists = displayArtists;
+        }
+
+        // The list, for a source that may be another: its tracks show what that source implies.
+        public void UpdateList (ListModel<Track> list, Source sourceContext, bool displayArtists)
+        {
+            source_context = sourceContext;
+            display_artists = displayArtists;
+            UpdateList (list);
         }
 
         protected override ListItemView CreateView (View.IOnClickListener activated_listener, View.IOnClickListener action_activated_listener)

@@ -28,10 +28,11 @@ namespace Selbevio.Net.Secret
     }
 
     // Nags an unpaid user to subscribe, once a session, and tells when the subscription changes.
+    // While the session asks the service for its user, a nag waits for the answer.
     public class SubscriptionMonitor
     {
         SubscriptionType? last_known;
-        bool nagged;
+        bool nagged, reloading, nag_waiting;
 
         public event EventHandler<SubscriptionNagEventArgs> SubscriptionNagEvent;
         public event EventHandler<SubscriptionChangedEventArgs> SubscriptionChangedEvent;
@@ -39,6 +40,28 @@ namespace Selbevio.Net.Secret
         public bool SuppressNagEvents { get; set; }
 
         public void CheckAndNag (User user)
+        {
+            if (reloading)
+                nag_waiting = true;
+            else
+                Check (user, true);
+        }
+
+        // The session has asked the service for its user.
+        public void OnUserReloading ()
+        {
+            reloading = true;
+        }
+
+        // The user as the service answered, or the saved one where it could not be reached.
+        public void OnUserReloaded (User user)
+        {
+            reloading = false;
+            Check (user, nag_waiting);
+            nag_waiting = false;
+        }
+
+        void Check (User user, bool nag)
         {
             if (user == null)
                 return;
@@ -48,7 +71,7 @@ namespace Selbevio.Net.Secret
                     changed (this, new SubscriptionChangedEventArgs (last_known.Value, user.SubscriptionType));
             }
             last_known = user.SubscriptionType;
-            if (user.IsPaid || SuppressNagEvents || nagged)
+            if (!nag || user.IsPaid || SuppressNagEvents || nagged)
                 return;
             nagged = true;
             var handler = SubscriptionNagEvent;

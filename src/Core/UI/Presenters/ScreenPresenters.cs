@@ -294,6 +294,10 @@ namespace Selbevio.UI.Presenters
                     View.Close ();
                     if (PlaylistChanged != null)
                         PlaylistChanged (result.Result);
+                    // A synced playlist's new song syncs as a newly synced source does.
+                    var store = Session.OfflineStore;
+                    if (store != null && store.IsSynced (result.Result))
+                        store.SyncCoordinator.AutoSync ();
                 } else {
                     ShowError (result);
                 }

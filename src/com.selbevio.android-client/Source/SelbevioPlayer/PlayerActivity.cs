@@ -269,7 +269,7 @@ public class PlayerActivity : BaseContextMenuActivity, IPlayerView, ISourceListV
     public void SetList (ListModel<Track> list, Source headerSource = null) {
         var adapter = list_view.Adapter as PlayerListAdapter;
         if (adapter != null) {
-            adapter.UpdateList (list);
+            adapter.UpdateList (list, SourceContextForTracks, display_artists);
         } else {
             list_view.Adapter = CreateAdapter (list);
         }
