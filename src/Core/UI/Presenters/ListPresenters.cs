@@ -181,12 +181,7 @@ namespace Selbevio.UI.Presenters
                 return;
             }
             // Opened by its key alone (Go to Album): the page shows the source as the service describes it.
-            Session.WebService.Call ("get", SelbevioService.Args ("keys", key), o => (JsonArray) o, ForView<JsonArray> (result => {
-                if (result.Result != null)
-                    foreach (var json in result.Result)
-                        ModelFactory.FromJson ((JsonObject) json);
-                Reload ();
-            }));
+            LoadModels (key, answered => Reload ());
         }
 
         protected override Source HeaderSource { get { return source; } }

@@ -126,14 +126,12 @@ namespace Selbevio.UI.Presenters
             var missing = sequence.Where (t => !t.IsLoaded).Select (t => t.ObjectKey.ToString ()).ToList ();
             if (missing.Count == 0)
                 return;
-            Session.WebService.Call ("get", SelbevioService.Args ("keys", String.Join (",", missing)), o => (JsonArray) o, ForView<JsonArray> (result => {
-                if (result.Result == null)
+            LoadModels (String.Join (",", missing), answered => {
+                if (!answered)
                     return;
-                foreach (var json in result.Result)
-                    ModelFactory.FromJson ((JsonObject) json);
                 View.OnPlayerTrackChanged ();
                 Update ();
-            }));
+            });
         }
     }
 

@@ -38,6 +38,18 @@ namespace Selbevio.UI.Presenters
             };
         }
 
+        // The models the keys name, as the service describes them; done, while the view is there, is told
+        // whether the service answered.
+        protected void LoadModels (string keys, Action<bool> done)
+        {
+            Session.WebService.Call ("get", SelbevioService.Args ("keys", keys), o => (JsonArray) o, ForView<JsonArray> (result => {
+                if (result.Result != null)
+                    foreach (var json in result.Result)
+                        ModelFactory.FromJson ((JsonObject) json);
+                done (result.Result != null);
+            }));
+        }
+
         public virtual void Dispose ()
         {
             foreach (var cleanup in cleanups)

@@ -132,13 +132,10 @@ namespace Selbevio.UI.Presenters
                 view.ItemActionActivated -= action;
             });
             view.State = ListViewState.Loading;
-            Session.WebService.Call ("get", SelbevioService.Args ("keys", key), o => (JsonArray) o, ForView<JsonArray> (result => {
-                if (result.Result != null)
-                    foreach (var json in result.Result)
-                        ModelFactory.FromJson ((JsonObject) json);
+            LoadModels (key, answered => {
                 View.HeaderView.SetTitle (artist.Name);
                 View.SetArtistRadioEnabled (artist.PlayableKeys.Count > 0);
-            }));
+            });
             Session.WebService.GetList<Album> ("getAlbumsForArtist", SelbevioService.Args ("artist", artist.ObjectKey), 0, 25, ForView<ListModel<Album>> (result => {
                 albums = result.Result;
                 Show (result.IsSuccess);
@@ -474,13 +471,10 @@ namespace Selbevio.UI.Presenters
             });
             view.SetNavigationList (typeof (IHeavyRotationView), typeof (IActivityStreamView), typeof (IHistoryView));
             view.SetLoading (true);
-            Session.WebService.Call ("get", SelbevioService.Args ("keys", user.ObjectKey.ToString ()), o => (JsonArray) o, ForView<JsonArray> (result => {
-                if (result.Result != null)
-                    foreach (var json in result.Result)
-                        ModelFactory.FromJson ((JsonObject) json);
+            LoadModels (user.ObjectKey.ToString (), answered => {
                 Show ();
                 View.SetLoading (false);
-            }));
+            });
         }
 
         void Show ()
