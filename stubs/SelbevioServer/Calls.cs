@@ -264,11 +264,12 @@ namespace SelbevioServer
         // A Selbevio link: /artist/NAME/, /artist/NAME/album/NAME/, .../track/NAME/, /people/USERNAME/, /playlist/KEY/.
         public JsonNode getObjectFromUrl ()
         {
-            var parts = (Arg ("url") ?? "").Split (new [] { '/' }, StringSplitOptions.RemoveEmptyEntries).Select (p => Uri.UnescapeDataString (p).Replace ('_', ' ')).ToArray ();
+            var unescaped = (Arg ("url") ?? "").Split (new [] { '/' }, StringSplitOptions.RemoveEmptyEntries).Select (Uri.UnescapeDataString).ToArray ();
+            var parts = unescaped.Select (p => p.Replace ('_', ' ')).ToArray ();
             Func<char, string, Item> named = (type, name) => catalog.OfType (type).FirstOrDefault (i => String.Equals (i.Name, name, StringComparison.OrdinalIgnoreCase));
             Item found = null;
             if (parts.Length >= 2 && parts [0] == "people")
-                found = catalog.Users.FirstOrDefault (u => u.Get ("username") == parts [1]);
+                found = catalog.Users.FirstOrDefault (u => u.Get ("username") == unescaped [1]);
             else if (parts.Length >= 2 && parts [0] == "playlist")
                 found = catalog.Find (parts [1]);
             else if (parts.Length >= 2 && parts [0] == "artist") {
@@ -323,7 +324,7 @@ namespace SelbevioServer
         public JsonNode verifyEmail ()
         {
             var email = Arg ("email");
-            if (catalog.Users.Any (u => u.Email == email))
+            if (catalog.Users.Any (u => String.Equals (u.Email, email, StringComparison.OrdinalIgnoreCase)))
                 throw new Server.Failure (409, "email_taken", "An account already uses this email address.");
             var code = Server.NewCode ();
             server.Confirmations [code] = email;
@@ -337,7 +338,7 @@ namespace SelbevioServer
         {
             string email;
             // An email that has an account since can't register again, with any of its codes.
-            if (Arg ("code") == null || !server.Confirmations.TryGetValue (Arg ("code"), out email) || catalog.Users.Any (u => u.Email == email))
+            if (Arg ("code") == null || !server.Confirmations.TryGetValue (Arg ("code"), out email) || catalog.Users.Any (u => String.Equals (u.Email, email, StringComparison.OrdinalIgnoreCase)))
                 throw new Server.Failure (400, "invalid_code", "This sign-up link is not valid.");
             if (catalog.Users.Any (u => u.Get ("username") == Arg ("username")))
                 throw new Server.Failure (409, "username_taken", "This username is taken.");

@@ -32,6 +32,9 @@ namespace Selbevio.Tests
                 phone.Run ("dialog OK");
                 Assert.Contains ("signin_email (EditText) \"ana@example.com\"\n", phone.Screen);
                 Assert.Contains ("signin_button (Button) \"Sign In\"\n", phone.Screen);
+                // An email is the same in any letter case.
+                phone.Run ("type signin_email Ana@Example.com", "type signin_password secret1", "tap signin_button");
+                phone.WaitFor ("dialog: Terms of Service");
             }
         }
 
@@ -145,8 +148,13 @@ namespace Selbevio.Tests
                 phone.WaitFor ("track_name_text (TextView) \"Static Hearts\"");
                 phone.Run ("tap play_button", "seek seek_bar 75");
                 phone.WaitFor ("current_time_text (TextView) \"0:02\"");
+                phone.Run ("tap source_actions_click_target");
+                phone.WaitFor ("ib_action (ImageButton) image btn_action_unadded_selector");
                 phone.Run ("tap toggle_view");
                 phone.WaitFor ("primary_text (TextView) \"Static Hearts\"");
+                phone.Run ("menu Settings", "tap submit_log_button");
+                phone.WaitFor ("Thank you for helping us troubleshoot");
+                Assert.Matches ("User Agent +: .*Android 4\\.1\\.2", File.ReadAllText (Directory.GetFiles (Path.Combine (phone.ServiceFolder, "logs")).Single ()));
             }
         }
 
@@ -202,14 +210,14 @@ namespace Selbevio.Tests
         public void SignUpFromTheEmailedLink ()
         {
             using (var phone = new Phone ()) {
-                for (int i = 0; i < 2; i++) {
-                    phone.Run ("launch", "tap try_selbevio_button", "type signup_email dee@example.com", "tap verify_button");
-                    phone.WaitFor ("We just sent a message to dee@example.com");
+                foreach (var email in new [] { "dee@example.com", "DEE@example.com" }) {
+                    phone.Run ("launch", "tap try_selbevio_button", "type signup_email " + email, "tap verify_button");
+                    phone.WaitFor ("We just sent a message to " + email);
                 }
-                var links = Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail"), "*dee@example.com.txt").OrderBy (f => f)
+                var links = Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail")).OrderBy (f => f)
                     .Select (f => "open " + Regex.Match (File.ReadAllText (f), "http://selbevio.example/register/\\w+/").Value).ToList ();
                 phone.Restart ();
-                var profile = new [] { "type first_name Dee", "type last_name Lee", "type username dee", "type password abcdef", "type confirm abcdef",
+                var profile = new [] { "type first_name Dee", "type last_name Lee", "type username dee_l", "type password abcdef", "type confirm abcdef",
                     "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01", "tap save_button" };
                 phone.Run (links [0]);
                 phone.WaitFor ("activity SignUpRegistrationActivity");
@@ -217,11 +225,13 @@ namespace Selbevio.Tests
                 phone.WaitFor ("dialog: Terms of Service");
                 phone.Run ("dialog Accept");
                 phone.WaitFor ("activity SpringboardActivity");
-                phone.Run ("dialog Dismiss", "menu Settings");
+                phone.Run ("dialog Dismiss", "open http://selbevio.example/people/dee_l/");
+                phone.WaitFor ("Dee Lee | Oslo");
+                phone.Run ("menu Settings");
                 phone.WaitFor ("email (TextView) \"dee@example.com\"");
                 phone.Boot ();
                 phone.WaitFor ("activity SpringboardActivity");
-                // The email has an account now: its other link is refused, on a new phone.
+                // The email has an account now: its other link, mailed to it in other letters, is refused on a new phone.
                 Directory.Delete (Path.Combine (phone.DataRoot, "data"), true);
                 phone.Boot ();
                 phone.Run (links [1]);

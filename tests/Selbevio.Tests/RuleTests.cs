@@ -62,6 +62,9 @@ namespace Selbevio.Tests
         public void RegistrationRefusesWhatItMust ()
         {
             using (var phone = new Phone ()) {
+                phone.Run ("tap try_selbevio_button", "type signup_email Ana@Example.com", "tap verify_button");
+                phone.WaitFor ("An account already uses this email address.");
+                phone.Run ("dialog OK", "back");
                 OpenSignUpLink (phone, "eve@example.com");
                 phone.Run ("type first_name Eve", "type last_name Lee", "type username ana", "type password abcdef", "type confirm abcdeg",
                     "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 2020-05-01", "tap save_button");

@@ -32,7 +32,8 @@ namespace Android.Media
         public interface IOnInfoListener : Android.Runtime.IJavaObject { bool OnInfo (MediaPlayer mp, MediaInfo what, int extra); }
         public interface IOnErrorListener : Android.Runtime.IJavaObject { bool OnError (MediaPlayer mp, MediaError what, int extra); }
 
-        static readonly HttpClient http = new HttpClient ();
+        // Names the device's Android release, as Android's media player does.
+        static readonly HttpClient http = new HttpClient { DefaultRequestHeaders = { { "User-Agent", "stagefright/1.2 (Linux;Android " + Build.VERSION.Release + ")" } } };
 
         readonly Handler handler = new Handler ();
         readonly object sync = new object ();

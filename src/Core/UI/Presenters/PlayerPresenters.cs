@@ -39,6 +39,10 @@ namespace Selbevio.UI.Presenters
             Action<object, int, Track> jump = (s, index, track) => SelbevioPlayerFrontend.Jump (index);
             Action<object, int, Track> toggle = (s, index, track) => SourceContext.ToggleCollection (track);
             Action changed = Update;
+            Action<object, ListModel<Track>> collection = (s, list) => {
+                if (SelbevioPlayerFrontend.CurrentSource != null)
+                    View.SetSource (SelbevioPlayerFrontend.CurrentSource);
+            };
             view.PlayPauseClicked += play_pause;
             view.NextClicked += next;
             view.PreviousClicked += previous;
@@ -49,6 +53,7 @@ namespace Selbevio.UI.Presenters
             view.SeekFinished += seek;
             view.ItemActivated += jump;
             view.ItemActionActivated += toggle;
+            view.CollectionChanged += collection;
             SelbevioPlayerFrontend.StateChanged += changed;
             OnDispose (() => {
                 view.PlayPauseClicked -= play_pause;
@@ -61,6 +66,7 @@ namespace Selbevio.UI.Presenters
                 view.SeekFinished -= seek;
                 view.ItemActivated -= jump;
                 view.ItemActionActivated -= toggle;
+                view.CollectionChanged -= collection;
                 SelbevioPlayerFrontend.StateChanged -= changed;
             });
             Update ();
