@@ -324,7 +324,7 @@ namespace SelbevioServer
         public JsonNode verifyEmail ()
         {
             var email = Arg ("email");
-            if (catalog.Users.Any (u => String.Equals (u.Email, email, StringComparison.OrdinalIgnoreCase)))
+            if (catalog.Users.Any (u => u.HasEmail (email)))
                 throw new Server.Failure (409, "email_taken", "An account already uses this email address.");
             var code = Server.NewCode ();
             server.Confirmations [code] = email;
@@ -338,7 +338,7 @@ namespace SelbevioServer
         {
             string email;
             // An email that has an account since can't register again, with any of its codes.
-            if (Arg ("code") == null || !server.Confirmations.TryGetValue (Arg ("code"), out email) || catalog.Users.Any (u => String.Equals (u.Email, email, StringComparison.OrdinalIgnoreCase)))
+            if (Arg ("code") == null || !server.Confirmations.TryGetValue (Arg ("code"), out email) || catalog.Users.Any (u => u.HasEmail (email)))
                 throw new Server.Failure (400, "invalid_code", "This sign-up link is not valid.");
             if (catalog.Users.Any (u => u.Get ("username") == Arg ("username")))
                 throw new Server.Failure (409, "username_taken", "This username is taken.");

@@ -23,6 +23,12 @@ namespace SelbevioServer
         public bool Paid, PlayingElsewhere;
         public HashSet<string> Following = new HashSet<string> (), Collection = new HashSet<string> (), Subscribed = new HashSet<string> ();
         public List<Tuple<string, DateTime>> Plays = new List<Tuple<string, DateTime>> ();
+
+        // Whether this is the account's email, in any letter case.
+        public bool HasEmail (string email)
+        {
+            return String.Equals (Email, email, StringComparison.OrdinalIgnoreCase);
+        }
     }
 
     public class Catalog

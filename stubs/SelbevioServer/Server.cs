@@ -171,7 +171,7 @@ namespace SelbevioServer
                 return;
             }
             lock (sync) {
-                var user = catalog.Users.FirstOrDefault (u => String.Equals (u.Email, form.GetValueOrDefault ("username"), StringComparison.OrdinalIgnoreCase) && u.Password == form.GetValueOrDefault ("password"));
+                var user = catalog.Users.FirstOrDefault (u => u.HasEmail (form.GetValueOrDefault ("username")) && u.Password == form.GetValueOrDefault ("password"));
                 if (form.GetValueOrDefault ("grant_type") != "password" || user == null) {
                     Reply (context, 400, new JsonObject { ["error"] = "invalid_grant", ["error_description"] = "The email or password is incorrect." });
                     return;
