@@ -129,7 +129,7 @@ namespace Selbevio
 				string rootPath = global::Android.App.Application.Context.FilesDir.ToString();
 				string overrideDir = System.IO.Path.Combine(rootPath, ".__override__");
 				if (System.IO.Directory.Exists(overrideDir)) {
-					System.IO.Directory.Delete(overrideDir);
+					System.IO.Directory.Delete(overrideDir, true);
 				}
 			} catch (System.Exception e) {
 				Hyena.Log.Info (TAG, e, "Failed to delete .__override__");

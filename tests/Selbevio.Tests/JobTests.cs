@@ -173,7 +173,12 @@ namespace Selbevio.Tests
         [Fact]
         public void PeopleActivityAndUserPage ()
         {
-            using (var phone = new Phone ()) {
+            using (var phone = new Phone (boot: false)) {
+                // An update of a kind the app doesn't know still lets the stream load.
+                var catalog = File.ReadAllText (Path.Combine (System.AppContext.BaseDirectory, "data", "catalog.json"));
+                File.WriteAllText (Path.Combine (phone.ServiceFolder, "catalog.json"), catalog.Replace ("\"updates\": [",
+                    "\"updates\": [{ \"type\": \"SharedStation\", \"owner\": \"s2\", \"date\": \"2026-12-01T09:00:00Z\" },"));
+                phone.Restart ();
                 phone.SignIn ();
                 phone.Run ("dialog Dismiss", "tap activity_stream");
                 phone.WaitFor ("Ben Okafor reviewed an album. | A slow burner.");
@@ -267,8 +272,10 @@ namespace Selbevio.Tests
         {
             using (var phone = new Phone ()) {
                 phone.SignIn ();
-                phone.Run ("dialog Dismiss", "menu Settings");
+                // Another app's broadcast may not write a setting.
+                phone.Run ("dialog Dismiss", "intent com.selbevio.android.settings.save settingName=Email settingValue=eve@example.com", "menu Settings");
                 phone.WaitFor ("account_type (TextView) \"Free Account\"");
+                Assert.Contains ("email (TextView) \"ana@example.com\"", phone.Screen);
                 Assert.DoesNotContain ("company_address", phone.Screen);
                 phone.Run ("tap toggle_connection");
                 Assert.Contains ("toggle_connection (Button) \"Go Online\"", phone.Screen);
@@ -337,6 +344,14 @@ namespace Selbevio.Tests
                 phone.Run ("dialog Dismiss", "menu Settings");
                 phone.WaitFor ("auto_sync_status (TextView) \"Never\"");
                 Assert.Contains ("stream_quality_status (TextView) \"Never\"", phone.Screen);
+                // The password is kept under this install's own key, not the one the app is built with.
+                using (var db = new Microsoft.Data.Sqlite.SqliteConnection ("Data Source=" + Path.Combine (phone.DataRoot, "data", "com.selbevio.android", "app_databases", "settings.db"))) {
+                    db.Open ();
+                    var command = db.CreateCommand ();
+                    command.CommandText = "SELECT value FROM settings WHERE key = 'Password'";
+                    var stored = System.Convert.FromBase64String ((string) command.ExecuteScalar ());
+                    Assert.DoesNotContain ("secret1", System.Text.Encoding.UTF8.GetString (Selbevio.Net.Secret.CryptoHelper.Decrypt (Selbevio.Net.Secret.CryptoHelper.AES_KEY, stored)));
+                }
             }
         }
 
@@ -397,13 +412,19 @@ namespace Selbevio.Tests
         [Fact]
         public void CrashIsReportedToTheService ()
         {
-            using (var phone = new Phone ()) {
+            using (var phone = new Phone (boot: false)) {
+                // The report keeps the log's latest lines.
+                Directory.CreateDirectory (phone.DataRoot);
+                File.WriteAllLines (Path.Combine (phone.DataRoot, "logcat.txt"), Enumerable.Repeat ("older line", 300));
+                phone.Boot ();
                 phone.Run ("open http://selbevio.example/register/");
                 Assert.Contains ("crash: System.NotSupportedException", phone.Screen);
                 var logs = Path.Combine (phone.ServiceFolder, "logs");
                 for (int i = 0; i < 50 && !Directory.Exists (logs); i++)
                     System.Threading.Thread.Sleep (100);
-                Assert.Contains ("Kind: crash\nSubject: Result cannot be called on a failed Match.", File.ReadAllText (Directory.GetFiles (logs).Single ()));
+                var report = File.ReadAllText (Directory.GetFiles (logs).Single ());
+                Assert.Contains ("Kind: crash\nSubject: Result cannot be called on a failed Match.", report);
+                Assert.Contains ("MainActivity: Cleaned URL to handle: /register/", report);
             }
         }
     }

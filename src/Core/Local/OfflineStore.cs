@@ -254,6 +254,9 @@ namespace Selbevio.Local
             var sources = store.Sources.ToList ();
             var keys = String.Join (",", sources.Select (s => s.ObjectKey).Concat (store.Tracks).Select (k => k.ToString ()));
             Session.WebService.Call ("get", SelbevioService.Args ("keys", keys), o => (JsonArray) o, result => {
+                // Paused while the query was asked: it stays paused, and a resume queries again.
+                if (Controller.IsPaused)
+                    return;
                 if (result.Result == null) {
                     SetState (SyncState.Offline);
                     return;

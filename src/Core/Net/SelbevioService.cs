@@ -141,7 +141,7 @@ namespace Selbevio.Net
                         result = user.ErrorCode != null ? new SelbevioResult<User> (user.ErrorCode, user.ErrorMessage)
                             : new SelbevioResult<User> (ModelFactory.FromJson<User> (user.Result));
                     }
-                } catch (HttpRequestException e) {
+                } catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException) {
                     result = new SelbevioResult<User> ("network", e.Message);
                 }
                 ThreadAssist.ProxyToMain (() => callback (result));

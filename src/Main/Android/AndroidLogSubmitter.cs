@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -117,11 +118,16 @@ namespace Selbevio
 			try {
 				using (var process = Java.Lang.Runtime.GetRuntime ().Exec (logcat_command_line)) {
 					using (var reader = new StreamReader (process.InputStream)) {
-						int i = 0;
+						// The dump is oldest first: the last lines are the ones around the report.
+						var lines = new Queue<string> ();
 						string line;
-						while (i++ < max_log_lines && (line = reader.ReadLine ()) != null) {
-							sb.AppendLine (line);
+						while ((line = reader.ReadLine ()) != null) {
+							lines.Enqueue (line);
+							if (lines.Count > max_log_lines)
+								lines.Dequeue ();
 						}
+						foreach (var kept in lines)
+							sb.AppendLine (kept);
 					}
 				}
 			} catch (Exception e) {

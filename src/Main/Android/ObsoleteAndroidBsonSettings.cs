@@ -14,10 +14,12 @@ namespace Selbevio
 
 		public static ObsoleteAndroidBsonSettings GetForMigration ()
 		{
-			if (IsolatedStorageFile.GetUserStoreForDomain ().FileExists (SETTINGS_PATH)) {
-				return new ObsoleteAndroidBsonSettings ();
-			} else {
-				return null;
+			using (var store = IsolatedStorageFile.GetUserStoreForDomain ()) {
+				if (store.FileExists (SETTINGS_PATH)) {
+					return new ObsoleteAndroidBsonSettings ();
+				} else {
+					return null;
+				}
 			}
 		}
 
@@ -28,7 +30,8 @@ namespace Selbevio
 		public void FinishMigration ()
 		{
 			try {
-            	IsolatedStorageFile.GetUserStoreForDomain ().DeleteFile (SETTINGS_PATH);
+				using (var store = IsolatedStorageFile.GetUserStoreForDomain ())
+					store.DeleteFile (SETTINGS_PATH);
 				Hyena.Log.Info (TAG, "Legacy BSON settings file deleted");
 			} catch (Exception e) {
 				Hyena.Log.Error (TAG, e, "Unable to delete legacy BSON settings file");

@@ -102,7 +102,7 @@ namespace Selbevio.Local
                             File.Delete (file);
                             ++count;
                         }
-                        if (count > kill)
+                        if (count >= kill)
                             break;
                     }
                     return freed;

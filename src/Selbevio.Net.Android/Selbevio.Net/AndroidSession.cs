@@ -51,7 +51,7 @@ namespace Selbevio.Net
             if (!IsInBackgroundProcess) {
                 SaveSettingReceiver receiver = new SaveSettingReceiver (this);
                 IntentFilter filter = new IntentFilter (ActionSaveSetting);
-                ((Context)Application.Instance).RegisterReceiver (receiver, filter);
+                ((Context)Application.Instance).RegisterReceiver (receiver, filter, ActionBase + ".permission.SAVE_SETTING", null);
             }
 
             ShouldMigrateSettings = false;
@@ -85,11 +85,11 @@ namespace Selbevio.Net
             base.ConfigureWebService ();
             Locale l = Locale.Default;
             string accept_language = l.Language;
-            string variant = l.Variant;
+            string country = l.Country;
             if (String.IsNullOrEmpty (accept_language))
                 accept_language = "en";
-            else if (!String.IsNullOrEmpty (variant) && variant.Length == 2)
-                accept_language = String.Format ("{0}_{1}", accept_language, variant);
+            else if (!String.IsNullOrEmpty (country) && country.Length == 2)
+                accept_language = String.Format ("{0}_{1}", accept_language, country);
             WebService.AcceptLanguage = accept_language;
         }
 

@@ -95,6 +95,13 @@ namespace Android.Content
             return new Intent (Intent.ActionBatteryChanged).PutExtra ("status", 2).PutExtra ("level", 100).PutExtra ("scale", 100);
         }
 
+        // Only a sender that holds broadcastPermission reaches the receiver.
+        public virtual Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter, string broadcastPermission, Android.OS.Handler scheduler)
+        {
+            AndroidProcess.RegisterReceiver (this, receiver, filter, broadcastPermission);
+            return null;
+        }
+
         public virtual void UnregisterReceiver (BroadcastReceiver receiver)
         {
             AndroidProcess.UnregisterReceiver (receiver);

@@ -30,7 +30,9 @@ namespace Android.Runtime
         public static Handler MainHandler { get; private set; }
 
         static readonly Dictionary<string, Java.Lang.Object> system_services = new Dictionary<string, Java.Lang.Object> ();
-        static readonly List<Tuple<BroadcastReceiver, IntentFilter>> receivers = new List<Tuple<BroadcastReceiver, IntentFilter>> ();
+        static readonly List<Tuple<BroadcastReceiver, IntentFilter, string>> receivers = new List<Tuple<BroadcastReceiver, IntentFilter, string>> ();
+        // The permissions the manifest asks for, which the app holds.
+        static string [] permissions;
         static readonly Dictionary<Type, Service> services = new Dictionary<Type, Service> ();
         static readonly Dictionary<Type, IBinder> service_binders = new Dictionary<Type, IBinder> ();
         static readonly List<Tuple<IServiceConnection, Type>> connections = new List<Tuple<IServiceConnection, Type>> ();
@@ -49,6 +51,7 @@ namespace Android.Runtime
             PackageName = (string) manifest.Attribute ("package");
             VersionName = (string) manifest.Attribute (android + "versionName");
             VersionCode = (int?) manifest.Attribute (android + "versionCode") ?? 1;
+            permissions = manifest.Elements ("uses-permission").Select (e => (string) e.Attribute (android + "name")).ToArray ();
             ResourceTable.Load (app);
             Resources = new Resources ();
             MainHandler = new Handler (Looper.StartMain (processName));
@@ -254,10 +257,11 @@ namespace Android.Runtime
                 connections.RemoveAll (c => c.Item1 == connection);
         }
 
-        public static void RegisterReceiver (Context context, BroadcastReceiver receiver, IntentFilter filter)
+        // permission: what a broadcast's sender must hold to reach the receiver, or null.
+        public static void RegisterReceiver (Context context, BroadcastReceiver receiver, IntentFilter filter, string permission = null)
         {
             lock (receivers)
-                receivers.Add (Tuple.Create (receiver, filter));
+                receivers.Add (Tuple.Create (receiver, filter, permission));
         }
 
         public static void UnregisterReceiver (BroadcastReceiver receiver)
@@ -266,10 +270,11 @@ namespace Android.Runtime
                 receivers.RemoveAll (r => r.Item1 == receiver);
         }
 
-        // A broadcast reaches every process: its registered receivers and the manifest's.
-        public static void SendBroadcast (Intent intent)
+        // A broadcast reaches every process: its registered receivers and the manifest's. Sent by
+        // another app (fromApp false), it holds none of the app's permissions.
+        public static void SendBroadcast (Intent intent, bool fromApp = true)
         {
-            Kernel.Broadcast (Kernel.Pack (intent));
+            Kernel.Broadcast (Kernel.Pack (intent), fromApp ? permissions : new string [0]);
         }
 
         // What another process (or this one) asks of this process: answered at once for "idle",
@@ -316,7 +321,7 @@ namespace Android.Runtime
                     break;
                 }
                 case "broadcast":
-                    Deliver (Kernel.Unpack (args [0]));
+                    Deliver (Kernel.Unpack (args [0]), (string []) args [1]);
                     break;
                 }
             });
@@ -333,11 +338,11 @@ namespace Android.Runtime
             return service;
         }
 
-        static void Deliver (Intent intent)
+        static void Deliver (Intent intent, string [] held)
         {
             List<BroadcastReceiver> targets;
             lock (receivers)
-                targets = receivers.Where (r => r.Item2.HasAction (intent.Action)).Select (r => r.Item1).ToList ();
+                targets = receivers.Where (r => r.Item2.HasAction (intent.Action) && (r.Item3 == null || held.Contains (r.Item3))).Select (r => r.Item1).ToList ();
             foreach (var receiver in targets)
                 receiver.OnReceive (Application, intent);
             if (ProcessName != PackageName)

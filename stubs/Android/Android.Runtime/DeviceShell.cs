@@ -328,7 +328,7 @@ namespace Android.Runtime
             Start (intent);
         }
 
-        // An intent by its action: to the activity that takes it, else the service, else a broadcast.
+        // Another app's intent by its action: to the activity that takes it, else the service, else a broadcast.
         static void SendIntent (string action, string extras)
         {
             var intent = new Intent (action);
@@ -343,7 +343,7 @@ namespace Android.Runtime
             else if (ActivityStack.Resolve (component) != null)
                 Start (component);
             else if (context.StartService (intent) == null)
-                context.SendBroadcast (intent);
+                AndroidProcess.SendBroadcast (intent, false);
         }
 
         // Another app bound to a service: it calls each method of the service's interface, with the

@@ -78,10 +78,10 @@ namespace Android.Runtime
             return Entry (processName) (what, args);
         }
 
-        public static void Broadcast (object packedIntent)
+        public static void Broadcast (object packedIntent, string [] senderPermissions)
         {
             foreach (var name in registry.Keys.Where (k => !k.StartsWith (":")).ToList ())
-                Send (name, "broadcast", packedIntent);
+                Send (name, "broadcast", packedIntent, senderPermissions);
         }
 
         static Func<string, object [], object> Entry (string processName)

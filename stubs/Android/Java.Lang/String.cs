@@ -67,6 +67,11 @@ namespace Java.Util
         public static Locale Default { get; } = new Locale ();
 
         public string Language { get { return System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName; } }
-        public string Variant { get { return ""; } }
+        public string Country {
+            get {
+                var name = System.Globalization.CultureInfo.CurrentCulture.Name;
+                return name.Contains ('-') ? new System.Globalization.RegionInfo (name).TwoLetterISORegionName : "";
+            }
+        }
     }
 }

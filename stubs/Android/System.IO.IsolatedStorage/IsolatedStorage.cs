@@ -5,7 +5,7 @@ using Android.Runtime;
 
 namespace System.IO.IsolatedStorage
 {
-    public sealed class IsolatedStorageFile
+    public sealed class IsolatedStorageFile : IDisposable
     {
         internal static string PathOf (string path)
         {
@@ -27,6 +27,10 @@ namespace System.IO.IsolatedStorage
         public void DeleteFile (string path)
         {
             File.Delete (PathOf (path));
+        }
+
+        public void Dispose ()
+        {
         }
     }
 

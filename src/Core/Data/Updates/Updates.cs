@@ -32,7 +32,8 @@ namespace Selbevio.Data.Updates
         public static Update FromJson (JsonObject json)
         {
             Update update;
-            var type = (UpdateType) Enum.Parse (typeof (UpdateType), json.Get ("type", "Unknown"));
+            UpdateType type;
+            Enum.TryParse (json.Get ("type", "Unknown"), out type);
             switch (type) {
             case UpdateType.AddTrackToCollection:
             case UpdateType.SyncedToMobile:

@@ -32,7 +32,13 @@ namespace Selbevio.Util
 
                 var raf = new RandomAccessFile (new File (parent, name), "rw");
                 channel = raf.Channel;
-                current_lock = channel.Lock ();
+                try {
+                    current_lock = channel.Lock ();
+                } catch {
+                    channel.Close ();
+                    channel = null;
+                    throw;
+                }
             }
         }
 
