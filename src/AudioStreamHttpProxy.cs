@@ -242,7 +242,13 @@ namespace Selbevio.Net
 
         private void OnGetContext (IAsyncResult result)
         {
-            var context = http_listener.EndGetContext (result);
+            HttpListenerContext context;
+            try {
+                context = http_listener.EndGetContext (result);
+            } catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException) {
+                // Stopped while the request was pending
+                return;
+            }
             var request_uri = context.Request.Url;
 
             var user_agent = context.Request.UserAgent ?? "";
@@ -348,7 +354,7 @@ namespace Selbevio.Net
 
                 var range = context.Request.Headers[HttpRequestHeader.Range.ToString ()];
 
-                if (String.IsNullOrEmpty (range) || range == "0-") {
+                if (String.IsNullOrEmpty (range) || range == "0-" || range == "bytes=0-") {
                     range = null;
                 }
 
@@ -466,7 +472,8 @@ namespace Selbevio.Net
                     if (response.AudioStream != null) {
                         WaitForStreamProgress (response.AudioStream);
                     } else {
-                        Thread.Sleep (50);
+                        // A plain stream that reads nothing has ended
+                        break;
                     }
                 }
             }

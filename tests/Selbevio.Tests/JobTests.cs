@@ -175,10 +175,7 @@ namespace Selbevio.Tests
         {
             using (var phone = new Phone (boot: false)) {
                 // An update of a kind the app doesn't know still lets the stream load.
-                var catalog = File.ReadAllText (Path.Combine (System.AppContext.BaseDirectory, "data", "catalog.json"));
-                File.WriteAllText (Path.Combine (phone.ServiceFolder, "catalog.json"), catalog.Replace ("\"updates\": [",
-                    "\"updates\": [{ \"type\": \"SharedStation\", \"owner\": \"s2\", \"date\": \"2026-12-01T09:00:00Z\" },"));
-                phone.Restart ();
+                phone.RestartWithCatalog ("\"updates\": [", "\"updates\": [{ \"type\": \"SharedStation\", \"owner\": \"s2\", \"date\": \"2026-12-01T09:00:00Z\" },");
                 phone.SignIn ();
                 phone.Run ("dialog Dismiss", "tap activity_stream");
                 phone.WaitFor ("Ben Okafor reviewed an album. | A slow burner.");

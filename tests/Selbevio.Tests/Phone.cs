@@ -53,6 +53,14 @@ namespace Selbevio.Tests
             Boot ();
         }
 
+        // A new start with the service's catalog changed: the text find replaced in its data.
+        public void RestartWithCatalog (string find, string replacement)
+        {
+            var catalog = File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
+            File.WriteAllText (Path.Combine (ServiceFolder, "catalog.json"), catalog.Replace (find, replacement));
+            Restart ();
+        }
+
         static int FreePort ()
         {
             var listener = new TcpListener (IPAddress.Loopback, 0);

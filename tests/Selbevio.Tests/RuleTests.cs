@@ -25,7 +25,8 @@ namespace Selbevio.Tests
         [Fact]
         public void PlaySequenceEndsRepeatsAndSkips ()
         {
-            using (var phone = new Phone ()) {
+            using (var phone = new Phone (boot: false)) {
+                phone.RestartWithCatalog ("\"key\": \"t2\",", "\"key\": \"t2\", \"canStream\": false,");
                 phone.Server.SetPaid ("ana@example.com", true);
                 phone.SignIn ();
                 phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/");
@@ -42,6 +43,9 @@ namespace Selbevio.Tests
                 phone.Run ("wait 6");
                 Assert.Contains ("track_name_text (TextView) \"First Light\"", phone.Screen);
                 Assert.Contains ("play_button (ImageButton) image ic_media_pause", phone.Screen);
+                // A repeated track that can't be found gives way to the next.
+                phone.Run ("tap next_button");
+                phone.WaitFor ("track_name_text (TextView) \"Long Way Home\"");
             }
         }
 
@@ -203,17 +207,22 @@ namespace Selbevio.Tests
             }
         }
 
-        // A play counts once half of it has been heard; back to the start of a track, it counts again.
+        // A play counts once half of it has been heard, not when it ends before that; back to the start
+        // of a track, it counts again.
         [Fact]
         public void ReplayFromTheStartCountsAgain ()
         {
             using (var phone = new Phone ()) {
                 phone.Server.SetPaid ("ana@example.com", true);
                 phone.SignIn ();
-                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/", "item list 3", "wait 3.5", "tap previous_button", "wait 3.5",
-                    "back", "back", "tap history");
+                phone.Run ("open http://selbevio.example/artist/The_Lanterns/album/Night_Signals/", "item list 2");
+                phone.WaitFor ("play_button (ImageButton) image ic_media_pause");
+                phone.Run ("tap play_button", "seek seek_bar 95", "tap play_button");
+                phone.WaitFor ("track_name_text (TextView) \"Long Way Home\"");
+                phone.Run ("wait 3.5", "tap previous_button", "wait 3.5", "back", "back", "tap history");
                 phone.WaitFor ("[1] Long Way Home");
                 Assert.Contains ("[0] Long Way Home", phone.Screen);
+                Assert.DoesNotContain ("Static Hearts", phone.Screen);
             }
         }
 
@@ -391,6 +400,15 @@ namespace Selbevio.Tests
                     Assert.Equal (tone [1000..], await response.Content.ReadAsByteArrayAsync ());
 
                     Assert.Equal (HttpStatusCode.NotFound, (await http.GetAsync (new Uri (uri, "t9.mp3"))).StatusCode);
+
+                    // A plain stream: asked for all of it from byte zero, and one that ends before its length.
+                    var whole = new HttpRequestMessage (HttpMethod.Get, proxy.RegisterStream (new ObjectKey ("t2"), new MemoryStream (tone), tone.Length));
+                    whole.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue (0, null);
+                    Assert.Equal (tone, await (await http.SendAsync (whole)).Content.ReadAsByteArrayAsync ());
+                    using (var cancel = new CancellationTokenSource (10000)) {
+                        var error = await Record.ExceptionAsync (() => http.GetByteArrayAsync (proxy.RegisterStream (new ObjectKey ("t2"), new MemoryStream (tone), tone.Length + 10), cancel.Token));
+                        Assert.False (error is OperationCanceledException);
+                    }
                 } finally {
                     proxy.Stop ();
                     Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools ();

@@ -134,7 +134,7 @@ namespace Selbevio.Net
                     var token = answer == null ? null : OAuthToken.FromJson (answer.Item2);
                     if (token == null) {
                         var json = answer == null ? null : answer.Item2 as JsonObject;
-                        result = new SelbevioResult<User> (answer == null ? "network" : json.Get ("error", "invalid_grant"), json == null ? null : json.Get<string> ("error_description"));
+                        result = new SelbevioResult<User> (answer == null ? "network" : json == null ? "http_" + answer.Item1 : json.Get ("error", "invalid_grant"), json == null ? null : json.Get<string> ("error_description"));
                     } else {
                         Token = token;
                         var user = Invoke ("currentUser", null);

@@ -187,9 +187,9 @@ namespace Selbevio.Player
                                 content_range == null ? null : content_range.ToString (), stream);
                     }
                 }
-            } catch (Exception e) when (e is HttpRequestException || e is IOException || e is TaskCanceledException) {
+            } catch (Exception e) {
                 Log.Warning (TAG, e, "Could not load {0}", stream.PlaybackKey);
-                stream.Fail (TrackPlaybackInfoError.NetworkError, e);
+                stream.Fail (e is HttpRequestException || e is IOException || e is TaskCanceledException ? TrackPlaybackInfoError.NetworkError : TrackPlaybackInfoError.Other, e);
             }
         }
 

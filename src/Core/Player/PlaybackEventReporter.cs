@@ -43,7 +43,7 @@ namespace Selbevio.Player
         internal void TrackEnded ()
         {
             StopEventTimer ();
-            if (track != null && !reported)
+            if (track != null && !reported && listened >= Math.Min (30, track.Duration.TotalSeconds / 2))
                 Report ();
             track = null;
         }

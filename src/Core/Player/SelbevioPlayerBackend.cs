@@ -227,8 +227,9 @@ namespace Selbevio.Player
                         TrackKey = key, PlaybackInfoError = stream.Failure.Value,
                         StopPlayback = stream.Failure.Value != TrackPlaybackInfoError.NotFound
                     });
+                    // A missing track that repeats is skipped as by hand, to the next one
                     if (stream.Failure.Value == TrackPlaybackInfoError.NotFound)
-                        SkipNext (false);
+                        SkipNext (Repeat == RepeatMode.Track);
                     else
                         Stop ();
                     return;

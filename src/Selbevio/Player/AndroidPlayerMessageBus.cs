@@ -137,7 +137,8 @@ namespace Selbevio.Player
 					(m as InternalMessage).Token = message.ReplyTo;
 				}
 				
-				m.Timestamp = UNIX_EPOCH.Add (new TimeSpan (message.When * 10000));
+				// When counts from the device's boot
+				m.Timestamp = DateTime.UtcNow.AddMilliseconds (message.When - SystemClock.UptimeMillis ());
 				return m;
 			}
 			

@@ -168,6 +168,7 @@ namespace Selbevio.Player {
             }
 
             if (artwork != null) {
+                current_artwork = artwork;
                 mde.PutBitmap (RemoteControlClient.MetadataEditor.BitmapKeyArtwork, artwork);
             } else if (track != null && track.IconUri != null) {
                 current_artwork = null;
