@@ -66,8 +66,8 @@ namespace Selbevio.Activities
 					signin_activated(this, null);
 					args.Handled = true;
 				}
-				
-				args.Handled = false;
+				else
+					args.Handled = false;
 			};		
 			
 			// listen for taps on the sign in button

@@ -29,7 +29,10 @@ namespace Selbevio.UI.Android
 						this.current_activity = value;
 					}
 					if (held_dialog != null) {
-						Show (held_dialog.Title, held_dialog.Message, held_dialog.Buttons, held_dialog.InputFields, held_dialog.CanCancel);
+						if (held_dialog.DialogType == DialogType.WebAlert)
+							ShowWebAlert (held_dialog.Title, held_dialog.Message, held_dialog.Buttons);
+						else
+							Show (held_dialog.Title, held_dialog.Message, held_dialog.Buttons, held_dialog.InputFields, held_dialog.CanCancel);
 						held_dialog = null;
 					}
 				}
@@ -131,7 +134,8 @@ namespace Selbevio.UI.Android
 				if (input_fields != null && input_fields.Count > 0) {
 					var lay_params = new LinearLayout.LayoutParams (LinearLayout.LayoutParams.FillParent, LinearLayout.LayoutParams.WrapContent);
 					var input_fields_container = new LinearLayout (CurrentActivity) {
-						LayoutParameters = lay_params
+						LayoutParameters = lay_params,
+						Orientation = Orientation.Vertical
 					};
 	
 					foreach (var ifield in input_fields) {
@@ -178,7 +182,7 @@ namespace Selbevio.UI.Android
 			if (current_activity == null)
 				return;
 
-			if (this.dialog != null) Cancel ();
+			if (this.dialog != null) Hide ();
 
 			this.dialog = dialog;
 			Hyena.ThreadAssist.ProxyToMain (() => dialog.Show ());
@@ -204,6 +208,13 @@ namespace Selbevio.UI.Android
 
 		public override void ShowWebAlert (string title, string url, IDictionary<DialogButtonType, DialogButtonAttributes> buttons)
 		{
+			lock (monitor) {
+				if (current_activity == null) {
+					held_dialog = new DialogInfo (DialogType.WebAlert, title, url, buttons, null, true);
+					return;
+				}
+			}
+
 			var web_view_container = CurrentActivity.LayoutInflater.Inflate (2130903083, null);
 			var web_view = web_view_container.FindViewById<WebView> (2131493036);
 			var flipper = web_view_container.FindViewById<ViewFlipper> (2131493035);

@@ -219,6 +219,10 @@ namespace Selbevio.Tests
                 var links = Directory.GetFiles (Path.Combine (phone.ServiceFolder, "mail")).OrderBy (f => f)
                     .Select (f => "open " + Regex.Match (File.ReadAllText (f), "http://selbevio.example/register/\\w+/").Value).ToList ();
                 phone.Restart ();
+                // A link with no code opens the registration, which says so.
+                phone.Run ("open http://selbevio.example/register/");
+                phone.WaitFor ("dialog: Invalid confirmation code!");
+                phone.Run ("dialog OK", "back");
                 var profile = new [] { "type first_name Dee", "type last_name Lee", "type username dee_l", "type password abcdef", "type confirm abcdef",
                     "type location Oslo", "tap gender_button", "dialog Female", "tap birthdate_button", "dialog 1990-05-01", "tap save_button" };
                 phone.Run (links [0]);
@@ -414,14 +418,14 @@ namespace Selbevio.Tests
                 Directory.CreateDirectory (phone.DataRoot);
                 File.WriteAllLines (Path.Combine (phone.DataRoot, "logcat.txt"), Enumerable.Repeat ("older line", 300));
                 phone.Boot ();
-                phone.Run ("open http://selbevio.example/register/");
-                Assert.Contains ("crash: System.NotSupportedException", phone.Screen);
+                phone.PostToApp (() => throw new System.InvalidOperationException ("Nothing caught this."));
+                Assert.Contains ("crash: System.InvalidOperationException", phone.Run ("screen"));
                 var logs = Path.Combine (phone.ServiceFolder, "logs");
                 for (int i = 0; i < 50 && !Directory.Exists (logs); i++)
                     System.Threading.Thread.Sleep (100);
                 var report = File.ReadAllText (Directory.GetFiles (logs).Single ());
-                Assert.Contains ("Kind: crash\nSubject: Result cannot be called on a failed Match.", report);
-                Assert.Contains ("MainActivity: Cleaned URL to handle: /register/", report);
+                Assert.Contains ("Kind: crash\nSubject: Nothing caught this.", report);
+                Assert.Contains ("AndroidSession: Network available: WIFI", report);
             }
         }
     }

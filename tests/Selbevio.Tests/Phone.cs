@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -59,6 +60,14 @@ namespace Selbevio.Tests
             var catalog = File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "data", "catalog.json"));
             File.WriteAllText (Path.Combine (ServiceFolder, "catalog.json"), catalog.Replace (find, replacement));
             Restart ();
+        }
+
+        // Posts an action to the app's main thread, as the app's own code does.
+        public void PostToApp (Action action)
+        {
+            var app = System.Runtime.Loader.AssemblyLoadContext.All.Where (c => c.Name == "com.selbevio.android").Select (c => c.Assemblies.ToList ())
+                .Single (a => DataRoot.Equals (a.Single (x => x.GetName ().Name == "Mono.Android").GetType ("Android.Runtime.AndroidProcess").GetProperty ("DataRoot").GetValue (null)));
+            app.Single (x => x.GetName ().Name == "Hyena").GetType ("Hyena.ThreadAssist").GetMethod ("ProxyToMain").Invoke (null, new object [] { action });
         }
 
         static int FreePort ()

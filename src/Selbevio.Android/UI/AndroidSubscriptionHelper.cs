@@ -45,6 +45,7 @@ namespace Selbevio.MobileCarrier.Subscription
 				wifi_manager.SetWifiEnabled (false);
 				Session.ConnectionStatusChanged += Session_ConnectionStatusChanged;
 				connection_wait_timeout_future = Future.ScheduleOnce (TimeSpan.FromSeconds (65), () => {
+					Session.ConnectionStatusChanged -= Session_ConnectionStatusChanged;
 					wifi_manager.SetWifiEnabled (true);
 					is_subscribing = false;
 					callback (new SelbevioResult<JsonObject> ());

@@ -53,8 +53,8 @@ namespace Selbevio.Activities
         // The content, with the now-playing footer under it (but in the player itself).
         public override void SetContentView (int layoutResID)
         {
-            var root = new LinearLayout (this);
-            root.AddView (LayoutInflater.Inflate (layoutResID, null));
+            var root = new LinearLayout (this) { Orientation = Orientation.Vertical };
+            LayoutInflater.Inflate (layoutResID, root);
             if (!(this is IPlayerView)) {
                 footer = new NowPlayingFooterView (this);
                 root.AddView (footer);

@@ -49,9 +49,9 @@ namespace Selbevio.Activities
 					string confirmationCode = null;
 
 					if (url.StartsWith ("/register/")) {
-						confirmationCode = Regex.Match (url, @"/register/(.*)/").Result ("$1");
+						confirmationCode = Regex.Match (url, @"/register/([^/]*)").Result ("$1");
 					} else {
-						confirmationCode = Regex.Match (url, @"/accounts/create/(.*)/").Result ("$1");
+						confirmationCode = Regex.Match (url, @"/accounts/create/([^/]*)").Result ("$1");
 					}
 
 					var extras = new Dictionary<string, string> () {

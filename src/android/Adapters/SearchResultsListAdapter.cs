@@ -54,8 +54,8 @@ namespace Selbevio.UI.Android.Adapters
 			}
 			
 			view.SetImageUri (icon_uri);
-			view.SetSource (source);
 			view.SetText (primary, secondary, tertiary);
+			view.SetSource (source);
 		}
 
 		protected override void GetMoreResultsStrings (Type type, long count, out string title, out string description)

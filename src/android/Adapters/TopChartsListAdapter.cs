@@ -52,8 +52,8 @@ namespace Selbevio.UI.Android.Adapters
 			}
 			
 			view.SetImageUri (model.IconUri);
-			view.SetSource (model as Source);
 			view.SetText (primary, secondary, tertiary);
+			view.SetSource (model as Source);
 		}
 	}
 }

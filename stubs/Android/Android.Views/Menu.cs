@@ -36,6 +36,7 @@ namespace Android.Views
         IMenuItem SetIcon (int iconRes);
         IMenuItem SetIcon (Drawable icon);
         IMenuItem SetOnMenuItemClickListener (IMenuItemOnMenuItemClickListener menuItemClickListener);
+        IMenuItem SetTitle (string title);
         void SetShowAsAction (ShowAsAction actionEnum);
     }
 
@@ -69,6 +70,7 @@ namespace Android.Views
         public IMenuItem SetChecked (bool @checked) { IsChecked = @checked; return this; }
         public IMenuItem SetIcon (int iconRes) { Icon = ResourceTable.NameOf (iconRes); return this; }
         public IMenuItem SetIcon (Drawable icon) { Icon = icon == null ? null : icon.Name; return this; }
+        public IMenuItem SetTitle (string title) { Title = title; return this; }
         public void SetShowAsAction (ShowAsAction actionEnum) { ShowAs = actionEnum; }
 
         public IMenuItem SetOnMenuItemClickListener (IMenuItemOnMenuItemClickListener menuItemClickListener)

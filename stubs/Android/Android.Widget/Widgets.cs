@@ -118,8 +118,16 @@ namespace Android.Widget
         }
 
         public LinearLayout (Context context) : base (context) { }
+
+        public Orientation Orientation { get; set; }
         public LinearLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
         public LinearLayout (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+    }
+
+    // A LinearLayout's children side by side (0, the default) or one under another.
+    public enum Orientation
+    {
+        Vertical = 1
     }
 
     public enum LayoutRules

@@ -226,6 +226,8 @@ namespace Selbevio.UI.Android
                 if (item == null) {
                     item = Menu.Add(0, HEADER_BUTTON_ID, 0, label);
                     item.SetOnMenuItemClickListener(this);
+                } else {
+                    item.SetTitle(label);
                 }
 
                 // If we have an icon, show it.  Otherwise, at least show the label.

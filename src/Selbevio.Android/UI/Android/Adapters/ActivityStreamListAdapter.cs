@@ -156,7 +156,7 @@ namespace Selbevio.UI.Android.Adapters
         }
         else
         {
-          append_format = VC.Catalog.GetGenderString(model.Owner, "updated {0}'s playlist.", "{0} is the name of a user");
+          append_format = VC.Catalog.GetGenderString(model.Owner, "updated {0}'s playlist.", "updated {0}'s playlist.", "{0} is the name of a user");
           other_user    = ModelFactory.GetInstance<User>(add_update.Playlist.OwnerKey);
         }
         break;

@@ -60,8 +60,9 @@ namespace Selbevio.UI.Android.Adapters
 
       if (null == activated_listener)
       {
-        activated_listener = new ListActivationListener<TModel>(this, this.item_activated);
-        action_activated_listener = new ListActivationListener<TModel>(this, this.item_action_activated);
+        // The events as they are when an item is clicked, with the handlers added since
+        activated_listener = new ListActivationListener<TModel>(this, (sender, index, item) => { if (item_activated != null) item_activated(sender, index, item); });
+        action_activated_listener = new ListActivationListener<TModel>(this, (sender, index, item) => { if (item_action_activated != null) item_action_activated(sender, index, item); });
       }
 
       if (view == null)
