@@ -118,10 +118,10 @@ namespace Android.Widget
         }
 
         public LinearLayout (Context context) : base (context) { }
-
-        public Orientation Orientation { get; set; }
         public LinearLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
         public LinearLayout (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+
+        public Orientation Orientation { get; set; }
     }
 
     // A LinearLayout's children side by side (0, the default) or one under another.
