@@ -19,14 +19,12 @@ namespace Selbevio
 
 		public AndroidApplicationProcess (Application application)
 		{
-            {
-                activity_manager = (ActivityManager) application.GetSystemService (global::Android.App.Application.ActivityService);
+			activity_manager = (ActivityManager) application.GetSystemService (global::Android.App.Application.ActivityService);
 
-                string player_process_name = application.PackageName + ":remote";
-                int current_process_id = Process.MyPid ();
+			string player_process_name = application.PackageName + ":remote";
+			int current_process_id = Process.MyPid ();
 
-                IsPlayerService = activity_manager.RunningAppProcesses.Where (pi => (pi.Pid == current_process_id && pi.ProcessName == player_process_name)).Select (pi => true).FirstOrDefault ();
-            }
+			IsPlayerService = activity_manager.RunningAppProcesses.Where (pi => (pi.Pid == current_process_id && pi.ProcessName == player_process_name)).Select (pi => true).FirstOrDefault ();
 
 			process_name = IsPlayerService ? "PlayerService" : "Foreground";
 			

@@ -104,7 +104,7 @@ namespace Selbevio
         PlayingElsewhere
     }
 
-    // When tracks stream in high quality. The older names are kept for settings that used them.
+    // When tracks stream in high quality. The older names are those the old app's settings migrate from.
     public enum HighQualityStreamSetting
     {
         Off = 0,
@@ -115,7 +115,7 @@ namespace Selbevio
         Full = Wifi
     }
 
-    // When synced sources are synced without asking. The older names are kept for settings that used them.
+    // When synced sources are synced without asking. The older names are those the old app's settings migrate from.
     public enum AutoSyncSetting
     {
         Off = 0,

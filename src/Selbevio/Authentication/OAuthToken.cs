@@ -14,7 +14,7 @@ namespace Selbevio.Authentication
 
         public static OAuthToken FromJson (object json)
         {
-            var token = json is JsonObject ? ((JsonObject) json).ContainsKey ("access_token") ? ((JsonObject) json) ["access_token"] as string : null : null;
+            var token = json is JsonObject answer && answer.ContainsKey ("access_token") ? answer ["access_token"] as string : null;
             return token == null ? null : new OAuthToken (token);
         }
     }

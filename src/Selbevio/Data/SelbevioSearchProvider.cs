@@ -36,7 +36,7 @@ namespace Selbevio.Data
 
             int docid = 0;
             try {
-                var list = ((Selbevio.Net.SelbevioService)Session.WebService).SearchSuggestions(query);
+                var list = Session.WebService.SearchSuggestions(query);
                 if (list != null && list.IsLoaded) {
                     var set = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
 

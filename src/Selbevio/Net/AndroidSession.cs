@@ -13,7 +13,6 @@ using Selbevio.Data;
 using Selbevio.Local;
 using Selbevio.Net.Secret;
 using Selbevio.Util;
-using SettingsProvider = Selbevio.AndroidSettings;
 
 namespace Selbevio.Net
 {
@@ -28,7 +27,7 @@ namespace Selbevio.Net
         private ISettings settings;
         private ConnectivityManager connectivity_manager;
 
-        private static string ActionBase { get { return ((Context)Application.Instance).PackageName; } }
+        private static string ActionBase { get { return Application.Instance.PackageName; } }
         public static string ActionFullDeauth { get { return ActionBase + ".session.FullDeauth"; } }
         public static string ActionPartialDeauth { get { return ActionBase + ".session.PartialDeauth"; } }
         public static string ActionManuallyOffline { get { return ActionBase + ".settings.manuallyOffline"; } }
@@ -42,7 +41,7 @@ namespace Selbevio.Net
         public AndroidSession (Context context) : base ()
         {
             this.context = context;
-            settings = new SettingsProvider (context, IsInBackgroundProcess);
+            settings = new AndroidSettings (context, IsInBackgroundProcess);
 
             this.device_id = GetDeviceId ();
 
@@ -51,7 +50,7 @@ namespace Selbevio.Net
             if (!IsInBackgroundProcess) {
                 SaveSettingReceiver receiver = new SaveSettingReceiver (this);
                 IntentFilter filter = new IntentFilter (ActionSaveSetting);
-                ((Context)Application.Instance).RegisterReceiver (receiver, filter, ActionBase + ".permission.SAVE_SETTING", null);
+                Application.Instance.RegisterReceiver (receiver, filter, ActionBase + ".permission.SAVE_SETTING", null);
             }
 
             ShouldMigrateSettings = false;
@@ -107,7 +106,7 @@ namespace Selbevio.Net
 
         public override string AppBrand {
             get {
-                string package_name = ((Context)Application.Instance).PackageName;
+                string package_name = Application.Instance.PackageName;
                 if (package_name == "com.selbevio.android.amz")
                     return "Amazon";
                 else if (package_name == "com.selbevio.android.vzw")
@@ -233,7 +232,7 @@ namespace Selbevio.Net
             // ACTION_BACKGROUND_DATA_SETTING_CHANGED is an undocumented constant in the SDK
             intent_filter.AddAction ("android.net.conn.BACKGROUND_DATA_SETTING_CHANGED");
             UpdateNetworkStatus ();
-            ((Context)Application.Instance).RegisterReceiver (change_receiver, intent_filter);
+            Application.Instance.RegisterReceiver (change_receiver, intent_filter);
         }
 
         protected void UpdateNetworkStatus ()

@@ -83,7 +83,7 @@ namespace Selbevio.Services
       switch (args.PropertyName)
       {
         case "Progress":
-          if (sync_coordinator.Progress == NOTIFICATION_ID)
+          if (sync_coordinator.Progress == 100)
           {
             CancelSyncNotification();
           }
@@ -186,7 +186,7 @@ namespace Selbevio.Services
 
       if (updateProgress)
       {
-        progress_notification.ContentView.SetProgressBar(Resource.Id.progress_progress, NOTIFICATION_ID, sync_coordinator.Progress, false);
+        progress_notification.ContentView.SetProgressBar(Resource.Id.progress_progress, 100, sync_coordinator.Progress, false);
       }
 
       if (updateSource && null != sync_coordinator.CurrentSource)
@@ -217,7 +217,7 @@ namespace Selbevio.Services
       progress_notification.ContentView = new RemoteViews(context.PackageName, Resource.Layout.notification_sync_progress);
       progress_notification.ContentView.SetImageViewResource(Resource.Id.progress_image, Resource.Drawable.notification_intro_artwork_image);
       progress_notification.ContentIntent = PendingIntent.GetActivity (context, 0, new Intent(context, typeof(SyncManagerActivity)), 0);
-      progress_notification.ContentView.SetProgressBar(Resource.Id.progress_progress, NOTIFICATION_ID, 0, false);
+      progress_notification.ContentView.SetProgressBar(Resource.Id.progress_progress, 100, 0, false);
     }
 
     private void OnSourceUriLoaded(Uri imageUri, object bitmap)
