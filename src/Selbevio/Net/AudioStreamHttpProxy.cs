@@ -115,7 +115,7 @@ namespace Selbevio.Net
 
         public Uri RegisterStream (AudioStream stream, bool automaticallyDeregister = true)
         {
-            return RegisterStream (new ProxyResource ((ObjectKey)stream.PlaybackKey, stream, stream.TotalLength, automaticallyDeregister));
+            return RegisterStream (new ProxyResource (stream.PlaybackKey, stream, stream.TotalLength, automaticallyDeregister));
         }
 
         public Uri RegisterStream (ObjectKey objectKey, Stream stream, int length, bool automaticallyDeregister = true)
@@ -415,7 +415,7 @@ namespace Selbevio.Net
             response.StatusCode = response.AudioStream.StatusCode;
             response.Instream = response.AudioStream;
             
-            if ((int)response.StatusCode == (int)HttpStatusCode.OK &&
+            if (response.StatusCode == HttpStatusCode.OK &&
                 response.RangeRequest != null) {
                 // If for whatever reason, the HTTP server didn't respond
                 // with a 206, then we wipe the range request from the response,
