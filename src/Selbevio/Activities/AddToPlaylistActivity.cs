@@ -22,7 +22,7 @@ namespace Selbevio.Activities
     {
       base.OnCreate (bundle);
 
-      var key = (string) Intent.GetStringExtra ("key");
+      var key = Intent.GetStringExtra ("key");
       presenters.Add (new AddToPlaylistPresenter (key, this));
     }
 

@@ -38,7 +38,7 @@ namespace Selbevio.Activities
 			this.footer = LayoutInflater.Inflate (Resource.Layout.listview_footer_plain, null);
 			more_button = footer.FindViewById<Button> (Resource.Id.button);
 
-			presenters.Add (new AlbumListPresenter (contextKey, userKey, syncedOnly, (IAlbumsInCollectionListView) this));
+			presenters.Add (new AlbumListPresenter (contextKey, userKey, syncedOnly, this));
 		}
 
 		protected override BaseListModelAdapter<Album, ListItemView> GetAdapter (ListModel<Album> list)
@@ -65,11 +65,11 @@ namespace Selbevio.Activities
 			if (visible) {
 				more_button.Text = title;
 				if (listView.FooterViewsCount == 0) {
-					(this.AdapterView as ListView).AddFooterView (footer);
+					listView.AddFooterView (footer);
 				}
 			} else {
 				if (listView.FooterViewsCount == 1) {
-					(this.AdapterView as ListView).RemoveFooterView (footer);
+					listView.RemoveFooterView (footer);
 				}
 			}
 			if (this.Adapter != null) {

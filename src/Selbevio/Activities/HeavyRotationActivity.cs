@@ -73,13 +73,13 @@ namespace Selbevio.Activities
 
 		private void adapterView_ItemLongClick (object sender, AdapterView.ItemLongClickEventArgs e)
 		{
-			adapter_ItemActionActivated(this, e.Position, (ObjectModel) adapter[e.Position]);
+			adapter_ItemActionActivated(this, e.Position, adapter[e.Position]);
 			e.Handled = true;
 		}
 
 		private void adapterView_ItemClick (object sender, ItemEventArgs e)
 		{
-			adapter_ItemActivated(this, e.Position, (ObjectModel) adapter[e.Position]);
+			adapter_ItemActivated(this, e.Position, adapter[e.Position]);
 		}
 
 		public override void OnConfigurationChanged (Android.Content.Res.Configuration config)

@@ -36,7 +36,7 @@ public class PlaylistsActivity : BaseListActivity<Playlist, ListItemView>, IPlay
         base.OnCreate (bundle);
 
         var source_key = Intent.GetStringExtra ("key");
-        presenters.Add (new PlaylistsPresenter (source_key, (IPlaylistsView)this));
+        presenters.Add (new PlaylistsPresenter (source_key, this));
     }
 
     public void SetPlaylists (IList<PlaylistGroup> groups, string owned_title) {
