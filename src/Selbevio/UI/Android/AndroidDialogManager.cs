@@ -215,9 +215,9 @@ namespace Selbevio.UI.Android
 				}
 			}
 
-			var web_view_container = CurrentActivity.LayoutInflater.Inflate (2130903083, null);
-			var web_view = web_view_container.FindViewById<WebView> (2131493036);
-			var flipper = web_view_container.FindViewById<ViewFlipper> (2131493035);
+			var web_view_container = CurrentActivity.LayoutInflater.Inflate (Resource.Layout.web_alert_view, null);
+			var web_view = web_view_container.FindViewById<WebView> (Resource.Id.WebAlertView_Webview);
+			var flipper = web_view_container.FindViewById<ViewFlipper> (Resource.Id.WebAlertView_Flipper);
 
 			var builder = new AlertDialog.Builder (CurrentActivity);
 			builder.SetView (web_view_container);

@@ -23,11 +23,11 @@ namespace Selbevio.UI.Android
 
 		public UpdateItemViewBase (Context context, int resource) : base (context, resource)
 		{
-			user_icon = FindViewById<AsyncImageView> (2131493019);
-			update_textview = FindViewById<TextView> (2131493020);
+			user_icon = FindViewById<AsyncImageView> (Resource.Id.user_icon);
+			update_textview = FindViewById<TextView> (Resource.Id.update_text);
 			update_textview.MovementMethod = global::Android.Text.Method.LinkMovementMethod.Instance;
 			update_spannable = new SpannableStringBuilder ();
-			when_textview = FindViewById<TextView> (2131493021);
+			when_textview = FindViewById<TextView> (Resource.Id.when);
 		}
 
 		public void SetUser (User user)
@@ -46,7 +46,7 @@ namespace Selbevio.UI.Android
 		{
 			var span = SpannableFactory.Instance.NewSpannable (raw);
 			span.SetSpan (new UserClickableSpan (userKey), start, end, SpanTypes.ExclusiveExclusive);
-			span.SetSpan (new TextAppearanceSpan (Context, 2131361856), start, end, SpanTypes.Composing);
+			span.SetSpan (new TextAppearanceSpan (Context, Resource.Style.ActivityStreamUserLinkStyle), start, end, SpanTypes.Composing);
 			return span;
 		}
 
@@ -178,8 +178,8 @@ namespace Selbevio.UI.Android
 
 		public UpdateWithSourcesItemView (Context context, int resource) : base (context, resource)
 		{
-			sources_container = FindViewById<LinearLayout> (2131493018);
-			scroll_view = FindViewById<HorizontalScrollView> (2131493017);
+			sources_container = FindViewById<LinearLayout> (Resource.Id.sources_container);
+			scroll_view = FindViewById<HorizontalScrollView> (Resource.Id.source_scroller);
 
 			max_source_width = Context.Resources.DisplayMetrics.WidthPixels - (GetChildAt (0).PaddingLeft + GetChildAt (0).PaddingRight);
 			source_width_computed_offset = PaddingLeft + PaddingRight + source_width_constant_offset;
@@ -208,8 +208,8 @@ namespace Selbevio.UI.Android
 				name = playlist.Name;
 				artist = playlist.OwnerName;
 				break;
-			case Artist playlist:
-				name = playlist.Name;
+			case Artist artist_source:
+				name = artist_source.Name;
 				break;
 			}
 
