@@ -53,7 +53,7 @@ namespace Selbevio
       }
 
       DialogManager.Show(upsell.Title, upsell.Message, new System.Collections.Generic.Dictionary<DialogButtonType, DialogButtonAttributes>(1) {
-        { DialogButtonType.DEFAULT, new DialogButtonAttributes() {
+        { DialogButtonType.OK, new DialogButtonAttributes() {
           Title     = upsell.Action,
           Activated = (o, e) =>
           {
@@ -68,7 +68,7 @@ namespace Selbevio
             }
           }
         } },
-        { DialogButtonType.NEGATIVE, new DialogButtonAttributes() {
+        { DialogButtonType.Cancel, new DialogButtonAttributes() {
           Title = VC.Catalog.GetString("Dismiss", null)
         } }
       }, true);

@@ -48,7 +48,7 @@ namespace Selbevio
                 var header = Catalog.GetString ("Update Available");
                 var message = Catalog.GetString ("A new version of [product_name] is available from the Marketplace. Would you like to update now?");
                 var buttons = new Dictionary<DialogButtonType, DialogButtonAttributes> () {
-                    { DialogButtonType.Confirm, new DialogButtonAttributes () {
+                    { DialogButtonType.OK, new DialogButtonAttributes () {
                         Title = Catalog.GetString ("Update"),
 						Activated = delegate {
 							GoToMarketplace ();

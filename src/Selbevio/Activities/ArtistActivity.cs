@@ -40,7 +40,7 @@ namespace Selbevio.Activities
     public void SetArtistRadioEnabled (bool enabled)
     {
       if (enabled) {
-        HeaderView.SetHeaderButton (HeaderButton.Radio);
+        HeaderView.SetHeaderButton (HeaderButton.PlayArtistRadio);
       }
     }
 

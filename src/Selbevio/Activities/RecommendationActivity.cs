@@ -28,7 +28,7 @@ namespace Selbevio.Activities
       base.OnCreate (savedInstanceState);
 
       HeaderView.SetTitle (Catalog.GetString("Recommended"));
-      HeaderView.SetHeaderButton (HeaderButton.Load);
+      HeaderView.SetHeaderButton (HeaderButton.Reload);
       HeaderView.HeaderButtonActivated += HeaderView_HeaderButtonActivated;
 
       var key = Intent.GetStringExtra ("key");

@@ -178,7 +178,7 @@ namespace Selbevio.Activities
             // able to offer this option to the user!
             if (ConfirmationCode == null || ConfirmationCode.Length != 40) {
                 var buttons = new Dictionary<DialogButtonType, DialogButtonAttributes> {
-                    { DialogButtonType.Primary, new DialogButtonAttributes { Title = Catalog.GetString ("OK"), Activated = delegate { Finish(); } } },
+                    { DialogButtonType.OK, new DialogButtonAttributes { Title = Catalog.GetString ("OK"), Activated = delegate { Finish(); } } },
                 };
 
                 Log.Error (TAG, "Invalid confirmation code: {0}", ConfirmationCode);
@@ -224,8 +224,8 @@ namespace Selbevio.Activities
                 );
                 var buttons = new Dictionary <DialogButtonType, DialogButtonAttributes>
                 {
-                    { DialogButtonType.Primary, new DialogButtonAttributes { Title = SelbevioCatalog.Accept, Activated = dialog_button_action } },
-                    { DialogButtonType.Tertiary, new DialogButtonAttributes { Title = SelbevioCatalog.Cancel, Activated = dialog_button_action } },
+                    { DialogButtonType.OK, new DialogButtonAttributes { Title = SelbevioCatalog.Accept, Activated = dialog_button_action } },
+                    { DialogButtonType.Cancel, new DialogButtonAttributes { Title = SelbevioCatalog.Cancel, Activated = dialog_button_action } },
                 };
                 DialogManager.ShowWebAlert(SelbevioCatalog.TermsOfServiceTitle, SelbevioCatalog.TermsOfServiceUrl, buttons);
             }

@@ -78,7 +78,7 @@ namespace Selbevio.Activities
 		        SubscriptionHelper.ShowSyrafenGiftCardDialog();
 		    } else if (will_show_syrafen_error_dialog) {
 		        var buttons = new Dictionary<DialogButtonType, DialogButtonAttributes>(1);
-		        buttons[DialogButtonType.Confirm] = new DialogButtonAttributes
+		        buttons[DialogButtonType.OK] = new DialogButtonAttributes
 		        {
 		            Title = Selbevio.Localization.SelbevioCatalog.Ok,
 		            Activated = (sender, e) => {

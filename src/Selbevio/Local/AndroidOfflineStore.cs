@@ -30,7 +30,7 @@ namespace Selbevio.Local
                     var message = Catalog.GetString ("The music will not be re-synced, but is being converted to a new format. Text-only information will be re-synced.");
                     
                     var buttons = new Dictionary<DialogButtonType, DialogButtonAttributes> ();
-                    buttons[DialogButtonType.Default] = new DialogButtonAttributes () {
+                    buttons[DialogButtonType.OK] = new DialogButtonAttributes () {
                         Title = SelbevioCatalog.Ok,
                     };
                    

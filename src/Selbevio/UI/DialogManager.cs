@@ -11,19 +11,13 @@ namespace Selbevio.UI
         WebAlert
     }
 
-    // A dialog's buttons. A platform shows at most three: the positive one (OK and its other
-    // names), the neutral one (Apply) and the negative one (Cancel and its other names).
+    // A dialog's buttons. A platform shows at most three: the positive one (OK), the neutral
+    // one (Apply) and the negative one (Cancel).
     public enum DialogButtonType
     {
         OK = 0,
         Apply = 1,
-        Cancel = 2,
-        Primary = OK,
-        Confirm = OK,
-        Default = OK,
-        DEFAULT = OK,
-        Tertiary = Cancel,
-        NEGATIVE = Cancel
+        Cancel = 2
     }
 
     public class DialogButtonEventArgs : EventArgs

@@ -107,7 +107,7 @@ namespace Selbevio.MobileCarrier.Subscription
 			});
 			
 			var buttons = new Dictionary<DialogButtonType, DialogButtonAttributes> () {
-				{ DialogButtonType.Default, new DialogButtonAttributes () { Title = Catalog.GetString ("Redeem"), Activated = show_redeem } },
+				{ DialogButtonType.OK, new DialogButtonAttributes () { Title = Catalog.GetString ("Redeem"), Activated = show_redeem } },
 				{ DialogButtonType.Cancel, new DialogButtonAttributes () {
 					Title = Catalog.GetString ("Dismiss"), Activated = (sender, e) => {
 						Session.SubscriptionMonitor.SuppressNagEvents = false;

@@ -129,8 +129,8 @@ namespace Selbevio.UI.Presenters
                 }
             };
             DialogManager.ShowWebAlert (SelbevioCatalog.TermsOfServiceTitle, SelbevioCatalog.TermsOfServiceUrl, new Dictionary<DialogButtonType, DialogButtonAttributes> {
-                { DialogButtonType.Primary, new DialogButtonAttributes { Title = SelbevioCatalog.Accept, Activated = reviewed } },
-                { DialogButtonType.Tertiary, new DialogButtonAttributes { Title = SelbevioCatalog.Cancel, Activated = reviewed } }
+                { DialogButtonType.OK, new DialogButtonAttributes { Title = SelbevioCatalog.Accept, Activated = reviewed } },
+                { DialogButtonType.Cancel, new DialogButtonAttributes { Title = SelbevioCatalog.Cancel, Activated = reviewed } }
             });
         }
 

@@ -8,16 +8,14 @@ using Selbevio.Player;
 
 namespace Selbevio.UI.Views
 {
-    // The header's button; Load and Radio are other names of Reload and PlayArtistRadio.
+    // The header's button.
     public enum HeaderButton
     {
         None,
         Back,
         Reload,
-        Load = Reload,
         Search,
         PlayArtistRadio,
-        Radio = PlayArtistRadio,
         Cancel,
         Done,
         Close,
