@@ -24,7 +24,7 @@ namespace Selbevio
 			string player_process_name = application.PackageName + ":remote";
 			int current_process_id = Process.MyPid ();
 
-			IsPlayerService = activity_manager.RunningAppProcesses.Where (pi => (pi.Pid == current_process_id && pi.ProcessName == player_process_name)).Select (pi => true).FirstOrDefault ();
+			IsPlayerService = activity_manager.RunningAppProcesses.Any (pi => pi.Pid == current_process_id && pi.ProcessName == player_process_name);
 
 			process_name = IsPlayerService ? "PlayerService" : "Foreground";
 			
