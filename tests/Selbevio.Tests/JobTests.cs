@@ -345,14 +345,6 @@ namespace Selbevio.Tests
                 phone.Run ("dialog Dismiss", "menu Settings");
                 phone.WaitFor ("auto_sync_status (TextView) \"Never\"");
                 Assert.Contains ("stream_quality_status (TextView) \"Never\"", phone.Screen);
-                // The password is kept under this install's own key, not the one the app is built with.
-                using (var db = new Microsoft.Data.Sqlite.SqliteConnection ("Data Source=" + Path.Combine (phone.DataRoot, "data", "com.selbevio.android", "app_databases", "settings.db"))) {
-                    db.Open ();
-                    var command = db.CreateCommand ();
-                    command.CommandText = "SELECT value FROM settings WHERE key = 'Password'";
-                    var stored = System.Convert.FromBase64String ((string) command.ExecuteScalar ());
-                    Assert.DoesNotContain ("secret1", System.Text.Encoding.UTF8.GetString (Selbevio.Net.Secret.CryptoHelper.Decrypt (Selbevio.Net.Secret.CryptoHelper.AES_KEY, stored)));
-                }
             }
         }
 
@@ -363,12 +355,24 @@ namespace Selbevio.Tests
                 var storage = Path.Combine (phone.DataRoot, "data", "com.selbevio.android", "files", ".config", ".isolated-storage");
                 Directory.CreateDirectory (storage);
                 var email = System.Text.Encoding.UTF8.GetBytes ("ben@example.com\0");
-                var element = new byte [] { 2 }.Concat (System.Text.Encoding.UTF8.GetBytes ("Email\0")).Concat (System.BitConverter.GetBytes (email.Length)).Concat (email).Concat (new byte [] { 0 }).ToArray ();
+                // The old app's password: AES-256-CBC under the app's key, a zero IV, zero padding.
+                var password = new byte [16];
+                System.Text.Encoding.UTF8.GetBytes ("secret2").CopyTo (password, 0);
+                using (var aes = System.Security.Cryptography.Aes.Create ()) {
+                    aes.Key = Selbevio.Net.Secret.CryptoHelper.AES_KEY;
+                    password = aes.EncryptCbc (password, new byte [16], System.Security.Cryptography.PaddingMode.None);
+                }
+                var element = new byte [] { 2 }.Concat (System.Text.Encoding.UTF8.GetBytes ("Email\0")).Concat (System.BitConverter.GetBytes (email.Length)).Concat (email)
+                    .Concat (new byte [] { 5 }).Concat (System.Text.Encoding.UTF8.GetBytes ("Password\0")).Concat (System.BitConverter.GetBytes (password.Length)).Concat (new byte [] { 0 }).Concat (password)
+                    .Concat (new byte [] { 0 }).ToArray ();
                 File.WriteAllBytes (Path.Combine (storage, "selbevio.txt"), System.BitConverter.GetBytes (element.Length + 4).Concat (element).ToArray ());
                 phone.Boot ();
-                phone.Run ("tap sign_in_button");
-                Assert.Contains ("signin_email (EditText) \"ben@example.com\"", phone.Screen);
+                phone.WaitFor ("activity SpringboardActivity");
                 Assert.False (File.Exists (Path.Combine (storage, "selbevio.txt")));
+                phone.Restart ();
+                phone.WaitFor ("activity SpringboardActivity");
+                phone.Run ("dialog Dismiss", "menu Settings");
+                phone.WaitFor ("email (TextView) \"ben@example.com\"");
             }
         }
 

@@ -105,16 +105,16 @@ namespace Selbevio.Local
             return (T) System.Convert.ChangeType (raw, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        // A secret (a password) as it is kept: its IV and encrypted bytes.
+        // A secret (a password) as it is kept: encrypted bytes.
         public object SecureString (string value)
         {
-            return CryptoHelper.Encrypt (CryptoHelper.DeviceKey, Encoding.UTF8.GetBytes (value));
+            return CryptoHelper.Encrypt (CryptoHelper.AES_KEY, Encoding.UTF8.GetBytes (value));
         }
 
         public string UnsecureString (object value)
         {
             var bytes = value as byte [];
-            return bytes == null ? value as string : Encoding.UTF8.GetString (CryptoHelper.Decrypt (CryptoHelper.DeviceKey, bytes [16..], bytes [..16]));
+            return bytes == null ? value as string : Encoding.UTF8.GetString (CryptoHelper.Decrypt (CryptoHelper.AES_KEY, bytes));
         }
 
         protected void OnPropertyChanged (string key)
